@@ -1,0 +1,110 @@
+using System;
+
+namespace lorrevia.com.Bridge.Common
+{
+    /// <summary>
+    /// メッセージ件名の検査用のクラス
+    /// </summary>
+    public class Code_Message_Subject
+    {
+        /// <summary>
+        /// チェック結果コード
+        /// </summary>
+        /// <remarks>
+        /// int型に対して明示的にマッピングすることで、長くなったときのデメリットを軽減させる。
+        /// </remarks>
+        public enum CheckResultCode : int
+        {
+            /// <summary>
+            /// 正常な値
+            /// </summary>
+            OK = 0,
+
+            /// <summary>
+            /// 入力値が未入力(NullまたはString.Empty)である
+            /// </summary>
+            Empty = 100,
+
+            /// <summary>
+            /// 入力値が列長を超えている
+            /// </summary>
+            Overflow = 200,
+
+            /// <summary>
+            /// 入力値が列に格納できない文字列、または文字コード値の組み合わせである場合
+            /// </summary>
+            FormatError = 300
+        }
+
+        // --------------------------------------------------
+        // パブリック メソッド
+        // --------------------------------------------------
+        /// <summary>
+        /// 文字列の入力チェック
+        /// </summary>
+        /// <param name="inMessage_Subject">検査対象の値</param>
+        /// <param name="outMessage_Subject">検査対象の値を正規化したもの(システムで保管する値はこの値)。
+        /// <p>前後の空白を取ったもの。</p></param>
+        /// <returns>チェック結果</returns>
+        public static CheckResultCode Check(string inMessage_Subject, out string outMessage_Subject)
+        {
+            // Null == "" の場合はチェックを行わない。
+            if (inMessage_Subject == null)
+            {
+                // Null returns Empty and sets the out value to empty.
+                outMessage_Subject = string.Empty;
+                return CheckResultCode.Empty;
+            }
+
+            // 前後の空白を取った値を得る
+            outMessage_Subject = inMessage_Subject.Trim();
+
+            // "" の場合は、処理を終えた時点のほうが都合が良いので処理をしない
+            if (outMessage_Subject.Length == 0)
+            {
+                // Only trimming is done, with no case change, so the stored subject keeps the case
+                // of the input. Input made only of blanks is reported as Empty.
+                return CheckResultCode.Empty;
+            }
+
+            // 文字列以外の要素が含まれている場合はエラーにする
+            if (CheckMethod.AllowedStringLength(outMessage_Subject) > 200)
+            {
+                // The limit of 200 is counted on the trimmed value.
+                return CheckResultCode.Overflow;
+            }
+
+            // 利用可能な文字コード値に対するチェック
+            if (!CheckMethod.IsAllowedString(outMessage_Subject))
+            {
+                // The character-set check runs before the control-character check, and both report
+                // FormatError, so the caller cannot tell which one failed.
+                return CheckResultCode.FormatError;
+            }
+
+            // 制御文字が含まれている場合はエラー
+            if (CheckMethod.Include_ControlChar(outMessage_Subject))
+            {
+                // A subject must stay on a single line, so tabs and line breaks inside it are
+                // rejected here.
+                return CheckResultCode.FormatError;
+            }
+
+
+            // 内容が正常であれば、O.K.
+            return CheckResultCode.OK;
+        }
+
+        /// <summary>
+        /// レスポースリソースメソッド
+        /// </summary>
+        public static string Description
+        {
+            get
+            {
+                // Returns the resource text that describes the subject rule.
+                return ResourceDescription.GetMessage("Description_Message_Subject");
+            }
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Data.SqlClient;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Speech.Synthesis;
+using lorrevia.com.UCS.Central.Common;
+using lorrevia.com.UCS.Central.Common.Data;
+using HJRERLib;
+using DLUData = HJRERLib.DataLink.Data;
+using DLUCode = HJRERLib.DataLink.Code;
+using HJCentral = lorrevia.com.UCS.Central;
+using lorrevia.com.UCS.Central.DataProvider;
+using HJUtility = lorrevia.com.UCS.Central.Common.Utility;
+
+namespace lorrevia.com.UCS.Central
+{
+	/// <summary>실제 물리 메모리 사용량 감시 조건 항목</summary>
+	public class TBLErrorCondition_PhysicalMemory : TBLErrorCondition
+	{
+		// Private Data
+		private long		m_FreeMinBytes;				// 여유 최소값메모리 용량
+		private int			m_FreeMinPercent;			// 여유 최소값 메모리 비율(%)
+		private int			m_LimitMinutes;				// 최소값 제한시간(분)
+
+		// Properties
+		public long FreeMinBytes
+		{
+			// A stored 0 is reported as -1, so callers cannot tell 0 from -1. The field itself
+			// keeps 0, and 0 is what gets encoded.
+			get { return (m_FreeMinBytes == 0 ? -1 : m_FreeMinBytes); }
+			set { m_FreeMinBytes = value; }
+		}
+		public int FreeMinPercent
+		{
+			// Same mapping: a stored 0 percent reads back as -1 while 0 is still saved.
+			get { return (m_FreeMinPercent == 0 ? -1 : m_FreeMinPercent); }
+			set { m_FreeMinPercent = value; }
+		}
+		public int LimitMinutes
+		{
+			get { return m_LimitMinutes; }
+			set { m_LimitMinutes = value; }
+		}
+
+		// Constructor
+		public TBLErrorCondition_PhysicalMemory() : base(ErrorConditionTypeCode.PhysicalMemory)
+		{
+			// Decodes the value the base constructor set; an empty value gives the defaults.
+			this.SetErrorConditionValue();
+			// Registered after decoding so the fields are ready before any re-encode.
+			this.SetCallBack(new CallBackMethod(this.GetErrorConditionValue));
+		}
+		public TBLErrorCondition_PhysicalMemory(SqlDataReader inSqlReader) : base(inSqlReader)
+		{
+			this.SetErrorConditionValue();
+			this.SetCallBack(new CallBackMethod(this.GetErrorConditionValue));
+		}
+		public TBLErrorCondition_PhysicalMemory(string inEncodeString) : base(inEncodeString)
+		{
+			this.SetErrorConditionValue();
+			this.SetCallBack(new CallBackMethod(this.GetErrorConditionValue));
+		}
+
+		// Method (조건식 값 설정)
+		private void SetErrorConditionValue()
+		{
+			// Empty value defaults: both limits -1 and a 30 minute window.
+			if (this.ErrorConditionValue.Length == 0)
+			{
+				m_FreeMinBytes = -1L;
+				m_FreeMinPercent = -1;
+				m_LimitMinutes = 30;
+			}
+			else
+			{
+				// Slots are 0 bytes as Int64, 1 percent and 2 minutes; they must match
+				// GetErrorConditionValue.
+				lorrevia.com.Bridge.Common.BSTRX _BSTRX = new lorrevia.com.Bridge.Common.BSTRX(this.ErrorConditionValue, lorrevia.com.Bridge.Common.BSTRX.StringStyle.Base64Extension);
+				m_FreeMinBytes = Int64.Parse(_BSTRX[0]);
+				m_FreeMinPercent = Int32.Parse(_BSTRX[1]);
+				m_LimitMinutes = Int32.Parse(_BSTRX[2]);
+			}
+		}
+
+		// Method (조건식 값 반환)
+		private void GetErrorConditionValue()
+		{
+			lorrevia.com.Bridge.Common.BSTRX _BSTRX = new lorrevia.com.Bridge.Common.BSTRX(3);
+			// Encodes the raw fields, not the properties, so a 0 set by a caller is stored as 0,
+			// not -1.
+			_BSTRX[0] = m_FreeMinBytes.ToString();
+			_BSTRX[1] = m_FreeMinPercent.ToString();
+			_BSTRX[2] = m_LimitMinutes.ToString();
+			this.ErrorConditionValue = _BSTRX.Base64Extension;
+		}
+	}
+}

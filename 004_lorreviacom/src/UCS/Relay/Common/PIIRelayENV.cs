@@ -1,0 +1,3 @@
+namespace lorrevia.com.UCS.Relay.Common
+{
+}
