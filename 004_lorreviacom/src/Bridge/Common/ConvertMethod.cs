@@ -13,15 +13,16 @@ namespace lorrevia.com.Bridge.Common {
 
         #region 定義
         /// <summary>
-        /// Base64拡張表記の種類 (先頭1文字)
+        /// Base64拡張表記: [先頭の拡張文字(種類)] + [Base64 (パディング(=)なし)] + [末尾の拡張文字(!)]
         ///	[E] UTF-8、URL/ファイル名で使える文字 (A-Z a-z 0-9 - _)
         ///	[S] UTF-8、文字コード順の文字 (+ / 0-9 A-Z a-z) 元の文字列(UTF-8のバイト)と同じ順に並ぶ
         ///	[U] UTF-16LE、URL/ファイル名で使える文字
-        ///	パディング(=)は付けません。空文字列は空文字列になります。
+        ///	末尾の ! はどの文字よりも小さいので、[S] の並び順を崩しません。空文字列は "E!" などになります。
         /// </summary>
         private const char c_Base64Extension_UTF8 = 'E';
         private const char c_Base64Extension_UTF8_Sort = 'S';
         private const char c_Base64Extension_UNICODE = 'U';
+        private const char c_Base64Extension_End = '!';
         private const string c_Base64Chars_Extension = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789-_";
         private const string c_Base64Chars_Sort = "+/0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz";
 
@@ -142,14 +143,17 @@ namespace lorrevia.com.Bridge.Common {
         }
 
         /// <summary>
-        /// Base64拡張表記(3種とも) → 文字列
+        /// Base64拡張表記(3種とも) → 文字列 (空文字列は空文字列)
         /// 不正な表記は FormatException / ArgumentException
         /// </summary>
         public static string Base64Extension2String(string inBase64Extension) {
             if (inBase64Extension.Length == 0) {
                 return string.Empty;
             }
-            string wBody = inBase64Extension.Substring(1);
+            if (inBase64Extension.Length < 2 || inBase64Extension[inBase64Extension.Length - 1] != c_Base64Extension_End) {
+                throw new FormatException("Invalid Base64Extension Format.");
+            }
+            string wBody = inBase64Extension.Substring(1, inBase64Extension.Length - 2);
             switch (inBase64Extension[0]) {
                 case c_Base64Extension_UTF8:
                     return s_StrictUTF8.GetString(doDecodeBase64Body(c_Base64Chars_Extension, wBody));
@@ -167,9 +171,6 @@ namespace lorrevia.com.Bridge.Common {
         }
 
         private static string doEncodeBase64Extension(char inType, string inChars, byte[] inBytes) {
-            if (inBytes.Length == 0) {
-                return string.Empty;
-            }
             StringBuilder wOut = new StringBuilder(inBytes.Length * 4 / 3 + 4);
             wOut.Append(inType);
             for (int wIndex = 0; wIndex < inBytes.Length; wIndex += 3) {
@@ -186,6 +187,7 @@ namespace lorrevia.com.Bridge.Common {
                     wOut.Append(inChars[(wBits >> (18 - wChar * 6)) & 0x3F]);
                 }
             }
+            wOut.Append(c_Base64Extension_End);
             return wOut.ToString();
         }
 
