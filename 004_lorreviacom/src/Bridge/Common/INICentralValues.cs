@@ -6,11 +6,8 @@ using System.Security.Cryptography;
 using System.Collections.Generic;
 using System.Runtime.ConstrainedExecution;
 
-using HSCS.Cryptology;
 
 using lorrevia.com.UCS.Common;
-using lorrevia.com.UCS.Common.FileConveter;
-using lorrevia.com.UCS.Common.Tools;
 using Common = lorrevia.com.Bridge.Common;
 
 namespace lorrevia.com.Bridge.Common

@@ -1,7 +1,6 @@
 #region Include the class libraries
 using System;
 using System.IO;
-using jalrelin.com.AG;
 
 #endregion
 namespace lorrevia.com.Bridge.Common

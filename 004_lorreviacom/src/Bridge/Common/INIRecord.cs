@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using lorrevia.com.Bridge.EAKEsic;
 
 namespace lorrevia.com.Bridge.Common
 {

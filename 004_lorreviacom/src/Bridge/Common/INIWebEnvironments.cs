@@ -1,4 +1,3 @@
-using LorreVia.DIR.Interface.V2;
 
 namespace lorrevia.com.Bridge.Common
 {
@@ -1802,7 +1801,7 @@ namespace lorrevia.com.Bridge.Common
 								// a mistyped code in the setting disables nobody and raises no
 								// error. The list holds the value Check_All hands back through the
 								// out parameter, not the raw entry.
-								if (Code_OwnerCD.Check_All(m_LoginDisableOwnerCDs_BeforeSort[wi], out wTemp) == Code_OwnerCD.ErrorCodes.OK)
+								if (Code_OwnerCD.Check_All(m_LoginDisableOwnerCDs_BeforeSort[wi], out wTemp) == Code_OwnerCD.CheckResultCode.OK)
 								{
 									wLoginDisableOwnerCDs.Add(wTemp);
 								}

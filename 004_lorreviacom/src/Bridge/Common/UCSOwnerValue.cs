@@ -51,7 +51,7 @@ namespace lorrevia.com.Bridge.Common
             string L_OwnerCD = inCSV[0];
             string L_CheckOwnerCD;
 
-            if (Code_OwnerCD.Check_All(L_OwnerCD, out L_CheckOwnerCD) != Code_OwnerCD.CheckCode.Correct)
+            if (Code_OwnerCD.Check_All(L_OwnerCD, out L_CheckOwnerCD) != Code_OwnerCD.CheckResultCode.OK)
             {
                 throw new UserException("RefreshValues Error/UCSOwnerValues[Invalid OwnerCD]" + L_OwnerCD);
             }

@@ -1,0 +1,7 @@
+namespace lorrevia.com.Bridge.Common
+{
+    /// <summary>
+    /// FolderCleaner のキャンセル判定（true でキャンセル）
+    /// </summary>
+    public delegate bool FolderCleanerCancelCheckDelegate();
+}
