@@ -243,18 +243,30 @@ namespace lorrevia.com.Bridge.Common {
         #endregion
 
         #region 加算 (このインスタンスを変更する)
+        /// <summary>
+        /// ミリ秒を加算 (範囲外は UTCDateTimeRangeErrorException)
+        /// </summary>
         public void AddMilliseconds(double inMilliseconds) {
             m_DateTime = doAdd(() => m_DateTime.AddMilliseconds(inMilliseconds));
         }
 
+        /// <summary>
+        /// 秒を加算 (範囲外は UTCDateTimeRangeErrorException)
+        /// </summary>
         public void AddSeconds(double inSeconds) {
             m_DateTime = doAdd(() => m_DateTime.AddSeconds(inSeconds));
         }
 
+        /// <summary>
+        /// 分を加算 (範囲外は UTCDateTimeRangeErrorException)
+        /// </summary>
         public void AddMinutes(double inMinutes) {
             m_DateTime = doAdd(() => m_DateTime.AddMinutes(inMinutes));
         }
 
+        /// <summary>
+        /// 時間を加算 (範囲外は UTCDateTimeRangeErrorException)
+        /// </summary>
         public void AddHours(double inHours) {
             m_DateTime = doAdd(() => m_DateTime.AddHours(inHours));
         }
