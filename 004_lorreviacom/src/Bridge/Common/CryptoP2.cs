@@ -94,6 +94,14 @@ namespace lorrevia.com.Bridge.Common
         {
             return ConvertMethod.Byte2Base64(Encode(ConvertMethod.String2UTF8Byte(inString)));
         }
+
+        /// <summary>暗号化する(HEX文字列として返す)</summary>
+        /// <param name="inString">文字列</param>
+        /// <returns>暗号化済み[HEX文字列]</returns>
+        public string EncodeHexString(string inString)
+        {
+            return ConvertMethod.Byte2HexString(Encode(ConvertMethod.String2UTF8Byte(inString)));
+        }
         #endregion
 
         #region Decode
@@ -103,6 +111,14 @@ namespace lorrevia.com.Bridge.Common
         public string Decode(string inBase64)
         {
             return ConvertMethod.UTF8Byte2String(Decode(ConvertMethod.Base642Byte(inBase64)));
+        }
+
+        /// <summary>暗号を解除して、元の文字列を返す</summary>
+        /// <param name="inHexString">暗号化済み文字列[HEX文字列]</param>
+        /// <returns>文字列</returns>
+        public string DecodeHexString(string inHexString)
+        {
+            return ConvertMethod.UTF8Byte2String(Decode(ConvertMethod.HexString2Byte(inHexString)));
         }
         #endregion
 
