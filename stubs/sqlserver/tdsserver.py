@@ -29,6 +29,7 @@ import json
 import math
 import os
 import re
+import select
 import socket
 import socketserver
 import sqlite3
@@ -310,7 +311,7 @@ def parse_rpcs(data):
 # ---------------------------------------------------------------------------
 # T-SQL text: literals, statement splitting, rewriting to SQLite
 # ---------------------------------------------------------------------------
-LITERAL_RE = re.compile(r"(?<![\w@#$])N'(?:[^']|'')*'|'(?:[^']|'')*'|--[^\n]*|/\*.*?\*/|^[ \t]*GO[ \t]*$",
+LITERAL_RE = re.compile(r"(?<![\w@#$])N'(?:[^']|'')*'|'(?:[^']|'')*'|--[^\n]*|/\*.*?\*/|^[ \t]*GO[ \t]*\r?$",
                         re.S | re.M | re.I)
 TOKEN_RE = re.compile(r"\x01\d+\x02|\[[^\]]*\]|\"[^\"]*\"|[@#\w$]+|<>|!=|<=|>=|\S")
 STARTERS = {"SELECT", "INSERT", "UPDATE", "DELETE", "TRUNCATE", "DROP", "CREATE", "ALTER", "DECLARE", "OPEN",
@@ -368,7 +369,7 @@ def split_statements(text):
         elif case and up in ("END", "ELSE"):
             case -= up == "END"
         elif depth == 0 and up in STARTERS and words and not (
-                words[-1] in JOIN_AFTER.get(up, ()) or words[0] in ("GRANT", "REVOKE", "DENY")
+                words[-1] in JOIN_AFTER.get(up, ()) or words[0] in ("GRANT", "REVOKE", "DENY", "WITH")
                 or (up == "SET" and words[0] in ("UPDATE", "ALTER") and "SET" not in words)
                 or (up == "SELECT" and words[0] == "INSERT" and "VALUES" not in words)):
             flush(m.start())
@@ -550,7 +551,7 @@ class Session:
             self.spid = Session.next_spid
             Session.next_spid += 1
         self.db = self.db_name = self.login_db = None
-        self.transaction = 0
+        self.transaction, self.attention = 0, False
         self.reset_state()
 
     def reset_state(self):
@@ -632,7 +633,18 @@ class Session:
             self.db.close()
         self.db = sqlite3.connect(self.catalog.path(database), timeout=BUSY_SECONDS, isolation_level=None,
                                   check_same_thread=False)
+        self.db.set_progress_handler(self.check_attention, 20000)
         self.db_name = database
+
+    def check_attention(self):
+        """Called by SQLite while a statement runs: an ATTENTION packet (or a closed socket) aborts it."""
+        if not self.attention and select.select([self.sock], [], [], 0)[0]:
+            head = self.sock.recv(1, socket.MSG_PEEK)
+            if not head or head[0] == PKT_ATTENTION:
+                if head:
+                    self.recv_exact(8)
+                self.attention = True
+        return 1 if self.attention else 0
 
     def close(self):
         if self.db is not None:
@@ -655,7 +667,7 @@ class Session:
             if kind == PKT_ATTENTION:
                 self.send_message(tok_done(DONE_ATTN))
                 continue
-            self.out = []
+            self.out, self.attention = [], False
             try:
                 if kind == PKT_SQLBATCH:
                     _, p = skip_all_headers(data)
@@ -668,6 +680,11 @@ class Session:
                     raise SqlError(50000, "The stand-in does not handle TDS packet type 0x%02X." % kind)
                 self.finish(TOK_DONE if kind != PKT_RPC else TOK_DONEPROC, 0)
             except SqlError as err:
+                if self.attention:                            # cancelled: only the acknowledgement goes back
+                    self.out = []
+                    self.finish(TOK_DONE, DONE_ATTN)
+                    self.send_message(b"".join(self.out))
+                    continue
                 if self.verbose:
                     print("tdsserver: error %d: %s" % (err.number, err.message), file=sys.stderr, flush=True)
                 self.out.append(tok_error(err))
