@@ -324,11 +324,19 @@ JOIN_AFTER = {"SELECT": {"FOR", "UNION", "ALL", "EXCEPT", "INTERSECT", "AS"}, "U
               "SET": {"UPDATE", "DELETE"}}
 HINT_RE = re.compile(r"\bWITH\s*\(\s*(?:NOLOCK|UPDLOCK|TABLOCKX?|ROWLOCK|HOLDLOCK|XLOCK|PAGLOCK|READPAST|NOWAIT|"
                      r"READ(?:UN)?COMMITTED|SERIALIZABLE)(?:\s*,\s*\w+)*\s*\)", re.I)
+# Text columns compare like SQL Server's default collation: case-insensitive, trailing spaces ignored
+# (a _CS_ collation keeps SQLite's binary compare).
+TEXT_COLUMN_RE = re.compile(r"(\[?\b(?:n?(?:var)?char|n?text|sysname)\b\]?(?:\s*\(\s*\d+\s*\))?)(\s+COLLATE\s+\w+)?", re.I)
 DDL_RES = [(re.compile(r"\(\s*max\s*\)", re.I), ""),
            (re.compile(r"\b(?:NON)?CLUSTERED\b", re.I), ""),
            (re.compile(r"\b(?:TEXTIMAGE_)?ON\s+\[PRIMARY\]", re.I), ""),
-           (re.compile(r"\bCOLLATE\s+\w+", re.I), ""),
-           (re.compile(r"\bWITH\s*\(\s*\w+\s*=[^()]*\)", re.I), "")]
+           (re.compile(r"\bWITH\s*\(\s*\w+\s*=[^()]*\)", re.I), ""),
+           (TEXT_COLUMN_RE, lambda m: m.group(1) + ("" if "_CS" in (m.group(2) or "").upper() else " COLLATE TSQL_CI"))]
+
+
+def tsql_ci(a, b):
+    a, b = a.rstrip(" ").lower(), b.rstrip(" ").lower()
+    return (a > b) - (a < b)
 
 
 def protect(sql):
@@ -444,7 +452,7 @@ def translate(stmt, literals):
     if m:
         s = m.group(1) + s[m.end():] + " LIMIT " + m.group(2)
     s = re.sub(r"(?is)\bOFFSET\s+(\S+)\s+ROWS?\s+FETCH\s+(?:NEXT|FIRST)\s+(\S+)\s+ROWS?\s+ONLY", r"LIMIT \2 OFFSET \1", s)
-    if first_word(s) in ("CREATE", "ALTER"):
+    if re.match(r"(?i)(CREATE|ALTER)\s+TABLE\b", s):
         for regex, repl in DDL_RES:
             s = regex.sub(repl, s)
     s = re.sub(r"(?i)\bLIKE\s+\x01(\d+)\x02", lambda m: "LIKE " + like_pattern(literals[int(m.group(1))]), s)
@@ -634,6 +642,7 @@ class Session:
         self.db = sqlite3.connect(self.catalog.path(database), timeout=BUSY_SECONDS, isolation_level=None,
                                   check_same_thread=False)
         self.db.set_progress_handler(self.check_attention, 20000)
+        self.db.create_collation("TSQL_CI", tsql_ci)
         self.db_name = database
 
     def check_attention(self):
@@ -679,13 +688,15 @@ class Session:
                 else:
                     raise SqlError(50000, "The stand-in does not handle TDS packet type 0x%02X." % kind)
                 self.finish(TOK_DONE if kind != PKT_RPC else TOK_DONEPROC, 0)
-            except SqlError as err:
+            except Exception as exc:                          # every failure goes back as an ERROR token
+                err = exc if isinstance(exc, SqlError) else sql_error_from(exc) if isinstance(exc, sqlite3.Error) \
+                    else SqlError(50000, "Stand-in internal error: %r" % exc)
                 if self.attention:                            # cancelled: only the acknowledgement goes back
                     self.out = []
                     self.finish(TOK_DONE, DONE_ATTN)
                     self.send_message(b"".join(self.out))
                     continue
-                if self.verbose:
+                if self.verbose or not isinstance(exc, (SqlError, sqlite3.Error)):
                     print("tdsserver: error %d: %s" % (err.number, err.message), file=sys.stderr, flush=True)
                 self.out.append(tok_error(err))
                 self.finish(TOK_DONE if kind != PKT_RPC else TOK_DONEPROC, DONE_ERROR)
@@ -740,7 +751,7 @@ class Session:
 
     def run_rpc(self, data):
         for proc, params in parse_rpcs(data):
-            if proc not in (10, "sp_executesql") and str(proc).lower() not in ("sp_executesql", "sys.sp_executesql"):
+            if proc != 10 and str(proc).lower() not in ("sp_executesql", "sys.sp_executesql"):
                 raise SqlError(2812, "Could not find stored procedure '%s'." % proc)
             saved = dict(self.vars)
             for name, value in params[2:]:
@@ -814,9 +825,9 @@ class Session:
     def truth(self, condition):
         return bool(self.evaluate("CASE WHEN (%s) THEN 1 ELSE 0 END" % condition))
 
-    def done(self, cmd, count, counted=True):
+    def done(self, cmd, count):
         self.rowcount = count
-        status = DONE_MORE | (DONE_COUNT if counted and not self.nocount else 0)
+        status = DONE_MORE | (0 if self.nocount else DONE_COUNT)
         self.out.append(tok_done(status, cmd, count, self.done_token))
 
     def result(self, names, rows, types=None):
