@@ -1,15 +1,15 @@
 namespace lorrevia.com.Bridge.Mail
 {
     /// <summary>
-    /// メール本文のエンコーディング（設定には整数で保存）
+    /// メール本文のエンコード（INISystemValues には数値で保存する。SMTPMessage は UTF_8 以外を JIS で送る）
     /// </summary>
     public enum MailEncoding
     {
-        /// <summary>ISO-2022-JP (JIS)</summary>
-        ISO_2022_JP = 0,
+        /// <summary>ISO-2022-JP</summary>
+        ISO_2022_JP = 100,
+        /// <summary>ISO-2022-JP（下位互換オーナー向け）</summary>
+        ISO_2022_JP_Reverse = 110,
         /// <summary>UTF-8</summary>
-        UTF_8 = 1,
-        /// <summary>ISO-2022-JP (後方互換)</summary>
-        ISO_2022_JP_Reverse = 2,
+        UTF_8 = 200,
     }
 }
