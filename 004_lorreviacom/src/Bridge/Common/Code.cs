@@ -693,7 +693,7 @@ namespace lorrevia.com.Bridge.Common
             get
             {
                 return ResourceDescription.GetMessage(
-                        "Description_AnonymousDownloadPassword",
+                        "Description_AnonymosDownloadPassword",
                         new string[] { "-+_*=@[]^{}()$!%&#<>?:;/|." });
             }
         }
