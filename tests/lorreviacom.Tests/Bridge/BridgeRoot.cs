@@ -13,38 +13,35 @@ namespace System.Runtime.CompilerServices
 namespace lorreviacom.Tests.Bridge
 {
     /// <summary>
-    /// The Bridge root folder of the test process (INIFile, Log, Temp under it): a temp folder handed
-    /// to BRGEnvironments.SaveRootFolderPath, as the setup tool does, when the test assembly loads and
-    /// before any test reads a Bridge setting. Otherwise the root is CommonApplicationData/AppBridge
-    /// (/usr/share/AppBridge), whose creation sets an ACL, which Mono does not support.
+    /// The Bridge root folder of the test process (INIFile, Log, Temp under it), set when the test
+    /// assembly loads, before any test reads a Bridge setting: Mono's HKLM store (MONO_REGISTRY_PATH)
+    /// goes to a temp folder whose Software\Bridge\CommonValues "RootFolderPath" names a temp root,
+    /// where BRGEnvironments looks (also after its Refresh). Otherwise the root would be
+    /// CommonApplicationData/AppBridge (/usr/share/AppBridge), created with an ACL Mono does not support.
     /// </summary>
     internal static class BridgeRoot
     {
+        public static string Path { get; private set; }
+        public static string RegistryPath { get; private set; }
+
         [ModuleInitializer]
         internal static void doInit()
         {
-            string wPath = Path;
-        }
-
-        private static readonly object s_Lock = new object();
-        private static string s_Path;
-
-        public static string Path
-        {
-            get
+            string wBase = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "bridge-tests-" + Guid.NewGuid().ToString("N"));
+            Path = System.IO.Path.Combine(wBase, "root");
+            Directory.CreateDirectory(Path);
+            RegistryPath = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            if (string.IsNullOrEmpty(RegistryPath))
             {
-                lock (s_Lock)
-                {
-                    if (s_Path == null)
-                    {
-                        string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "bridge-root-" + Guid.NewGuid().ToString("N"));
-                        Directory.CreateDirectory(path);
-                        BRGEnvironments.SaveRootFolderPath(path);
-                        s_Path = path;
-                    }
-                    return s_Path;
-                }
+                RegistryPath = System.IO.Path.Combine(wBase, "registry");
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", RegistryPath);
             }
+            using (Microsoft.Win32.RegistryKey wKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Bridge\CommonValues"))
+            {
+                wKey.SetValue("RootFolderPath", Path);
+            }
+            BRGEnvironments.Refresh();
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => { try { Directory.Delete(wBase, true); } catch (Exception) { } };
         }
 
         /// <summary>A new empty folder under the root.</summary>
