@@ -15,14 +15,15 @@ namespace lorreviacom.Tests.Bridge
     /// <summary>
     /// The Bridge root folder of the test process (INIFile, Log, Temp under it), set when the test
     /// assembly loads, before any test reads a Bridge setting: Mono's HKLM store (MONO_REGISTRY_PATH)
-    /// goes to a temp folder whose Software\Bridge\CommonValues "RootFolderPath" names a temp root,
-    /// where BRGEnvironments looks (also after its Refresh). Otherwise the root would be
-    /// CommonApplicationData/AppBridge (/usr/share/AppBridge), created with an ACL Mono does not support.
+    /// and local event log (MONO_EVENTLOG_TYPE) go to a temp folder, and HKLM Software\Bridge\CommonValues
+    /// "RootFolderPath" names a temp root, where BRGEnvironments looks (also after its Refresh).
+    /// Otherwise the root would be /usr/share/AppBridge, created with an ACL Mono does not support.
     /// </summary>
     internal static class BridgeRoot
     {
         public static string Path { get; private set; }
         public static string RegistryPath { get; private set; }
+        public static string EventLogPath { get; private set; }
 
         [ModuleInitializer]
         internal static void doInit()
@@ -35,6 +36,13 @@ namespace lorreviacom.Tests.Bridge
             {
                 RegistryPath = System.IO.Path.Combine(wBase, "registry");
                 Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", RegistryPath);
+            }
+            // Mono writes event logs only with MONO_EVENTLOG_TYPE=local:DIR (else EventLog is a no-op)
+            EventLogPath = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE");
+            if (string.IsNullOrEmpty(EventLogPath))
+            {
+                EventLogPath = System.IO.Path.Combine(wBase, "eventlog");
+                Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + EventLogPath);
             }
             using (Microsoft.Win32.RegistryKey wKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Bridge\CommonValues"))
             {
