@@ -1,0 +1,76 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using System.Threading.Tasks;
+using lorrevia.com.Bridge.Common;
+using Xunit;
+
+namespace lorreviacom.Tests.Bridge
+{
+    /// <summary>J15: named locks WaitMutex / WaitSemaphore (between threads; Mono does not lock named objects across processes).</summary>
+    public class J15_Locks
+    {
+        [Fact]
+        public void J15_WaitMutex_WaitsForHolder()
+        {
+            string name = "J15.Mutex." + Guid.NewGuid().ToString("N");
+            int entered = 0;
+            Task other;
+            using (WaitMutex holder = new WaitMutex(name))
+            {
+                Assert.True(holder.HasOwnership);
+                other = Task.Run(() =>
+                {
+                    using (WaitMutex probe = new WaitMutex(name, WaitMutex.MutexRangeCode.Machine, false))
+                    {
+                        Assert.False(probe.HasOwnership);
+                    }
+                    using (new WaitMutex(name))
+                    {
+                        Interlocked.Increment(ref entered);
+                    }
+                });
+                Thread.Sleep(300);
+                Assert.Equal(0, entered);
+            }
+            Assert.True(other.Wait(5000));
+            Assert.Equal(1, entered);
+        }
+
+        [Fact]
+        public void J15_WaitMutex_Names()
+        {
+            string longName = "J15." + new string('A', 300);
+            using (WaitMutex mutex = new WaitMutex(longName, WaitMutex.MutexRangeCode.Process))
+            {
+                Assert.Equal("Global\\P#" + Process.GetCurrentProcess().Id + "." + longName.Substring(0, 240).ToLower(), mutex.MutexName);
+            }
+            using (WaitMutex mutex = new WaitMutex("J15.Local", false))
+            {
+                Assert.Equal("Local\\j15.local", mutex.MutexName);
+            }
+        }
+
+        [Fact]
+        public void J15_WaitSemaphore_Slots()
+        {
+            string name = "J15.Semaphore." + Guid.NewGuid().ToString("N");
+            using (WaitSemaphore first = new WaitSemaphore(name, 2))
+            {
+                using (WaitSemaphore second = new WaitSemaphore(name, 2, 200))
+                {
+                    Assert.True(first.Ownership && second.Ownership);
+                    using (WaitSemaphore third = new WaitSemaphore(name, 2, 200))
+                    {
+                        Assert.False(third.Ownership);
+                    }
+                }
+                using (WaitSemaphore again = new WaitSemaphore(name, 2, 200))
+                {
+                    Assert.True(again.Ownership);
+                }
+            }
+            Assert.False(new WaitSemaphore(name, 0).Ownership);
+        }
+    }
+}
