@@ -477,7 +477,7 @@ namespace lorrevia.com.Bridge.Mail
                 // The stream from OpenRead is handed to the Attachment and closes only when the
                 // attachment or message is disposed.
                 System.Net.Mail.Attachment aAttachment
-                    = new System.Net.Mail.Attachment(aFileInfo.OpenRead(), contentType);
+                    = new System.Net.Mail.Attachment(aFileInfo.OpenRead(), new System.Net.Mime.ContentType(contentType));
 
                 // The file name is split into encoded words the same way as the subject.
                 aAttachment.ContentDisposition.FileName = doOriginalEdit(aFileInfo.Name);
