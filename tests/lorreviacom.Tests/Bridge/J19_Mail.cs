@@ -72,7 +72,7 @@ namespace lorreviacom.Tests.Bridge
             using (SendMail mail = new SendMail(SendMail.SendTypeCode.SMTP, "127.0.0.1", m_Server.Port))
             {
                 mail.From = "bridge@example.com";
-                mail.TosString = "to1@example.com,to-" + mark + "@example.com";
+                mail.TosString = "to1@example.com; to-" + mark + "@example.com";
                 mail.Subject = "監視通知 " + mark;
                 mail.Body = "本文です。" + Environment.NewLine + mark;
                 mail.Body_MailEncoding = inEncoding;

@@ -159,7 +159,7 @@ namespace lorrevia.com.Bridge.Mail
                         }
 
                         // QUITメッセージの送信
-                        SendData(tempNS, "Quit" + System.Environment.NewLine);
+                        SendData(tempNS, "Quit\r\n");
                         // QUIT受信
                         string tempQuitRD = ReceiveData(tempNS);
 
