@@ -4,6 +4,7 @@ using System.Linq;
 using lorrevia.com.Bridge.DB;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Central;
+using KickerPlanCode = lorrevia.com.UCS.Json.KickerPlanCode;
 
 namespace lorrevia.com.BCL.DB
 {

@@ -13,6 +13,29 @@ namespace lorrevia.com.UCS.Central
 	{
 		protected delegate void CallBackMethod();
 
+		/// <summary>
+		/// 監視タイプ (B01102 に保存される値、ConsoleInfoTypeCode と同じ値)
+		/// </summary>
+		public enum MonitorTypeCode
+		{
+			CPUBusy = 1000,
+			DiskBusy = 1100,
+			DiskSpace = 1110,
+			PhysicalMemory = 1200,
+			VirtualMemory = 1210,
+			NTService = 1300,
+			Process = 1400,
+			Ping = 2000,
+			Http = 2100,
+			TCPPort = 2200,
+			VMWatch_Amazon = 3000,
+			VMWatch_Azure = 3100,
+			AzureInstance = 3200,
+			DBSpace = 5000,
+			DBQuery = 5010,
+			Custom = 9010
+		}
+
 		private const string c_UniqueSelect = "Select * From B01T Where B01000 = {0}";
 		/// <summary>
 		/// UPDLOCK keeps the row locked until the surrounding transaction ends, so this form is

@@ -1,0 +1,9 @@
+namespace lorrevia.com.UCS.Central
+{
+    /// <summary>
+    /// DTS ストレージのアクセス種別
+    /// </summary>
+    public enum DTSStorageAccessTypeCode
+    {
+    }
+}

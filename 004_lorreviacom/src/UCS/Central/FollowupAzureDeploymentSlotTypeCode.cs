@@ -1,0 +1,13 @@
+namespace lorrevia.com.UCS.Central
+{
+    /// <summary>
+    /// Azure デプロイメントスロットの追従
+    /// </summary>
+    public enum FollowupAzureDeploymentSlotTypeCode
+    {
+        /// <summary>
+        /// 追従しない
+        /// </summary>
+        NoFollowup = 100
+    }
+}
