@@ -37,8 +37,8 @@ namespace lorrevia.com.Bridge.DB
 			return GetDefaultPassword( inLogin );
 		}
 		private static string GetDefaultPassword( string inLogin ){
-			// A Substring of length 3 throws when the login is shorter than 3 characters.
-			if( inLogin.Length < 3 ){
+			// Logins of 3 or more characters take their first 3 characters; shorter ones are used as they are.
+			if( inLogin.Length >= 3 ){
 				return inLogin.Substring(0,3)+"PASSWORD_SUFFIX";
 			}
 			return inLogin;
@@ -120,7 +120,7 @@ namespace lorrevia.com.Bridge.DB
 			return inKey.ToLower();
 		}
 		public static string GetDBConnectString( string inAppName, string inFQDN, string inPort, string inDBName, int inConnectionTimeoutSeconds, int inMaxPoolSize, string inUserCD, string inUserPassword ){
-			string aFormat = "Application Name={0};Network Library=dbmssocn;Data Source={1};Database={2};Persist Security Info=true;Connection Timeout={3};User ID={4};Password={5};Max Pool Size={6}";
+			string aFormat = "Application Name={0};Data Source={1};Database={2};Persist Security Info=true;Connection Timeout={3};User ID={4};Password={5};Max Pool Size={6}";
 			// Data Source receives the full "server; failover partner=mirror" string when the
 			// server is configured, or "host,port" when it is not.
 			return string.Format( aFormat, inAppName, GetConnectServerWithFailoverPartner( inDBName, inFQDN, inPort ), inDBName, inConnectionTimeoutSeconds.ToString(), inUserCD, inUserPassword, inMaxPoolSize.ToString() );

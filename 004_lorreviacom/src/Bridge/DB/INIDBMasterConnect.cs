@@ -163,7 +163,7 @@ namespace lorrevia.com.Bridge.DB
 				// inFQDN as given.
 				aCSFormat =  "Application Name={0};Server={1};Database=master;Connection Timeout={5};Integrated Security=SSPI";
 			}else{
-				aCSFormat =  "Application Name={0};Network Library=dbmssocn;Data Source={1},{2};Database=master;Connection Timeout={5};Persist Security Info=true;User ID={3};Password={4}";
+				aCSFormat =  "Application Name={0};Data Source={1},{2};Database=master;Connection Timeout={5};Persist Security Info=true;User ID={3};Password={4}";
 			}
 			return string.Format( aCSFormat, inAppName, inFQDN, s_PortNumber.ToString(), s_SQLUserID, s_SQLUserPassword, s_ConnectionTimeoutSeconds.ToString() );
 		}
