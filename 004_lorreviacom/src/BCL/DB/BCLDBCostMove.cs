@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Text;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Collections;
 using lorrevia.com.Bridge.Json;
 using lorrevia.com.Bridge.DB;
 

@@ -1,6 +1,5 @@
 using System;
 
-using lorrevia.com.Bridge.Base;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
 

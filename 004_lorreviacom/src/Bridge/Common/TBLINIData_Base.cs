@@ -223,7 +223,7 @@ namespace lorrevia.com.Bridge.Common
             m_GenCD = inReader.GetDBString("D02101");
             m_DeployedTime = inReader.GetDBUTCDateTime("D02202");
             // Rows whose D02301 is null or empty take their text from D02201 instead.
-            m_INIData = inReader.GetDBBase64ExtensionString_Null("D02301");
+            m_INIData = inReader.GetDBBase64ExtensionString_Null("D02301", null);
 
             if (string.IsNullOrEmpty(m_INIData))
             {

@@ -1,5 +1,6 @@
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
+using static lorrevia.com.Bridge.DB.DBTableSQLBase;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

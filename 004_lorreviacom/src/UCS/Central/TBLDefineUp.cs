@@ -2,7 +2,6 @@ using System;
 
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.Format;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Central;
-using lorrevia.com.HSFCommon;
 
 namespace lorrevia.com.UCS.Central
 {

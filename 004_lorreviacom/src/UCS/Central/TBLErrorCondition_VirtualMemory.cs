@@ -1,15 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Speech.Synthesis;
-using lorrevia.com.UCS.Central.Common;
-using lorrevia.com.UCS.Central.Common.Data;
-using HJRERLib;
-using DLUData = HJRERLib.DataLink.Data;
-using DLUCode = HJRERLib.DataLink.Code;
 using HJCentral = lorrevia.com.UCS.Central;
-using lorrevia.com.UCS.Central.DataProvider;
-using HJUtility = lorrevia.com.UCS.Central.Common.Utility;
 
 namespace lorrevia.com.UCS.Central
 {

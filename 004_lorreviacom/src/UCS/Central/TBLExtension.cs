@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.CES;
 using lorrevia.com.Bridge.Common;
 
 namespace lorrevia.com.UCS.Central

@@ -5,6 +5,7 @@ using System;
 
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
+using static lorrevia.com.Bridge.DB.DBTableSQLBase;
 
 using System.Data.SqlClient;
 

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.Exception;
-using lorrevia.com.Bridge.System.Common;
-using lorrevia.com.Bridge.System.Logging;
-using lorrevia.com.Bridge.System;
 
 namespace lorrevia.com.UCS.Central
 {

@@ -3,10 +3,6 @@ using System.Data.SqlClient;
 using System.Globalization;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.Exception;
-using lorrevia.com.Bridge.System;
-using lorrevia.com.Bridge.System.Common;
-using lorrevia.com.Bridge.System.Logging;
 using lorrevia.com.UCS.Central;
 
 namespace lorrevia.com.UCS.Central

@@ -258,7 +258,7 @@ namespace lorrevia.com.UCS.Central
             this.UseServiceEndTime = DBSQLControl.GetDBBoolString(inSqlReader["A22801"]);
             this.ServiceStartTime = DBSQLControl.GetDBUTCDateTime(inSqlReader["A22802"]);
             this.ServiceEndTime = DBSQLControl.GetDBUTCDateTime(inSqlReader["A22803"]);
-            this.SelectTag_DBString = DBSQLControl.GetDBBase64ExtensionString_Null(inSqlReader["A22851"]);
+            this.SelectTag_DBString = DBSQLControl.GetDBBase64ExtensionString_Null(inSqlReader["A22851"], null);
             this.CreateTime = DBSQLControl.GetDBUTCDateTime(inSqlReader["A22901"]);
             this.UpdateTime = DBSQLControl.GetDBUTCDateTime(inSqlReader["A22902"]);
             this.UpdateCount = DBSQLControl.GetDBInt(inSqlReader["A22903"]);

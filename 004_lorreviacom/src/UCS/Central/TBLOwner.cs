@@ -1,6 +1,5 @@
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.Log;
 using lorrevia.com.UCS.Common;
 using System;
 using System.Collections.Generic;

@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Log;
-using lorrevia.com.Bridge.Correct;
 using lorrevia.com.Bridge.DB;
 using lorrevia.com.UCS.Common;
-using lorrevia.com.UCS.TransactionDate;
-using lorrevia.com.UCS.Transaction;
 
 namespace lorrevia.com.UCS.Central
 {

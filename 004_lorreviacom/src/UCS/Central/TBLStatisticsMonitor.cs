@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
+using static lorrevia.com.Bridge.DB.DBTableSQLBase;
 using lorrevia.com.UCS.Monitor;
 
 namespace lorrevia.com.UCS.Central {

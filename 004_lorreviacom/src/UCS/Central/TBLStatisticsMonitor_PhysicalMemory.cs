@@ -1,7 +1,6 @@
 #region Add User Reference
 using System.Data.SqlClient;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Common.Logging;
 using lorrevia.com.UCS;
 using lorrevia.com.UCS.Monitor;
 #endregion Add User Reference

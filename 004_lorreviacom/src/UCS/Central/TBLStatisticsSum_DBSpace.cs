@@ -1,5 +1,4 @@
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Common;
 
 namespace lorrevia.com.UCS.Central
 {

@@ -1,6 +1,5 @@
 using System.Data.SqlClient;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Monitoring;
 using lorrevia.com.UCS.Monitor;
 
 namespace lorrevia.com.UCS.Central
