@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Text;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
+using TextReader = lorrevia.com.Bridge.Common.TextReader;
 
 namespace lorrevia.com.BCL.DB
 {
