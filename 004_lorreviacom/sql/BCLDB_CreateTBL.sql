@@ -1,0 +1,12 @@
+// Tables of the BCL billing database (BCLDBCreateClass.CreateDB). Each line passes through string.Format ({0} = database name); // lines and GO are dropped.
+USE [{0}]
+CREATE TABLE U01T (U01000 nvarchar(64) NOT NULL PRIMARY KEY, U01001 nvarchar(max), U01002 nvarchar(max), U01201 int, U01202 nvarchar(max), U01203 nvarchar(max), U01301 varchar(17), U01302 varchar(17), U01800 nvarchar(max), U01801 int, U01901 varchar(17), U01902 varchar(17), U01903 int)
+CREATE TABLE U02T (U02000 nvarchar(64) NOT NULL PRIMARY KEY, U02001 nvarchar(max), U02002 int, U02003 nvarchar(max), U02004 nvarchar(max), U02301 varchar(17), U02302 varchar(17), U02901 varchar(17), U02902 varchar(17), U02903 int)
+CREATE TABLE U03T (U03000 nvarchar(64) NOT NULL PRIMARY KEY, U03001 nvarchar(max), U03101 nvarchar(max), U03102 nvarchar(max), U03103 nvarchar(max), U03901 varchar(17), U03902 varchar(17), U03903 int)
+CREATE TABLE U11T (U11000 nvarchar(64) NOT NULL PRIMARY KEY, U11001 nvarchar(max), U11002 nvarchar(max), U11101 int, U11102 nvarchar(max), U11151 nvarchar(max), U11201 nvarchar(max), U11202 int, U11301 int, U11901 varchar(17), U11902 varchar(17), U11903 int)
+CREATE TABLE U12T (U12000 nvarchar(64) NOT NULL PRIMARY KEY, U12001 nvarchar(max), U12010 nvarchar(max), U12011 int, U12012 nvarchar(max), U12051 int, U12101 int, U12102 nvarchar(max), U12104 nvarchar(max), U12200 nvarchar(max), U12901 varchar(17), U12902 varchar(17), U12903 int)
+CREATE TABLE U13T (U13000 nvarchar(64) NOT NULL PRIMARY KEY, U13001 nvarchar(max), U13011 int, U13101 int, U13200 nvarchar(max), U13300 nvarchar(max), U13901 varchar(17), U13902 varchar(17), U13903 int)
+CREATE TABLE U14T (U14000 nvarchar(64) NOT NULL PRIMARY KEY, U14001 nvarchar(max), U14100 int, U14200 nvarchar(max), U14300 nvarchar(max), U14901 varchar(17), U14902 varchar(17), U14903 int)
+CREATE TABLE U20T (U20000 nvarchar(64) NOT NULL PRIMARY KEY, U20001 int, U20010 int, U20100 nvarchar(max), U20200 nvarchar(max), U20800 nvarchar(max), U20901 varchar(17), U20902 varchar(17), U20903 int)
+CREATE TABLE U21T (U21000 nvarchar(64) NOT NULL PRIMARY KEY, U21001 nvarchar(max), U21002 nvarchar(max), U21901 varchar(17), U21902 varchar(17), U21903 int)
+CREATE TABLE U22T (U22000 nvarchar(64) NOT NULL PRIMARY KEY, U22100 nvarchar(max), U22110 nvarchar(max), U22120 nvarchar(max), U22130 nvarchar(max), U22900 nvarchar(max), U22901 varchar(17), U22902 varchar(17), U22903 int)
