@@ -1,5 +1,7 @@
 namespace lorrevia.com.Bridge.Common
 {
-    /// <summary>保存直前イベントのハンドラです。e.Cancel を true にすると保存しません。</summary>
+    /// <summary>
+    /// MemoStoreBase の保存前イベント（e.Cancel で保存を取りやめる）
+    /// </summary>
     public delegate void MemoStoreBeforeSaveEventHandler(object sender, MemoStoreBeforeSaveEventArgs e);
 }
