@@ -311,7 +311,7 @@ namespace lorrevia.com.UCS.Central
 			else
 			{
 				theCheckResult = Code_SalesNodeTypeGroupCD.Check(theBSTR[2], out m_SalesNodeTypeGroupCD);
-				if (theCheckResult != Code_SalesNodeTypeGroupCD.CheckResultCode.Correct)
+				if (theCheckResult != Code_SalesNodeTypeGroupCD.CheckResultCode.OK)
 				{
 					throw new UserException("OwnerAttribute CSV Invalid : SalesNodeTypeGroupCD Error " + theBSTR[2] + " " + theCheckResult.ToString());
 				}
@@ -321,13 +321,13 @@ namespace lorrevia.com.UCS.Central
 			// Items 0 and 1 are validated after n is set, because their positions do not depend on
 			// the layout.
 			Code_OwnerAttributeCD.CheckResultCode theCheckResult_OwnerAttributeCD = Code_OwnerAttributeCD.Check(theBSTR[0], out m_OwnerAttributeCD);
-			if (theCheckResult_OwnerAttributeCD != Code_OwnerAttributeCD.CheckResultCode.Correct)
+			if (theCheckResult_OwnerAttributeCD != Code_OwnerAttributeCD.CheckResultCode.OK)
 			{
 				throw new UserException("OwnerAttribute CSV Invalid : OwnerAttributeCD Error " + theBSTR[0] + " " + theCheckResult_OwnerAttributeCD.ToString());
 			}
 
 			Code_SharedDBGroupCD.CheckResultCode theCheckResult_SharedDBCD = Code_SharedDBGroupCD.Check(theBSTR[1], out m_SharedDBGroupCD);
-			if (theCheckResult_SharedDBCD != Code_SharedDBGroupCD.CheckResultCode.Correct)
+			if (theCheckResult_SharedDBCD != Code_SharedDBGroupCD.CheckResultCode.OK)
 			{
 				throw new UserException("OwnerAttribute CSV Invalid : SharedDBGroupCD Error " + theBSTR[1] + " " + theCheckResult_SharedDBCD.ToString());
 			}

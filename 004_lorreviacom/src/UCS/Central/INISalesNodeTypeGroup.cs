@@ -42,7 +42,7 @@ namespace lorrevia.com.UCS.Central
 			// SalesNodeTypeGroupCD
 			Code_SalesNodeTypeGroupCD.CheckResultCode theCheckResult;
 			theCheckResult = Code_SalesNodeTypeGroupCD.Check(theBSTR[0], out m_SalesNodeTypeGroupCD);
-			if (theCheckResult != Code_SalesNodeTypeGroupCD.CheckResultCode.Correct)
+			if (theCheckResult != Code_SalesNodeTypeGroupCD.CheckResultCode.OK)
 			{
 				throw new UserException("SalesNodeTypeGroup CSV Invalid : SalesNodeTypeGroupCD Error " + theBSTR[0] + " " + theCheckResult.ToString());
 			}

@@ -75,7 +75,7 @@ namespace lorrevia.com.UCS.Central
 			}
 			
 			Code_SharedDBGroupCD.CheckResultCode theCheckResult_SharedDBGroupCD = Code_SharedDBGroupCD.Check(theBSTR[0], out m_SharedDBGroupCD);
-			if (theCheckResult_SharedDBGroupCD != Code_SharedDBGroupCD.CheckResultCode.Correct)
+			if (theCheckResult_SharedDBGroupCD != Code_SharedDBGroupCD.CheckResultCode.OK)
 			{
 				throw new UserException("SharedDBGroup CSV Invalid : SharedDBGroupCD Error " + theBSTR[0] + " " + theCheckResult_SharedDBGroupCD.ToString());
 			}
@@ -101,7 +101,7 @@ namespace lorrevia.com.UCS.Central
 			{
 				string theSharedDBCD;
 				Code_SharedDBCD.CheckResultCode theCheckResult = Code_SharedDBCD.Check(theSharedDBCDs[ii], out theSharedDBCD);
-				if (theCheckResult != Code_SharedDBCD.CheckResultCode.Correct)
+				if (theCheckResult != Code_SharedDBCD.CheckResultCode.OK)
 				{
 					throw new UserException("SharedDBGroup CSV Invalid : SharedDBCD Error " + theSharedDBCDs[ii] + " " + theCheckResult.ToString());
 				}

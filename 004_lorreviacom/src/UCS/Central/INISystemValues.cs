@@ -260,7 +260,7 @@ namespace lorrevia.com.UCS.Central
             // The code is first validated by Code_OwnerAttributeCD.Check. A code that fails the
             // check returns false without scanning the list. The list is then compared with the
             // text that Check hands back in LtText, not with the raw input.
-            if (Code_OwnerAttributeCD.Check(inOwnerAttributeCD, out LtText) != Code_OwnerAttributeCD.CheckResult.OK)
+            if (Code_OwnerAttributeCD.Check(inOwnerAttributeCD, out LtText) != Code_OwnerAttributeCD.CheckResultCode.OK)
             {
                 outINIOwnerAttribute = null;
                 return false;
@@ -358,7 +358,7 @@ namespace lorrevia.com.UCS.Central
             string LtText;
             // Invalid codes are rejected before the scan. Matching uses the text returned by
             // Code_SharedDBGroupCD.Check, with the first duplicate winning.
-            if (Code_SharedDBGroupCD.Check(inSharedDBGroupCD, out LtText) != Code_SharedDBGroupCD.CheckResult.OK)
+            if (Code_SharedDBGroupCD.Check(inSharedDBGroupCD, out LtText) != Code_SharedDBGroupCD.CheckResultCode.OK)
             {
                 outINISharedDBGroup = null;
                 return false;
@@ -453,7 +453,7 @@ namespace lorrevia.com.UCS.Central
             string LtText;
             // Invalid codes are rejected before the scan. Matching uses the text returned by
             // Code_SalesNodeTypeGroupCD.Check, with the first duplicate winning.
-            if (Code_SalesNodeTypeGroupCD.Check(inSalesNodeTypeGroupCD, out LtText) != Code_SalesNodeTypeGroupCD.CheckResult.OK)
+            if (Code_SalesNodeTypeGroupCD.Check(inSalesNodeTypeGroupCD, out LtText) != Code_SalesNodeTypeGroupCD.CheckResultCode.OK)
             {
                 outINISalesNodeTypeGroup = null;
                 return false;
@@ -713,7 +713,7 @@ namespace lorrevia.com.UCS.Central
             string LtText;
             // Invalid codes are rejected before the scan. Matching uses the text returned by
             // Code_WebGateRouteCD.Check, with the first duplicate winning.
-            if (Code_WebGateRouteCD.Check(inWebGateRouteCD, out LtText) != Code_WebGateRouteCD.CheckResult.OK)
+            if (Code_WebGateRouteCD.Check(inWebGateRouteCD, out LtText) != Code_WebGateRouteCD.CheckResultCode.OK)
             {
                 outINIWebGateRoute = null;
                 return false;
@@ -820,7 +820,7 @@ namespace lorrevia.com.UCS.Central
                             for (int i = 0; i < SkipExceptedMessageOwnerCDs.Length; i++)
                             {
                                 string LtText;
-                                if (Code_OwnerCD.Check_All(SkipExceptedMessageOwnerCDs[i], out LtText) != Code_OwnerCD.CheckResult.OK)
+                                if (Code_OwnerCD.Check_All(SkipExceptedMessageOwnerCDs[i], out LtText) != Code_OwnerCD.CheckResultCode.OK)
                                 {
                                     throw new UserException("Invalid INIStore/SkipExceptedMessageOwnerCDs:" + LtText);
                                 }

@@ -208,7 +208,7 @@ namespace lorrevia.com.UCS.Central
         {
             string tCode;
             // The normalized code returned by the check replaces the text as written.
-            if (Code_LB4TaskCD.CheckResult.Success != Code_LB4TaskCD.Check(inItem, out tCode))
+            if (Code_LB4TaskCD.CheckResultCode.OK != Code_LB4TaskCD.Check(inItem, out tCode))
             {
                 throw new UserException("Invalid TaskCD");
             }
