@@ -1,5 +1,4 @@
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.DataBase;
 using lorrevia.com.Bridge.Mail;
 
 

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Json;
-using lorrevia.com.BIServer.Enum;
 
 namespace lorrevia.com.UCS.Json
 {

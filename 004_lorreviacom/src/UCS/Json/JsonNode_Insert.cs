@@ -4,8 +4,6 @@ using System.Runtime.Serialization.Json;
 using System.IO;
 using lorrevia.com.UCS.Central;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Exception;
-using lorrevia.com.UCS.WCFCommon.Service;
 
 namespace lorrevia.com.UCS.Json
 {

@@ -4,7 +4,6 @@ using System.Runtime.Serialization.Json;
 using System.IO;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Json;
-using lorrevia.com.Bridge.Exception;
 
 namespace lorrevia.com.UCS.Json
 {

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.IO;
 using lorrevia.com.Bridge.Json;
-using lorrevia.com.Bridge.Exception;
 
 namespace lorrevia.com.UCS.Json
 {

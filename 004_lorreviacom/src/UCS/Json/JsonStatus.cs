@@ -6,7 +6,6 @@ using System.Runtime.Serialization.Json;
 using lorrevia.com.UCS.Central;
 
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Log;
 using lorrevia.com.Bridge.Json;
 
 namespace lorrevia.com.UCS.Json

@@ -3,7 +3,6 @@ using System.Threading;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Common;
 using lorrevia.com.UCS;
-using lorrevia.com.UCS.Setting;
 
 namespace lorrevia.com.UCS.Monitor
 {

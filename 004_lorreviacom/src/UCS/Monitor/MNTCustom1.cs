@@ -2,7 +2,6 @@ using System;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Common;
 using lorrevia.com.UCS;
-using lorrevia.com.UCS.Setting;
 
 namespace lorrevia.com.UCS.Monitor
 {

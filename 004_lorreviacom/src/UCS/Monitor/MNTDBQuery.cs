@@ -98,7 +98,8 @@ namespace lorrevia.com.UCS.Monitor
                 NewestVersionBaseItemCount + 8,
                 INIAgentENV.OwnerID,
                 INIAgentENV.OwnerCD,
-                inNodeID)
+                inNodeID,
+                null)
         {
             // The lower-cased names are kept as the stored keys, while the *ForDisplay fields keep
             // the caller's original casing for alert text. A null name throws here.
@@ -171,6 +172,16 @@ namespace lorrevia.com.UCS.Monitor
         public override string MessageCD_B
         {
             get { return "0130-010-B"; }
+        }
+
+        public override string MessageCD_C
+        {
+            get { throw new System.NotSupportedException(); }
+        }
+
+        public override string MessageCD_D
+        {
+            get { throw new System.NotSupportedException(); }
         }
 
         public override AlterString[] GetAlterStrings()

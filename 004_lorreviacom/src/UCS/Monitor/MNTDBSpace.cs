@@ -108,7 +108,8 @@ namespace lorrevia.com.UCS.Monitor
                 NewestVersionBaseItemCount + 5,
                 INIAgentENV.OwnerID,
                 INIAgentENV.OwnerCD,
-                inNodeID)
+                inNodeID,
+                null)
         {
             // A null name throws here. The lower-cased name is the key, and the original casing is
             // kept for display.
@@ -158,6 +159,16 @@ namespace lorrevia.com.UCS.Monitor
         public override string MessageCD_B
         {
             get { return "0120-010-B"; }
+        }
+
+        public override string MessageCD_C
+        {
+            get { throw new System.NotSupportedException(); }
+        }
+
+        public override string MessageCD_D
+        {
+            get { throw new System.NotSupportedException(); }
         }
 
         public override AlterString[] GetAlterStrings()

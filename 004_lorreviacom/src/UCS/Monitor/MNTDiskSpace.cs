@@ -335,6 +335,16 @@ namespace lorrevia.com.UCS.Monitor
             get { return "0050-010-B"; }
         }
 
+        public override string MessageCD_C
+        {
+            get { throw new System.NotSupportedException(); }
+        }
+
+        public override string MessageCD_D
+        {
+            get { throw new System.NotSupportedException(); }
+        }
+
         public override AlterString[] GetAlterStrings()
         {
             AlterString[] outAlterStrings = new AlterString[5];

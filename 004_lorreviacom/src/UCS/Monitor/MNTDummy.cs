@@ -26,7 +26,8 @@ namespace lorrevia.com.UCS.Monitor
                 NewestVersionBaseItemCount,
                 inOwnerID,
                 inOwnerCD,
-                inNodeID)
+                inNodeID,
+                null)
         {
         }
 
@@ -39,6 +40,31 @@ namespace lorrevia.com.UCS.Monitor
 
         public override void SetItem()
         {
+        }
+
+        public override AlterString[] GetAlterStrings()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override string MessageCD_A
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public override string MessageCD_B
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public override string MessageCD_C
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public override string MessageCD_D
+        {
+            get { throw new System.NotImplementedException(); }
         }
     }
 }

@@ -101,6 +101,16 @@ namespace lorrevia.com.UCS.Monitor
       }
     }
 
+    public override String MessageCD_C
+    {
+      get { throw new NotSupportedException(); }
+    }
+
+    public override String MessageCD_D
+    {
+      get { throw new NotSupportedException(); }
+    }
+
     public override AlterString[] GetAlterStrings()
     {
       return new AlterString[] 

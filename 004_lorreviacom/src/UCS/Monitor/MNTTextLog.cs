@@ -217,6 +217,21 @@ namespace lorrevia.com.UCS.Monitor
             }
         }
 
+        public override string MessageCD_B
+        {
+            get { throw new System.NotSupportedException(); }
+        }
+
+        public override string MessageCD_C
+        {
+            get { throw new System.NotSupportedException(); }
+        }
+
+        public override string MessageCD_D
+        {
+            get { throw new System.NotSupportedException(); }
+        }
+
         /// <summary>
         /// メール通知件名の書き換え文字列を取得する
         /// </summary>
