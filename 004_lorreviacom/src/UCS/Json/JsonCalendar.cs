@@ -57,7 +57,7 @@ namespace lorrevia.com.UCS.Json
             // the check.
             if (CalendarName != null)
             {
-                if (Code_CalendarName.Check(CalendarName, out Name) != CodeUtl.ResultType.OK)
+                if (Code_CalendarName.Check(CalendarName, out Name) != Code_CalendarName.CheckResultCode.OK)
                     throw new JsonCheckException("Invalid Calendar Name");
                 CalendarName = Name;
             }

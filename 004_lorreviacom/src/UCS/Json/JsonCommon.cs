@@ -1222,7 +1222,7 @@ namespace lorrevia.com.UCS.Json
             //--
             if (inNodeType == NodeTypeCode.NetworkDevice)
             {
-                if (inCloudType != CloudTypeCode._Undefined)
+                if (inCloudType != CloudTypeCode.Default)
                 {
                     throw new JsonCheckException(
                       "Invalid CloudType(Not Allowed):" + lNumber.ToString());
@@ -1230,7 +1230,7 @@ namespace lorrevia.com.UCS.Json
             }
             else if (inNodeType == NodeTypeCode.SQLAzure)
             {
-                if (inCloudType != CloudTypeCode._Undefined)
+                if (inCloudType != CloudTypeCode.Default)
                 {
                     throw new JsonCheckException(
                       "Invalid CloudType(Not Allowed):" + lNumber.ToString());
@@ -1263,7 +1263,7 @@ namespace lorrevia.com.UCS.Json
             //--
             if (inNodeType == NodeTypeCode.NetworkDevice)
             {
-                if (inCloudSubType != CloudSubTypeCode._Undefined)
+                if (inCloudSubType != CloudSubTypeCode.NotUse)
                 {
                     throw new JsonCheckException(
                       "Invalid CloudSubType(Not Allowed):" + lNumber.ToString());
@@ -1271,7 +1271,7 @@ namespace lorrevia.com.UCS.Json
             }
             else if (inNodeType == NodeTypeCode.SQLAzure)
             {
-                if (inCloudSubType != CloudSubTypeCode._Undefined)
+                if (inCloudSubType != CloudSubTypeCode.NotUse)
                 {
                     throw new JsonCheckException(
                       "Invalid CloudSubType(Not Allowed):" + lNumber.ToString());
@@ -1282,9 +1282,9 @@ namespace lorrevia.com.UCS.Json
                 // For node types other than NetworkDevice and SQLAzure, exactly one of CloudType
                 // and CloudSubType must be set. If the cloud type is undefined a subtype is
                 // required; if it is defined, the subtype must be undefined.
-                if (inCloudType == CloudTypeCode._Undefined)
+                if (inCloudType == CloudTypeCode.Default)
                 {
-                    if (inCloudSubType == CloudSubTypeCode._Undefined)
+                    if (inCloudSubType == CloudSubTypeCode.NotUse)
                     {
                         throw new JsonCheckException(
                           "Invalid CloudSubType(Not Allowed):" + lNumber.ToString());
@@ -1292,7 +1292,7 @@ namespace lorrevia.com.UCS.Json
                 }
                 else
                 {
-                    if (inCloudSubType != CloudSubTypeCode._Undefined)
+                    if (inCloudSubType != CloudSubTypeCode.NotUse)
                     {
                         throw new JsonCheckException(
                           "Invalid CloudSubType(Not Allowed):" + lNumber.ToString());

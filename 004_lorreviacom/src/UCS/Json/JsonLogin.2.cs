@@ -75,6 +75,12 @@ namespace lorrevia.com.UCS.Json
         /// <summary> DestinationTypeCode </summary>
         public enum DestinationTypeCode
         {
+            /// <summary> DestinationTypeCode Admin (from JsonLogin.cs) </summary>
+            Admin = 1,
+
+            /// <summary> DestinationTypeCode APIServer (from JsonLogin.cs) </summary>
+            APIServer = 2,
+
             /// <summary> DestinationTypeCode A001 </summary>
             A001 = 1001,
 

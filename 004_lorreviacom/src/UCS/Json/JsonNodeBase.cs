@@ -48,7 +48,7 @@ namespace lorrevia.com.UCS.Json
                 }
                 else
                 {
-                    // 残りは、ほぼ、CloudSubTypeCode.DraviriaCloud
+                    // 残りは、ほぼ、CloudSubTypeCode.HitachiCloud
                     return AllowSalesNodeTypeCode.WindowsOnDraviriaCloud;
                 }
             }
@@ -70,7 +70,7 @@ namespace lorrevia.com.UCS.Json
                 }
                 else
                 {
-                    // 残りは、ほぼ、CloudSubTypeCode.DraviriaCloud
+                    // 残りは、ほぼ、CloudSubTypeCode.HitachiCloud
                     return AllowSalesNodeTypeCode.LinuxOnDraviriaCloud;
                 }
             }
@@ -120,7 +120,7 @@ namespace lorrevia.com.UCS.Json
             {
                 this.Base_NodeType = NodeTypeCode.Windows;
                 this.Base_CloudType = CloudTypeCode.Default;
-                this.Base_CloudSubType = CloudSubTypeCode.DraviriaCloud;
+                this.Base_CloudSubType = CloudSubTypeCode.HitachiCloud;
             }
             else if (inAllowSalesNodeType == AllowSalesNodeTypeCode.Linux)
             {
@@ -144,7 +144,7 @@ namespace lorrevia.com.UCS.Json
             {
                 this.Base_NodeType = NodeTypeCode.Linux;
                 this.Base_CloudType = CloudTypeCode.Default;
-                this.Base_CloudSubType = CloudSubTypeCode.DraviriaCloud;
+                this.Base_CloudSubType = CloudSubTypeCode.HitachiCloud;
             }
             else if (inAllowSalesNodeType == AllowSalesNodeTypeCode.SQLAzure)
             {

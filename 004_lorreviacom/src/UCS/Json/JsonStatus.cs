@@ -60,6 +60,15 @@ namespace lorrevia.com.UCS.Json
         {
         }
 
+        /// <summary>
+        /// JSON文字列を取得します。
+        /// </summary>
+        /// <returns>JSON文字列</returns>
+        public override string GetJsonString()
+        {
+            return JsonStatus.GetJsonString(this);
+        }
+
         // ----------------------------
         // ステータス情報からインスタンス化
         // ----------------------------

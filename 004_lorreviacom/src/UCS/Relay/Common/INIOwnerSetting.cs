@@ -172,7 +172,7 @@ namespace lorrevia.com.UCS.Relay.Common
             {
                 // The checked and possibly normalised code is stored through the out argument; an
                 // invalid code throws UserException, so a half-built setting is never returned.
-                if (Code_OwnerCD.Check_All(value, out m_OwnerCD) != CheckResultCode.OK)
+                if (Code_OwnerCD.Check_All(value, out m_OwnerCD) != Code_OwnerCD.CheckResultCode.OK)
                 {
                     throw new UserException("Invalid OwnerCD:" + value);
                 }
