@@ -818,10 +818,9 @@ namespace lorrevia.com.UCS.Common
             // Order matters here: EnableWebAgent must already be loaded before any GetDefault
             // call, because those defaults depend on m_EnableWebAgent. Loading it after them would
             // always give the server-agent defaults.
+            m_EnableWebAgent = m_INIFile[c_EnableWebAgent].GetBoolSingleValue(false);
             m_ServiceStartWaitSeconds_Boot = m_INIFile[c_ServiceStartWaitSeconds_Boot].GetIntSingleValue(10);
             m_ServiceStartWaitSeconds_Quick = m_INIFile[c_ServiceStartWaitSeconds_Quick].GetIntSingleValue(0);
-            // The default depends on m_EnableWebAgent, which is read further down. At this point
-            // it still holds its field initial value of false, so this default is always 500.
             m_MonitorIntervalMilliSeconds = m_INIFile[c_MonitorIntervalMilliSeconds].GetIntSingleValue(GetDefaultMonitorIntervalMilliSeconds());
             m_MonitorDelayTimeSeconds = m_INIFile[c_MonitorDelayTimeSeconds].GetIntSingleValue(0);
             m_MonitorRetryMinimumMilliSeconds = m_INIFile[c_MonitorRetryMinimumMilliSeconds].GetIntSingleValue(10000);
@@ -829,9 +828,6 @@ namespace lorrevia.com.UCS.Common
             m_MonitorRetryMaximumMilliSeconds = m_INIFile[c_MonitorRetryMaximumMilliSeconds].GetIntSingleValue(60000);
             m_MonitorRetryRandomMinimumValue = m_INIFile[c_MonitorRetryRandomMinimumValue].GetIntSingleValue(1);
             m_MonitorRetryRandomMaximumValue = m_INIFile[c_MonitorRetryRandomMaximumValue].GetIntSingleValue(10);
-            // From this line on, the GetDefault methods see the value read from the file, so web
-            // agent settings pick up the web defaults.
-            m_EnableWebAgent = m_INIFile[c_EnableWebAgent].GetBoolSingleValue(false);
             m_EnableAnother = m_INIFile[c_EnableAnother].GetBoolSingleValue(false);
             m_EnableIntelligence = m_INIFile[c_EnableIntelligence].GetBoolSingleValue(false);
             m_MaximumBatchCount = m_INIFile[c_MaximumBatchCount].GetIntSingleValue(GetDefaultMaximumBatchCount());
