@@ -61,7 +61,7 @@ namespace lorrevia.com.AWS.Common {
 		private static void doSetCredential(string inKey, byte[] inCredentialBytes, out string outAccessKey, out string outSecretAccessKey) {
 			Bridge.Common.CryptoP2 crypto = new Bridge.Common.CryptoP2(inKey);
 			string plainText = Bridge.Common.ConvertMethod.UTF8Byte2String(crypto.Decode(inCredentialBytes));
-			Bridge.Common.BSTRX bstr = new Bridge.Common.BSTRX(plainText, Bridge.Common.BSTRX.StringStyle.Enhanced);
+			Bridge.Common.BSTRX bstr = new Bridge.Common.BSTRX(plainText, Bridge.Common.BSTRX.StringStyle.Plain);
 			outAccessKey = bstr[0];
 			outSecretAccessKey = bstr[1];
 		}

@@ -62,8 +62,8 @@ namespace lorrevia.com.AWS.Common
                 wStringBuilder.Append(inTimeString.Substring(17, 2));
                 var wUTCDateTime2 = new UTCDateTime(wStringBuilder.ToString());
 
-                // The four digits after the sign are read as hours (20-21) and as the value at
-                // 22-23; e.g. "+0900" gives 9 and 0.
+                // The four digits after the sign are read as hours (20-21) and minutes
+                // (22-23); e.g. "+0930" gives 9 and 30.
                 var wAdd = int.Parse(inTimeString.Substring(20, 2));
                 var wAddMs =  int.Parse(inTimeString.Substring(22, 2));
 
@@ -76,7 +76,7 @@ namespace lorrevia.com.AWS.Common
                 }
 
                 wUTCDateTime2.AddHours(wAdd);
-                wUTCDateTime2.AddHours(wAddMs);
+                wUTCDateTime2.AddMinutes(wAddMs);
                 return wUTCDateTime2;
             }
 

@@ -124,17 +124,17 @@ namespace lorrevia.com.LB4.Common
 
             // Each setting is validated and normalised into its field; any failure throws naming
             // the offending key.
-            if (Code_LB4ModuleName.Check(INIFile[c_ModuleName].GetStringSingleValue(string.Empty), out m_ModuleName) != ErrorCD.OK)
+            if (Code_LB4ModuleName.Check(INIFile[c_ModuleName].GetStringSingleValue(string.Empty), out m_ModuleName) != Code_LB4ModuleName.CheckResultCode.OK)
             {
                 ThrowError(c_ModuleName);
             }
 
-            if (Code_LB4ModuleCategory.Check(INIFile[c_Category1].GetStringSingleValue(string.Empty), out m_Category1) != ErrorCD.OK)
+            if (Code_LB4ModuleCategory.Check(INIFile[c_Category1].GetStringSingleValue(string.Empty), out m_Category1) != Code_LB4ModuleCategory.CheckResultCode.OK)
             {
                 ThrowError(c_Category1);
             }
 
-            if (Code_LB4ModuleCategory.Check(INIFile[c_Category2].GetStringSingleValue(string.Empty), out m_Category2) != ErrorCD.OK)
+            if (Code_LB4ModuleCategory.Check(INIFile[c_Category2].GetStringSingleValue(string.Empty), out m_Category2) != Code_LB4ModuleCategory.CheckResultCode.OK)
             {
                 ThrowError(c_Category2);
             }
@@ -200,7 +200,7 @@ namespace lorrevia.com.LB4.Common
             else
             {
                 // The checked value replaces the raw text read from the file.
-                if (Code_OwnerAttributeCD.Check(m_OwnerAttributeCD, out m_OwnerAttributeCD) != ErrorCD.OK)
+                if (Code_OwnerAttributeCD.Check(m_OwnerAttributeCD, out m_OwnerAttributeCD) != Code_OwnerAttributeCD.CheckResultCode.OK)
                 {
                     ThrowError(c_OwnerAttributeCD);
                 }

@@ -55,7 +55,7 @@ namespace lorrevia.com.LB4.Common
 			}
 
 			String l_NewValue;
-			if (Code_LB4Arguments.Check(inValue, out l_NewValue) != Code_LB4Arguments.RESULTCODE.SUCCESS)
+			if (Code_LB4Arguments.Check(inValue, out l_NewValue) != Code_LB4Arguments.CheckResultCode.OK)
 			{
 				// ErrorValue here is the current Arguments property, not inValue.
 				throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.Arguments, Arguments, "Invalid Additional Arguments/" + inValue);

@@ -16,7 +16,7 @@ namespace lorrevia.com.LB4.Common
 		protected override string CheckKey(string inKey)
 		{
 			string outKey;
-			if (Code_LB4Arguments_ChangeKey.Check(inKey, out outKey) != CheckResultCode.OK)
+			if (Code_LB4Arguments_ChangeKey.Check(inKey, out outKey) != Code_LB4Arguments_ChangeKey.CheckResultCode.OK)
 				throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.Arguments_ChangeKey, inKey, "Invalid Arguments Change Key/" + inKey);
 			return outKey;
 		}
@@ -24,7 +24,7 @@ namespace lorrevia.com.LB4.Common
 		protected override string CheckValue(string inValue)
 		{
 			string outValue;
-			if (Code_LB4Arguments_ChangeValue.Check(inValue, out outValue) != CheckResultCode.OK)
+			if (Code_LB4Arguments_ChangeValue.Check(inValue, out outValue) != Code_LB4Arguments_ChangeValue.CheckResultCode.OK)
 				throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.Arguments_ChangeValue, inValue, "Invalid Arguments Change Value/" + inValue);
 			return outValue;
 		}

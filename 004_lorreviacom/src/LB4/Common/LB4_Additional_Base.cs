@@ -70,7 +70,7 @@ namespace lorrevia.com.LB4.Common
 			}
 
 			String l_NewValue;
-			if (Code_LB4StepCD.Check(inStepCD, out l_NewValue) != Code_LB4StepCD.RESULTCODE.SUCCESS)
+			if (Code_LB4StepCD.Check(inStepCD, out l_NewValue) != Code_LB4StepCD.CheckResultCode.OK)
 			{
 				throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.StepCD, inStepCD, "Invalid Additional StepCD/" + inStepCD);
 			}

@@ -54,7 +54,7 @@ namespace lorrevia.com.LB4.Common
 		{
 			String l_NewKey;
 
-			if (Code_LB4Variable_Key.Check(inKey, out l_NewKey) != Code_LB4Variable_Key.RESULTCODE.SUCCESS)
+			if (Code_LB4Variable_Key.Check(inKey, out l_NewKey) != Code_LB4Variable_Key.CheckResultCode.OK)
 			{
 				throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.VariableKey, inKey, "Invalid Additional EnvironmentVariable Key/" + inKey);
 			}
@@ -71,7 +71,7 @@ namespace lorrevia.com.LB4.Common
 		{
 			String l_NewValue;
 
-			if (Code_LB4Variable_Value.Check(inValue, out l_NewValue) != Code_LB4Variable_Value.RESULTCODE.SUCCESS)
+			if (Code_LB4Variable_Value.Check(inValue, out l_NewValue) != Code_LB4Variable_Value.CheckResultCode.OK)
 			{
 				throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.VariableValue, inValue, "Invalid Additional EnvironmentVariable Value/" + inValue);
 			}

@@ -69,7 +69,7 @@ namespace lorrevia.com.LB4.Common
 		protected virtual Boolean CheckNodeCD(String inNodeCD, out String outNodeCD)
 		{
 			// Derived classes may override this to apply another node-code rule.
-			if (Code_NodeCD.Check(inNodeCD, out outNodeCD) != Code_NodeCD.RESULTCODE.SUCCESS)
+			if (Code_NodeCD.Check(inNodeCD, out outNodeCD) != Code_NodeCD.CheckResultCode.OK)
 			{
 				return false;
 			}

@@ -69,7 +69,7 @@ namespace lorrevia.com.LB4.Common
 		protected virtual Boolean CheckTag(String inTag, out String outTag)
 		{
 			// Derived classes may override this to apply another tag rule.
-			if (Code_LB4Tag.Check(inTag, out outTag) != Code_LB4Tag.RESULTCODE.SUCCESS)
+			if (Code_LB4Tag.Check(inTag, out outTag) != Code_LB4Tag.CheckResultCode.OK)
 			{
 				return false;
 			}

@@ -125,7 +125,7 @@ namespace lorrevia.com.LB4.Common
 				if (string.IsNullOrEmpty(this.m_OwnerCD))
 					this.m_OwnerCD = this.INIRelayENV.PrimaryOwnerCD;
 			}
-			if (Code_OwnerCD.Check_All(this.m_OwnerCD, out this.m_OwnerCD) != CheckResultCode.OK)
+			if (Code_OwnerCD.Check_All(this.m_OwnerCD, out this.m_OwnerCD) != Code_OwnerCD.CheckResultCode.OK)
 				throw new EXEArgumentsErrorException("Invalid OwnerCD " + this.m_OwnerCD);
 			this.OwnerID = Code_OwnerCD.GetID(this.OwnerCD);
 			UCSResultInfo ucsResultInfo = this.UCSRestClient.Get(string.Format("/api/2014-11-23/Owners/{0}", (object)this.OwnerID));
@@ -145,7 +145,7 @@ namespace lorrevia.com.LB4.Common
 			this.m_TaskCD = inEXEArguments["-t"];
 			if (string.IsNullOrEmpty(this.m_TaskCD))
 				throw new EXEArgumentsErrorException("Not Specified -t");
-			if (Code_LB4TaskCD.Check(inEXEArguments["-t"], out this.m_TaskCD) != CheckResultCode.OK)
+			if (Code_LB4TaskCD.Check(inEXEArguments["-t"], out this.m_TaskCD) != Code_LB4TaskCD.CheckResultCode.OK)
 				throw new EXEArgumentsErrorException("Invalid -t");
 			UCSResultInfo ucsResultInfo = this.UCSRestClient.Get(string.Format("/lb4api/2019-01-10/Owners/{0}/Tasks/cd@{1}", (object)this.OwnerID, (object)this.TaskCD));
 			if (ucsResultInfo.HttpStatus == HttpStatusCode.BadRequest)
@@ -164,7 +164,7 @@ namespace lorrevia.com.LB4.Common
 				if (string.IsNullOrEmpty(this.m_ModuleCD))
 					throw new EXEArgumentsErrorException("Not Specified -m");
 			}
-			if (Code_LB4ModuleCD.Check(this.m_ModuleCD, out this.m_ModuleCD) != CheckResultCode.OK)
+			if (Code_LB4ModuleCD.Check(this.m_ModuleCD, out this.m_ModuleCD) != Code_LB4ModuleCD.CheckResultCode.OK)
 				throw new EXEArgumentsErrorException("Invalid ModuleCD " + this.m_ModuleCD);
 			UCSResultInfo ucsResultInfo = this.UCSRestClient.Get(string.Format("/lb4api/2019-01-10/Owners/{0}/Modules/cd@{1}", (object)this.OwnerID, (object)this.ModuleCD));
 			if (ucsResultInfo.HttpStatus == HttpStatusCode.BadRequest)

@@ -147,7 +147,7 @@ namespace lorrevia.com.LB4.Common
 				return;
 			if (this.AccountMode == MyArgumentsBase2.AccountModeCode.Agent)
 				throw new EXEArgumentsErrorException("Specified -o");
-			if (Code_OwnerCD.Check_All(inCD, out this.m_OwnerCD) != CheckResultCode.OK)
+			if (Code_OwnerCD.Check_All(inCD, out this.m_OwnerCD) != Code_OwnerCD.CheckResultCode.OK)
 				throw new EXEArgumentsErrorException("Invalid -o");
 		}
 
@@ -156,7 +156,7 @@ namespace lorrevia.com.LB4.Common
 			string inCD = this.EXEArguments["-t"];
 			if (string.IsNullOrEmpty(inCD))
 				throw new EXEArgumentsErrorException("Not Specified -t");
-			if (Code_LB4TaskCD.Check(inCD, out this.m_TaskCD) != CheckResultCode.OK)
+			if (Code_LB4TaskCD.Check(inCD, out this.m_TaskCD) != Code_LB4TaskCD.CheckResultCode.OK)
 				throw new EXEArgumentsErrorException("Invalid -t");
 			UCSResultInfo ucsResultInfo = this.LB4APIControl.CallAPI_RetryControl(new LB4APIControl.CallAPI(this.doGetJsonTask));
 			if (ucsResultInfo.HttpStatus == HttpStatusCode.BadRequest)

@@ -68,7 +68,7 @@ namespace lorrevia.com.LB4.Json
                 // The out argument writes back into the same slot, so when the check fails the
                 // exception message carries whatever Check left in that slot, not necessarily the
                 // input text.
-                if (Bridge.Common.Code_LB4Tag.Check(inTargetTags[intCount], out inTargetTags[intCount]) != CheckReasonCode.OK)
+                if (Bridge.Common.Code_LB4Tag.Check(inTargetTags[intCount], out inTargetTags[intCount]) != Code_LB4Tag.CheckResultCode.OK)
                 {
                     throw new JsonCheckException(JsonCheckException.ReasonCode.General, inTargetTags[intCount], "Invalid TargetTags");
                 }
@@ -110,7 +110,7 @@ namespace lorrevia.com.LB4.Json
             }
             for (int intCount = 0; intCount < inTargetNodeCDs.Length; intCount++)
             {
-                if (Bridge.Common.Code_NodeCD.Check(inTargetNodeCDs[intCount], out inTargetNodeCDs[intCount]) != CheckReasonCode.OK)
+                if (Bridge.Common.Code_NodeCD.Check(inTargetNodeCDs[intCount], out inTargetNodeCDs[intCount]) != Code_NodeCD.CheckResultCode.OK)
                 {
                     throw new JsonCheckException(JsonCheckException.ReasonCode.General, inTargetNodeCDs[intCount], "Invalid TargetNodeCDs");
                 }
@@ -159,7 +159,7 @@ namespace lorrevia.com.LB4.Json
             String[] userTags = new String[inUserTags.Length];
             for (int intCount = 0; intCount < inUserTags.Length; intCount++)
             {
-                if (Code_LB4Tag4User.Check(inUserTags[intCount], out userTags[intCount]) != CheckReasonCode.OK)
+                if (Code_LB4Tag4User.Check(inUserTags[intCount], out userTags[intCount]) != Code_LB4Tag4User.CheckResultCode.OK)
                 {
                     // Reports the original input item rather than the normalized value.
                     throw new JsonCheckException(JsonCheckException.ReasonCode.General, inUserTags[intCount], "Invalid Tags");

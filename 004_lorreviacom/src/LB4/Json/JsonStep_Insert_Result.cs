@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using lorrevia.com.Bridge.Json;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Agent.Json;
 
 /// <summary>
 /// LB4 Json Data Model 2014/09/11始動

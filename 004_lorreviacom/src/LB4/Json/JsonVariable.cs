@@ -201,7 +201,7 @@ namespace  lorrevia.com.LB4.Json
 			// Check can rewrite the key with its normalized form, checkWord, so the key may change
 			// after validation.
 			Code_LB4Variable_Key.CheckResultCode keyCheckResult = Code_LB4Variable_Key.Check(this.Key, out checkWord);
-			if (keyCheckResult != Code_LB4Variable_Key.CheckResultCode.normal)
+			if (keyCheckResult != Code_LB4Variable_Key.CheckResultCode.OK)
 			{
 				throw new JsonCheckException(JsonCheckException.ReasonCode.VariableKey,
 							this.Key, "Variable Invalid Key(" + keyCheckResult.ToString() + ")");
@@ -209,7 +209,7 @@ namespace  lorrevia.com.LB4.Json
 			this.Key = checkWord;
 			// The value goes through the same normalization and is replaced by the checked form.
 			Code_LB4Variable_Value.CheckResultCode valueCheckResult = Code_LB4Variable_Value.Check(this.Value, out checkWord);
-			if (valueCheckResult != Code_LB4Variable_Value.CheckResultCode.normal)
+			if (valueCheckResult != Code_LB4Variable_Value.CheckResultCode.OK)
 			{
 				throw new JsonCheckException(JsonCheckException.ReasonCode.VariableValue,
 							this.Value, "Variable Encode Invalid Value(" + valueCheckResult.ToString() + ")");

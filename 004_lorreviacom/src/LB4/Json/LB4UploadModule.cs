@@ -3,23 +3,13 @@ using System.Web;
 using Microsoft.VisualBasic;
 
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Data;
 using lorrevia.com.Bridge.Json;
-using lorrevia.com.Bridge.Log;
-using lorrevia.com.Bridge.API;
-
-using lorrevia.com.SystemAsp.Common;
-using lorrevia.com.SystemAsp.Data;
-using lorrevia.com.SystemAsp.Base;
-using lorrevia.com.SystemAsp.Json;
 
 
-using lorrevia.com.LB4.Agent;
+
 using lorrevia.com.LB4.Common;
 using lorrevia.com.LB4.Json;
-using lorrevia.com.LB4.FileLogging;
 
-using lorrevia.com.BridgeAzure.AzureClient;
 
 
 
