@@ -12,7 +12,7 @@ using Xunit;
 namespace lorreviacom.Tests.AWS
 {
     /// <summary>
-    /// Starts moto's S3 server (signature checks on, an IAM user and a bucket made by s3setup.py) and
+    /// Starts moto's S3 server (s3server.py: signature checks on, an IAM user, a role and a bucket made) and
     /// stubs/ec2metadata serving an assumed role's credentials, both on free ports of 127.0.0.1, and
     /// points AWSEnvironments.ini at them: Endpoints "Local,us-east-1,True,127.0.0.1:PORT" for
     /// S3Client, EC2InstanceMetaData_FQDN/_Port for EC2IAMRole.
@@ -30,23 +30,24 @@ namespace lorreviacom.Tests.AWS
 
         public S3ServerFixture()
         {
+            try { doStart(); }
+            catch { Dispose(); throw; }
+        }
+
+        private void doStart()
+        {
             Directory.CreateDirectory(m_Work);
             string here = Here();
             string root = Path.GetFullPath(Path.Combine(here, "..", "..", ".."));
             S3Port = FreePort();
-            m_Moto = StartServer("python3", "-m moto.server -H 127.0.0.1 -p " + S3Port);
-            WaitPort(S3Port);
-
-            string credFile = Path.Combine(m_Work, "role.json");
-            using (Process setup = Start("python3", Q(Path.Combine(here, "s3setup.py")) + " http://127.0.0.1:" + S3Port + " " + Bucket + " " + Q(credFile)))
-            {
-                string output = setup.StandardOutput.ReadToEnd();
-                setup.WaitForExit();
-                Assert.True(setup.ExitCode == 0, "s3setup.py failed: " + setup.StandardError.ReadToEnd());
-                AccessKey = Between(output, "\"AccessKeyId\": \"", "\"");
-                SecretAccessKey = Between(output, "\"SecretAccessKey\": \"", "\"");
-                RoleAccessKey = Between(File.ReadAllText(credFile), "\"AccessKeyId\": \"", "\"");
-            }
+            m_Moto = StartServer("python3", Q(Path.Combine(here, "s3server.py")) + " " + S3Port + " " + Bucket + " " + Q(m_Work));
+            string userFile = Path.Combine(m_Work, "user.json"), credFile = Path.Combine(m_Work, "role.json");
+            for (int i = 0; i < 600 && !File.Exists(userFile) && !m_Moto.HasExited; i++) Thread.Sleep(100);
+            Assert.True(File.Exists(userFile), "s3server.py did not start");
+            string user = File.ReadAllText(userFile);
+            AccessKey = Between(user, "\"AccessKeyId\": \"", "\"");
+            SecretAccessKey = Between(user, "\"SecretAccessKey\": \"", "\"");
+            RoleAccessKey = Between(File.ReadAllText(credFile), "\"AccessKeyId\": \"", "\"");
 
             int metaPort = FreePort();
             m_MetaData = StartServer("python3", Q(Path.Combine(root, "stubs", "ec2metadata", "ec2metadata.py")) + " " + metaPort + " lb4-role " + Q(credFile));
