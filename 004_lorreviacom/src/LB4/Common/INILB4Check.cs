@@ -1,4 +1,5 @@
 using System;
+using lorrevia.com.Bridge.Common;
 
 namespace lorrevia.com.LB4.Common
 {
