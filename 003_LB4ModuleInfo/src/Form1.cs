@@ -590,7 +590,7 @@ namespace LB4ModuleInfo
             FileInfo wFilePath;
             // Only a path that resolves to a file inside a folder is accepted. Existence is
             // checked separately below, so that case gets its own message.
-            if (FileControl.CheckFilePath(this.textBoxModuleFilePath.Text, out wFilePath) != CheckPathResultCode.OnFileFolder)
+            if (FileControl.CheckFilePath(this.textBoxModuleFilePath.Text, out wFilePath) != CheckPathResultCode.OK)
             {
                 //チェックエラー
                 this.ErrorMessage(1100, this.labelModuleFilePath.Text);
@@ -633,7 +633,7 @@ namespace LB4ModuleInfo
             {
                 // Duplicate variable names get message 1300. Every other JSON problem gets the
                 // general message 1100.
-                if (err.Reason == JsonCheckException.ReasonCode.NonunivocalNames)
+                if (err.Reason == JsonCheckException.ReasonCode.Duplicate)
                 {
                     this.ErrorMessage(1300, this.labelEnvironmentVariables.Text);
                 }
