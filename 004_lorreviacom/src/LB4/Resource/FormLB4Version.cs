@@ -20,19 +20,12 @@ namespace lorrevia.com.LB4.Resource
 		/// </param>
 		public FormLB4Version(bool inShowLibraryVersion)
 		{
-			Assembly wProgram = Assembly.GetEntryAssembly() ?? typeof(FormLB4Version).Assembly;
-
-			string wText = GetVersionString(wProgram);
-			if (inShowLibraryVersion)
-			{
-				wText += Environment.NewLine + GetVersionString(typeof(FormLB4Version).Assembly);
-			}
+			m_ShowLibraryVersion = inShowLibraryVersion;
 
 			this.labelVersion = new Label();
 			this.labelVersion.AutoSize = true;
 			this.labelVersion.Location = new Point(16, 16);
 			this.labelVersion.Name = "labelVersion";
-			this.labelVersion.Text = wText;
 
 			this.buttonOK = new Button();
 			this.buttonOK.DialogResult = DialogResult.OK;
@@ -50,21 +43,46 @@ namespace lorrevia.com.LB4.Resource
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.Text = "Version Info";
-
-			Size wSize = this.labelVersion.PreferredSize;
-			this.ClientSize = new Size(Math.Max(wSize.Width + 32, 240), wSize.Height + 74);
-			this.buttonOK.Location = new Point(this.ClientSize.Width - 96, this.ClientSize.Height - 40);
 		}
 
 		#endregion
 
 		#region 内部フィールド
 
+		/// <summary>ライブラリのバージョンも表示するかどうか</summary>
+		private bool m_ShowLibraryVersion;
+
 		/// <summary>バージョン表示ラベル</summary>
 		private Label labelVersion;
 
 		/// <summary>OKボタン</summary>
 		private Button buttonOK;
+
+		#endregion
+
+		#region OnLoad
+
+		/// <summary>
+		/// 表示する時に、プログラム（オーナーフォームのアセンブリ、無い場合は起動アセンブリ）のバージョンを設定します。
+		/// </summary>
+		/// <param name="e">イベント情報</param>
+		protected override void OnLoad(EventArgs e)
+		{
+			Assembly wProgram = (this.Owner != null) ? this.Owner.GetType().Assembly : Assembly.GetEntryAssembly();
+
+			string wText = GetVersionString(wProgram);
+			if (m_ShowLibraryVersion)
+			{
+				wText += Environment.NewLine + GetVersionString(typeof(FormLB4Version).Assembly);
+			}
+			this.labelVersion.Text = wText;
+
+			Size wSize = this.labelVersion.PreferredSize;
+			this.ClientSize = new Size(Math.Max(wSize.Width + 32, 240), wSize.Height + 74);
+			this.buttonOK.Location = new Point(this.ClientSize.Width - 96, this.ClientSize.Height - 40);
+
+			base.OnLoad(e);
+		}
 
 		#endregion
 
