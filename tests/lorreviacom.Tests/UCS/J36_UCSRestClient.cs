@@ -3,7 +3,6 @@ using System.Net;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Rest;
 using lorrevia.com.UCS.Common;
-using lorrevia.com.UCS.Json;
 using lorrevia.com.UCS.Relay.Common;
 using lorrevia.com.UCS.Rest;
 using Xunit;
@@ -28,8 +27,8 @@ namespace lorreviacom.Tests.UCS
             {
                 UCSResultInfo result = client.Get("/api/2014-11-23/Owners/" + Code_OwnerCD.GetID(UCSFixture.OwnerCD));
                 Assert.Equal(HttpStatusCode.OK, result.HttpStatus);
-                JsonOwner owner = JsonOwner.GetObject(result.Content);
-                Assert.Equal(new[] { UCSFixture.OwnerCD, "Owner One" }, new[] { owner.OwnerCD, owner.OwnerName });
+                Assert.Contains("\"OwnerName\": \"Owner One\"", result.Content);
+                Assert.Contains("\"OwnerCD\": \"" + UCSFixture.OwnerCD + "\"", result.Content);
             }
         }
 

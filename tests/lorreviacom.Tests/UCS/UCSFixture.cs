@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using lorrevia.com.Bridge.Common;
 using Relay = lorrevia.com.UCS.Relay.Common;
 using lorrevia.com.UCS.Common;
 using Xunit;
@@ -8,7 +9,7 @@ using Xunit;
 namespace lorreviacom.Tests.UCS
 {
     /// <summary>
-    /// Shared UCS set-up: INISystem's folders point into a temp folder, and stubs/ucsapi runs on a
+    /// Shared UCS set-up: the UCS root (and so INISystem's folders) is a temp folder, and stubs/ucsapi runs on a
     /// free 127.0.0.1 port with its own data file (see the header of stubs/ucsapi/ucsapi.py).
     /// </summary>
     public sealed class UCSFixture : IDisposable
@@ -25,11 +26,12 @@ namespace lorreviacom.Tests.UCS
         {
             Root = Path.Combine(Path.GetTempPath(), "ucs-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Root);
-            INISystem.INIFileFolderPath = Sub("INIFile");
-            INISystem.PoolFolderPath = Sub("Pool");
-            INISystem.MailFolderPath = Sub("Mail");
-            INISystem.WebHookFolderPath = Sub("WebHook");
-            INISystem.StatisticsFolderPath = Sub("Statistics");
+            // the UCS root is read from HKLM\...\UCS "UCSRootFolderPath" (RegEnvironments); INISystem's folders follow it
+            using (RegWriter writer = new RegWriter(RegBase.RegTypeCode.Machine, UCSEnvironments.SystemCD))
+            {
+                writer.SaveString("UCSRootFolderPath", Root);
+            }
+            INISystem.Reload();
 
             string data = Path.Combine(Root, "ucsapi.json");
             File.WriteAllText(data, "{\"owners\":{\"" + OwnerCD + "\":{\"owner\":{\"OwnerName\":\"Owner One\",\"StartDate\":\"20240101\",\"EndDate\":\"\"},"
