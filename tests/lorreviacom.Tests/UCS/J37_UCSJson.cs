@@ -1,6 +1,7 @@
 using System;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.UCS.Central;
+using lorrevia.com.Bridge.Json;
+using AllowSalesNodeTypeCode = lorrevia.com.UCS.Central.AllowSalesNodeTypeCode;
 using lorrevia.com.UCS.Json;
 using Xunit;
 
