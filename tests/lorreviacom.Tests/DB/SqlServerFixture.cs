@@ -24,7 +24,6 @@ namespace lorreviacom.Tests.DB
         {
             Root = Path.Combine(Path.GetTempPath(), "db-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Root);
-            BRGEnvironments.SaveRootFolderPath(Path.Combine(Root, "bridge"));   // settings files go to a fresh folder
             m_Server = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" --port 0 --data \"{1}\" --user sa --password {2}",
                 FindUp("stubs/sqlserver/tdsserver.py"), Path.Combine(Root, "data"), SaPassword))
             { UseShellExecute = false, RedirectStandardOutput = true });
