@@ -6,7 +6,6 @@ using System.Runtime.Serialization.Json;
 using lorrevia.com.UCS.Central;
 
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Log;
 using lorrevia.com.Bridge.Json;
 
 namespace lorrevia.com.UCS.Json
@@ -59,6 +58,15 @@ namespace lorrevia.com.UCS.Json
         /// </summary>
         public JsonStatus()
         {
+        }
+
+        /// <summary>
+        /// JSON文字列を取得します。
+        /// </summary>
+        /// <returns>JSON文字列</returns>
+        public override string GetJsonString()
+        {
+            return JsonStatus.GetJsonString(this);
         }
 
         // ----------------------------
