@@ -10,6 +10,11 @@ namespace lorreviacom.Tests.Bridge
     /// <summary>J10: EventLogWriter into Mono's local event log (MONO_EVENTLOG_TYPE=local:DIR, set by BridgeRoot).</summary>
     public class J10_EventLog
     {
+        public J10_EventLog()
+        {
+            Assert.NotNull(BridgeRoot.EventLogPath);
+        }
+
         private static EventLogEntry[] doEntries(string inSource)
         {
             using (EventLog log = new EventLog("Application"))

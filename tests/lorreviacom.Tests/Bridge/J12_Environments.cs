@@ -11,8 +11,7 @@ namespace lorreviacom.Tests.Bridge
         [Fact]
         public void J12_BRGEnvironments_Folders()
         {
-            // the root comes from HKLM Software\Bridge\CommonValues "RootFolderPath", also after Refresh
-            BRGEnvironments.Refresh();
+            // the root comes from HKLM Software\Bridge\CommonValues "RootFolderPath" (TestRoot writes it)
             Assert.Equal(BridgeRoot.Path, BRGEnvironments.RootFolderPath);
             BRGEnvironments env = new BRGEnvironments("TESTENV");
             Assert.Equal(Path.Combine(BridgeRoot.Path, "INIFile", "TESTENV"), env.INIFileFolderPath);

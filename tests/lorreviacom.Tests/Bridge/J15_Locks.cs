@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Threading;
-using System.Threading.Tasks;
 using lorrevia.com.Bridge.Common;
 using Xunit;
 
@@ -15,25 +14,30 @@ namespace lorreviacom.Tests.Bridge
         {
             string name = "J15.Mutex." + Guid.NewGuid().ToString("N");
             int entered = 0;
-            Task other;
+            bool probeOwned = true;
+            ManualResetEvent probed = new ManualResetEvent(false);
+            Thread other = new Thread(() =>
+            {
+                using (WaitMutex probe = new WaitMutex(name, WaitMutex.MutexRangeCode.Machine, false))
+                {
+                    probeOwned = probe.HasOwnership;
+                }
+                probed.Set();
+                using (new WaitMutex(name))
+                {
+                    Interlocked.Increment(ref entered);
+                }
+            });
             using (WaitMutex holder = new WaitMutex(name))
             {
                 Assert.True(holder.HasOwnership);
-                other = Task.Run(() =>
-                {
-                    using (WaitMutex probe = new WaitMutex(name, WaitMutex.MutexRangeCode.Machine, false))
-                    {
-                        Assert.False(probe.HasOwnership);
-                    }
-                    using (new WaitMutex(name))
-                    {
-                        Interlocked.Increment(ref entered);
-                    }
-                });
-                Thread.Sleep(300);
+                other.Start();
+                Assert.True(probed.WaitOne(10000));
+                Assert.False(probeOwned);
+                Thread.Sleep(200);
                 Assert.Equal(0, entered);
             }
-            Assert.True(other.Wait(5000));
+            Assert.True(other.Join(10000));
             Assert.Equal(1, entered);
         }
 

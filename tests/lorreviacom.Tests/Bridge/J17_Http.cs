@@ -153,7 +153,6 @@ namespace lorreviacom.Tests.Bridge
             env.INIHttpRetryCount = 0;
             env.INIHttpRetryIntervalMilliseconds = 10;
             env.Save();
-            BRGEnvironments.Refresh();
 
             BRGEnvironments testHttp = new BRGEnvironments("TESTHTTP");
             INIHttp ini = new INIHttp(testHttp, "remote.ini");

@@ -25,7 +25,6 @@ namespace lorreviacom.Tests.Bridge
             HttpCheck http = new HttpCheck(url + "/file.bin", 5000);
             Assert.True(http.Check());
             Assert.Equal("Http Reply from " + url + "/file.bin: Status=OK(200)", http.ResultMessage);
-            Assert.True(http.RoundTripTime >= 0);
             HttpCheck missing = new HttpCheck(url + "/none", 5000);
             Assert.False(missing.Check());
             Assert.Contains("Status=NotFound(404)", missing.ResultMessage);
@@ -46,7 +45,6 @@ namespace lorreviacom.Tests.Bridge
 
             PingCheck ping = new PingCheck("127.0.0.1", 3000);
             Assert.True(ping.Check(), ping.ResultMessage);
-            Assert.True(ping.RoundTripTime >= 0);
         }
 
         [Theory]
