@@ -1,17 +1,22 @@
 #!/bin/sh
 # Serves this site on http://127.0.0.1:PORT/ : fastcgi-mono-server4 (Debian mono-fastcgi-server4) on
-# 127.0.0.1:FCGIPORT behind nginx (nginx-light), with nginx.conf, logs, the Bridge root folder and Mono's
-# HKLM registry (MONO_REGISTRY_PATH, holding RootFolderPath) in a temp folder; nothing outside it changes.
-# usage: run-site.sh [PORT [FCGIPORT]]   (defaults 8080, PORT+1; Ctrl+C stops both)
+# 127.0.0.1:FCGIPORT behind nginx (nginx-light), nginx.conf and logs in a temp folder; nothing outside
+# it changes. The Bridge root folder (INI files, logs) is the one MONO_REGISTRY_PATH's HKLM names
+# (Software/Bridge/CommonValues RootFolderPath); without MONO_REGISTRY_PATH, a new one in the temp folder.
+# usage: run-site.sh [PORT [FCGIPORT]]   (defaults 8080, PORT+1; Ctrl+C or SIGTERM stops both)
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)
 port=${1:-8080}
 fport=${2:-$((port + 1))}
 [ -f "$here/bin/lorrevia.com.Site.dll" ] || dotnet build "$here/lorreviacom.Site.csproj" -nologo -v q
 work=$(mktemp -d "${TMPDIR:-/tmp}/lorreviacom-site.XXXXXX")
-reg="$work/registry/LocalMachine/software/bridge/commonvalues"
-mkdir -p "$work/tmp" "$work/root" "$reg"
-printf '<values>\n<value name="RootFolderPath"\ntype="string">%s</value>\n</values>\n' "$work/root" > "$reg/values.xml"
+mkdir -p "$work/tmp"
+if [ -z "${MONO_REGISTRY_PATH:-}" ]; then
+  reg="$work/registry/LocalMachine/software/bridge/commonvalues"
+  mkdir -p "$work/root" "$reg"
+  printf '<values>\n<value name="RootFolderPath"\ntype="string">%s</value>\n</values>\n' "$work/root" > "$reg/values.xml"
+  export MONO_REGISTRY_PATH="$work/registry"
+fi
 cat > "$work/nginx.conf" <<CONF
 daemon off;
 pid $work/nginx.pid;
@@ -34,9 +39,10 @@ http {
   }
 }
 CONF
-MONO_REGISTRY_PATH="$work/registry" fastcgi-mono-server4 --applications=/:"$here" --socket=tcp:127.0.0.1:$fport >"$work/fastcgi.log" 2>&1 &
+fastcgi-mono-server4 --applications=/:"$here" --socket=tcp:127.0.0.1:$fport >"$work/fastcgi.log" 2>&1 &
 fpid=$!
-trap 'kill $fpid 2>/dev/null; [ -f "$work/nginx.pid" ] && kill $(cat "$work/nginx.pid") 2>/dev/null; exit 0' INT TERM
-echo "site: http://127.0.0.1:$port/  (work folder $work)"
 nginx -e "$work/error.log" -p "$work" -c "$work/nginx.conf" &
+npid=$!
+trap 'kill $fpid $npid 2>/dev/null; wait; rm -rf "$work"; exit 0' INT TERM
+echo "site: http://127.0.0.1:$port/  (work folder $work)"
 wait

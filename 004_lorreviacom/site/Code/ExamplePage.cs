@@ -34,7 +34,7 @@ namespace lorrevia.com.Site
         {
             string tmpName = GetQueryString("name");
             WriteInformationMessage(1000, tmpName);
-            FootPrint.Text = GetFootPrintString(new Dictionary<string, string> { { "{name}", String2WebString(tmpName) } }, string.Empty);
+            FootPrint.Text = GetFootPrintString(new Dictionary<string, string> { { "%name%", String2WebString(tmpName) } }, string.Empty);
             Message.Text = String2WebString(MyResource.GetMessage(1001, tmpName));
         }
     }

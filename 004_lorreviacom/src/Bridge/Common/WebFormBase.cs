@@ -33,7 +33,7 @@ namespace lorrevia.com.Bridge.Common
                 {
                     s_String2WebStringDictionary = new Dictionary<string, string>
                     {
-                        { Environment.NewLine,    "<BR />" },
+                        { "\r\n",                 "<BR />" },
                         { "\r",                   "<BR />" },
                         { "\n",                   "<BR />" },
                         { "&",                    "&amp;" },
