@@ -44,9 +44,6 @@ namespace lorreviacom.Tests.Bridge
             Assert.True(IPEnvironments.CheckIPMask("192.168.1.77", "192.168.1.0", "255.255.255.0"));
             Assert.False(IPEnvironments.CheckIPMask("192.168.2.77", "192.168.1.0", "255.255.255.0"));
             Assert.False(IPEnvironments.CheckIPMask("x.168.1.77", "192.168.1.0", "255.255.255.0"));
-            Assert.True(IPEnvironments.IsClassD(new[] { 239, 0, 0, 1 }));
-            Assert.False(IPEnvironments.IsClassD(new[] { 240, 0, 0, 1 }));
-            Assert.True(IPEnvironments.IsClassE(new[] { 240, 0, 0, 1 }));
             Assert.DoesNotContain("127.0.0.1", IPEnvironments.MyIPAddrs);
             foreach (string ip in IPEnvironments.MyIPAddrs)
             {

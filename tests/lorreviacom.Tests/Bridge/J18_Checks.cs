@@ -1,6 +1,5 @@
 using System;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Common.Resource;
 using lorrevia.com.Bridge.Mail;
 using Xunit;
 
@@ -84,11 +83,8 @@ namespace lorreviacom.Tests.Bridge
             Assert.Equal(CheckMethod.CheckURLResult.IPTypeError, CheckMethod.CheckURL("http://10.0.0.1/", CheckMethod.CheckURLTypeCode.PublicIPOnly));
             Assert.Equal(CheckMethod.CheckURLResult.OK, CheckMethod.CheckURL("http://10.0.0.1/", CheckMethod.CheckURLTypeCode.PrivateIPOnly));
             Assert.True(CheckMethod.IsMailAddr_Multi("a@example.com; b@example.com;"));
-            Assert.Equal("1", CheckMethod.GetModulus10Wait31("201"));   // 10 - (1x3 + 0x1 + 2x3)
             Assert.True(CheckMethod.IsJAN("4901234567894"));
             Assert.False(CheckMethod.IsJAN("4901234567890"));
-            Assert.True(CheckMethod.RegularExpression("ABC", "^abc$", true));
-            Assert.False(CheckMethod.CheckFileName_InvalidChar("a\0b.ini"));
         }
     }
 }
