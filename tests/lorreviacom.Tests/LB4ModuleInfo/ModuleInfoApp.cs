@@ -43,7 +43,7 @@ namespace lorreviacom.Tests.ModuleInfo
                 if (!m_Thread.IsAlive) return true;
                 Form = Form ?? Application.OpenForms.OfType<Form1>().FirstOrDefault();
                 if (Form == null || !Form.IsHandleCreated) return false;
-                try { return Ui(() => Control<StatusStrip>("statusStrip1").Items[0].Text) != "toolStripStatusLabel1"; }
+                try { return Text("StatusLabel1") != "toolStripStatusLabel1"; }
                 catch (Exception e) when (e is InvalidOperationException || e is ObjectDisposedException) { return false; }
             });
         }
@@ -61,6 +61,12 @@ namespace lorreviacom.Tests.ModuleInfo
         public T Ui<T>(Func<T> inFunc)
         {
             return (T)Form.Invoke(inFunc);
+        }
+
+        /// <summary>The text of a control or status label, read on the UI thread.</summary>
+        public string Text(string inName)
+        {
+            return Ui(() => Control<object>(inName) is ToolStripItem wItem ? wItem.Text : Control<Control>(inName).Text);
         }
 
         /// <summary>Sets the text of a control on the UI thread.</summary>
