@@ -76,6 +76,35 @@ namespace lorreviacom.Tests.ModuleInfo
         }
     }
 
+    /// <summary>J2: the field checks of Save / Save as, each refusing with its message and the field's label.</summary>
+    [Collection("LB4ModuleInfo")]
+    public class J2_FieldChecks
+    {
+        private readonly ModuleInfoFixture m_Fixture;
+        public J2_FieldChecks(ModuleInfoFixture inFixture) { m_Fixture = inFixture; }
+
+        [Theory]
+        [InlineData("textBoxModuleCD", "1MODULE", 1100, "Module CD")]
+        [InlineData("textBoxModuleFilePath", "{0}/missing.sh", 1200, "Module File Path")]
+        [InlineData("textBoxEnvironmentVariables", "A:1,a:2", 1300, "Environment Variables")]
+        [InlineData("textBoxAcceptReturnCDs", "0,1,0", 1300, "Accept Return CDs")]
+        [InlineData(null, null, 1400, "Version Start Time")]
+        public void J2_SaveAs_RefusesField(string inField, string inValue, int inMessageCD, string inLabel)
+        {
+            m_Fixture.RelayENV(true);
+            string file = Path.Combine(m_Fixture.Folder, "j2-checks.lb4moduleinfo");
+            using (ModuleInfoApp app = new ModuleInfoApp())
+            {
+                m_Fixture.Fill(app, "OWNER1", "MODULE_A", InDays(inField == null ? -1 : 2));
+                if (inField != null) app.SetText(inField, string.Format(inValue, m_Fixture.Folder));
+                app.DialogFile = file;
+                app.Click("menuFile_SaveAs_Click");
+                Assert.Equal(Msg(inMessageCD, inLabel), app.Messages.Single());
+                Assert.False(File.Exists(file));
+            }
+        }
+    }
+
     /// <summary>J3: Upload Module's checks (unsaved, server, tool) and the start of the upload tool stand-in.</summary>
     [Collection("LB4ModuleInfo")]
     public class J3_UploadModule
