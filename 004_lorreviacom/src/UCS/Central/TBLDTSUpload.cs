@@ -675,6 +675,7 @@ namespace lorrevia.com.UCS.Central
 			UploadStartTime=UTCDateTime.InitialDateTime;
 			AllowPipelineDownload=false;
 			UploadBeatTime=UTCDateTime.InitialDateTime;
+			UploadTimeoutOccurredTime=UTCDateTime.MaxDateTime;
 			UploadTimeoutNextTime=UTCDateTime.MaxDateTime;
 			UploadProgress=0;
 			UploadEndTime=UTCDateTime.InitialDateTime;
@@ -695,6 +696,8 @@ namespace lorrevia.com.UCS.Central
 			FolderPath=string.Empty;
 			PieceLength=0;
 			AgentComments=string.Empty;
+			UserCD=string.Empty;
+			UserName=string.Empty;
 			AnonymousDownloadPassword=string.Empty;
 			S3RegionSystemName=string.Empty;
 			S3BucketName=string.Empty;
