@@ -12,6 +12,7 @@ namespace lorreviacom.Tests.LB4
     public class J39_ModuleInfo : IDisposable
     {
         private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "j39-" + Guid.NewGuid().ToString("N"));
+        private readonly UTCDateTime m_Start = new UTCDateTime(DateTime.UtcNow.AddDays(1));
 
         public J39_ModuleInfo()
         {
@@ -30,7 +31,7 @@ namespace lorreviacom.Tests.LB4
             user.ModuleRelativePath = @"bin/run.exe";
             user.OwnerCD = "OWNER1";
             user.ModuleCD = "MOD_1";
-            user.StartTime = new UTCDateTime(DateTime.UtcNow.AddDays(1));
+            user.StartTime = m_Start;
             user.Arguments = "-a 1";
             user.AcceptReturnCDs = "0,2";
             user.ModuleDescription = "module" + Environment.NewLine + "line 2";
@@ -45,14 +46,18 @@ namespace lorreviacom.Tests.LB4
         [Fact]
         public void J39_SaveAndLoad_Developer()
         {
-            FileInfo file = doWrite();
-            var dev = new INILB4ModuleInfo4Developer(file);
+            // saved and loaded where local time is UTC+9: the start time comes back unchanged
+            int zone = UTCDateTime.ThreadInfo.TimeZoneMinutes;
+            UTCDateTime.ThreadInfo.TimeZoneMinutes = 540;
+            INILB4ModuleInfo4Developer dev;
+            try { dev = new INILB4ModuleInfo4Developer(doWrite()); }
+            finally { UTCDateTime.ThreadInfo.TimeZoneMinutes = zone; }
+            Assert.Equal(m_Start.SaveDateTime, dev.StartTime.SaveDateTime);
             Assert.Equal("OWNER1", dev.OwnerCD);
             Assert.Equal("MOD_1", dev.ModuleCD);
             Assert.Equal("-a 1", dev.Arguments);
             Assert.Equal(new[] { 0, 2 }, dev.AcceptReturnCDs);
             Assert.Equal("module" + Environment.NewLine + "line 2", dev.ModuleDescription);
-            Assert.True(dev.StartTime.DateTime > DateTime.UtcNow);
             // defaults for an owner that is not the public one
             Assert.Equal(ModuleInfoTypeCode.Other, dev.ModuleInfoType);
             Assert.Equal(JsonConsoleEncodingCode.Default, dev.StandardOutputEncoding);

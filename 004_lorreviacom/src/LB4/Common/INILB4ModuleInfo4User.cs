@@ -363,7 +363,7 @@ namespace lorrevia.com.LB4.Common
 			}
 			else
 			{
-				m_INIFile[c_StartTime].SetStringSingleValue(m_StartTime.SaveDateTime);
+				m_INIFile[c_StartTime].SetStringSingleValue(m_StartTime.SaveLocalDateTime);
 			}
 
 			m_INIFile[c_Arguments].SetStringSingleValue(m_Arguments);
