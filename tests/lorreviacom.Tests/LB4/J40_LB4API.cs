@@ -14,7 +14,7 @@ using Xunit;
 
 namespace lorreviacom.Tests.LB4
 {
-    /// <summary>J40: LB4APIControl (relay settings, BadRequest, retries) and JsonMembers paging against stubs/ucsapi.</summary>
+    /// <summary>J40: LB4APIControl (relay settings, BadRequest, retries), JsonMembers paging, MyArgumentsBase(2) and ShowCommon against stubs/ucsapi.</summary>
     [Collection("UCS")]
     public class J40_LB4API
     {
@@ -29,17 +29,26 @@ namespace lorreviacom.Tests.LB4
                 + "\"ModuleDescription\":\"d\",\"ModuleURL\":\"u\",\"VersionDescription\":\"v\",\"ModuleLength\":1,\"BaseKey\":\"K\",\"PieceCount\":1,\"PieceSizeMB\":1}";
         }
 
+        /// <summary>The module LB4MOD (three versions), the task TASK1 and the node N1 join the stub's data (it reads the file on every request).</summary>
+        private void doAddData()
+        {
+            lock (typeof(J40_LB4API))
+            {
+                string data = Path.Combine(m_UCS.Root, "ucsapi.json");
+                string text = File.ReadAllText(data);
+                if (text.Contains("LB4MOD")) return;
+                text = text.Replace("\"modules\":{", "\"nodes\":{\"N1\":{\"NodeCD\":\"NODE1\"}},\"tasks\":{\"TASK1\":{\"TaskID\":\"T1\",\"TaskCD\":\"TASK1\",\"TaskName\":\"Task One\",\"Enable\":true,"
+                    + "\"TaskDescription\":\"d\",\"SameTaskControl\":0,\"PauseSettingTimeMinutes\":0,\"EnvironmentVariables\":[{\"Key\":\"A\",\"Value\":\"1\"}]}},"
+                    + "\"modules\":{\"LB4MOD\":{\"ModuleID\":\"M2\",\"ModuleCD\":\"LB4MOD\",\"ModuleName\":\"Module Two\",\"Enable\":true,\"AgentType\":1,\"RunNodeType\":200,"
+                    + "\"OpenRange\":0,\"AccessKeyType\":0,\"DataDownload\":false,\"DataUpload\":false,\"Versions\":[" + doVersion(1) + "," + doVersion(3) + "," + doVersion(2) + "]},");
+                File.WriteAllText(data, text);
+            }
+        }
+
         [Fact]
         public void J40_LB4APIControl_Modules()
         {
-            // the module LB4MOD with three versions joins the stub's data (it reads the file on every request)
-            string data = Path.Combine(m_UCS.Root, "ucsapi.json");
-            string text = File.ReadAllText(data);
-            if (!text.Contains("LB4MOD"))
-            {
-                text = text.Replace("\"modules\":{", "\"modules\":{\"LB4MOD\":{\"ModuleID\":\"M2\",\"ModuleCD\":\"LB4MOD\",\"Versions\":[" + doVersion(1) + "," + doVersion(3) + "," + doVersion(2) + "]},");
-                File.WriteAllText(data, text);
-            }
+            doAddData();
             string ownerID = Code_OwnerCD.GetID(UCSFixture.OwnerCD);
             var relay = new INIRelayENV(m_UCS.WriteRelayENV("J40RelayENV.ini", UCSFixture.Password));
             using (var api = new LB4APIControl(relay))
@@ -84,7 +93,79 @@ namespace lorreviacom.Tests.LB4
             }
         }
 
-        /// <summary>MyArgumentsBase2 reads the program's own command line: a small program built with mcs runs it.</summary>
+        /// <summary>
+        /// The programs' own start: MyArgumentsBase(2) read the process command line, so a small program built with mcs
+        /// runs them (J40_CLASS=2: MyArgumentsBase2; else a MyArgumentsBase with -o -t -m -q, shown through ShowCommon).
+        /// </summary>
+        private const string c_Program = @"using System; using System.Collections.Generic; using lorrevia.com.LB4.Common; using lorrevia.com.LB4.Json;
+class Args : MyArgumentsBase {
+    protected override void AddArgumentDictionary(Dictionary<string, string> d) { base.AddArgumentDictionary(d); d.Add(""-o"", """"); d.Add(""-t"", """"); d.Add(""-m"", """"); d.Add(""-q"", ""false""); }
+}
+class P {
+    static void Main() {
+        try {
+            if (Environment.GetEnvironmentVariable(""J40_CLASS"") == ""2"") { using (var a = new MyArgumentsBase2()) Console.Write(a.AccountMode + "" "" + a.OwnerCD); return; }
+            using (var a = new Args()) {
+                ShowCommon.Write(""Owner"", a.OwnerCD + "" "" + a.OwnerName);
+                ShowCommon.Write(""Task"", a.TaskCD + "" "" + a.TaskName);
+                ShowCommon.Write(""Environment Variables"", a.JsonTask.EnvironmentVariables);
+                ShowCommon.Write(""Module"", a.ModuleCD + "" "" + a.ModuleName);
+                ShowCommon.Write(""Agent Type"", (JsonAgentTypeCode?)a.JsonModule.AgentType);
+                ShowCommon.Write(""Quiet"", (bool?)a.Quiet);
+                ShowCommon.ShowStepSelects(a.UCSRestClient, a.OwnerID, new[] { new JsonStepSelect { StepSelectType = JsonStepSelectTypeCode.Node, StepSelectKey = ""N1"" },
+                    new JsonStepSelect { StepSelectType = JsonStepSelectTypeCode.Node, StepSelectKey = ""N9"" } });
+            }
+        } catch (Exception e) { Console.Write(e.Message); }
+    }
+}";
+        private static bool s_Built;
+
+        private string doRunProgram(string inClass, string inArguments)
+        {
+            doAddData();
+            m_UCS.WriteRelayENV("J40RelayENV.ini", UCSFixture.Password);
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "J40Args.exe");
+            lock (typeof(J40_LB4API))
+            {
+                if (!s_Built)
+                {
+                    string src = Path.Combine(m_UCS.Root, "J40Args.cs");
+                    File.WriteAllText(src, c_Program);
+                    Assert.Equal("", doRun("mcs", "-r:\"" + typeof(LB4APIControl).Assembly.Location + "\" -r:System.Runtime.Serialization -out:\"" + exe + "\" \"" + src + "\"", null));
+                    s_Built = true;
+                }
+            }
+            return doRun("mono", "\"" + exe + "\" -ifp \"" + Path.Combine(m_UCS.Root, "Relay") + "\" " + inArguments, inClass);
+        }
+
+        [Fact]
+        public void J40_MyArgumentsBase_ShowCommon()
+        {
+            // no -o: the relay settings' owner; the node N9 is unknown to the server
+            Assert.Equal(string.Join(Environment.NewLine,
+                "Owner                               OWNER1 Owner One",
+                "Task                                TASK1 Task One",
+                "Environment Variables               A:1",
+                "Module                              LB4MOD Module Two",
+                "Agent Type                          WindowsAgent",
+                "Quiet                               True",
+                "",
+                "Step Select Info",
+                "Node                                NODE1",
+                "Node                                *UnknownNode*"),
+                doRunProgram("1", "-ini J40RelayENV.ini -t task1 -m lb4mod -q true"));
+        }
+
+        [Theory]
+        [InlineData("-ini J40RelayENV.ini -o OWNER9 -t TASK1 -m LB4MOD", "Owner not found OWNER9")]
+        [InlineData("-ini J40RelayENV.ini -t TASK1 -m MOD9", "Module not found OWNER1/MOD9")]
+        [InlineData("-ini J40RelayENV.ini -t TASK1 -m LB4MOD -q yes", "Invalid -q")]
+        [InlineData("-ini none.ini -t TASK1 -m LB4MOD", "Not Found -ini")]
+        public void J40_MyArgumentsBase_Rejects(string inArguments, string inOutput)
+        {
+            Assert.Equal(inOutput, doRunProgram("1", inArguments));
+        }
+
         [Theory]
         [InlineData("-am APIConfig -ini J40RelayENV.ini", "APIConfig OWNER1")]
         [InlineData("-ini J40RelayENV.ini -o owner2", "APIConfig OWNER2")]
@@ -94,24 +175,13 @@ namespace lorreviacom.Tests.LB4
         [InlineData("-ini J40RelayENV.ini -o 1BAD", "Invalid -o")]
         public void J40_MyArgumentsBase2(string inArguments, string inOutput)
         {
-            m_UCS.WriteRelayENV("J40RelayENV.ini", UCSFixture.Password);
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "J40Args.exe");
-            lock (typeof(J40_LB4API))
-            {
-                if (!File.Exists(exe))
-                {
-                    string src = Path.Combine(m_UCS.Root, "J40Args.cs");
-                    File.WriteAllText(src, "class P { static void Main() { try { using (var a = new lorrevia.com.LB4.Common.MyArgumentsBase2()) "
-                        + "System.Console.Write(a.AccountMode + \" \" + a.OwnerCD); } catch (System.Exception e) { System.Console.Write(e.Message); } } }");
-                    Assert.Equal("", doRun("mcs", "-r:\"" + typeof(LB4APIControl).Assembly.Location + "\" -out:\"" + exe + "\" \"" + src + "\""));
-                }
-            }
-            Assert.Equal(inOutput, doRun("mono", "\"" + exe + "\" -ifp \"" + Path.Combine(m_UCS.Root, "Relay") + "\" " + inArguments));
+            Assert.Equal(inOutput, doRunProgram("2", inArguments));
         }
 
-        private static string doRun(string inFile, string inArguments)
+        private static string doRun(string inFile, string inArguments, string inClass)
         {
             var info = new ProcessStartInfo(inFile, inArguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            info.EnvironmentVariables["J40_CLASS"] = inClass;
             using (Process p = Process.Start(info))
             {
                 string output = p.StandardOutput.ReadToEnd();
