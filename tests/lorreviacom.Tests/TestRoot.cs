@@ -5,6 +5,8 @@ using Xunit.Abstractions;
 using Xunit.Sdk;
 
 [assembly: Xunit.TestFramework("lorreviacom.Tests.TestRoot", "lorreviacom.Tests")]
+// the jobs share process-wide state (Bridge settings such as UTCDateTimeEffectTime, environment variables): one test at a time
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace lorreviacom.Tests
 {
