@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Speech.Synthesis;
 using HJCentral = lorrevia.com.UCS.Central;
 using lorrevia.com.UCS.Monitor;
 
