@@ -7,8 +7,6 @@ namespace lorrevia.com.Bridge.Common
     {
         /// <summary>正常</summary>
         OK = 0,
-        /// <summary>正常（フォルダ上のファイルを指すパス。OK と同じ値）</summary>
-        OnFileFolder = OK,
         /// <summary>パスに使えない文字がある</summary>
         InvalidPathChar = 100,
         /// <summary>対象の種類が違う（ファイルのパスにフォルダがある、またはその逆）</summary>
