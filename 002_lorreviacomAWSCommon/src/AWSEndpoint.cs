@@ -71,7 +71,7 @@ namespace lorrevia.com.AWS.Common {
 				return csv.Plain;
 			}
 			private set {
-				Bridge.Common.CSV csv = new Bridge.Common.CSV(value, Bridge.Common.CSV.StringStyle.Plain);
+				Bridge.Common.CSV csv = new Bridge.Common.CSV(value, Bridge.Common.CSV.StringStyle.Enhanced);
 				this.DisplayName = csv[0];
 				this.SystemName = csv[1];
 				if (csv.Items.Length == 2) {
