@@ -43,7 +43,7 @@ namespace lorreviacom.Tests.Bridge
             Assert.StartsWith("SMTPサーバーの確認中に例外が発生しました。", smtp.ResultMessage);
 
             PingCheck ping = new PingCheck("127.0.0.1", 3000);
-            Assert.True(ping.Check(), ping.ResultMessage);
+            Assert.True(ping.Check());
         }
 
         [Theory]

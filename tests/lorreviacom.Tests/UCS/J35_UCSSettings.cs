@@ -69,8 +69,8 @@ namespace lorreviacom.Tests.UCS
             Assert.True(INIConditionRemoveFile.CheckRemoveFilesKeyword(keyword));
             INIConditionRemoveFile.SaveINIRemoveFiles(keyword, new[] { new INIRemoveFile("/var/log/ucs,*.log,24"), new INIRemoveFile("/tmp/a b,x?.dat,1") });
             INIConditionRemoveFile.Reload();
-            Assert.Equal(new[] { "/var/log/ucs|*.log|24", "/tmp/a b|x?.dat|1" },
-                INIConditionRemoveFile.GetINIRemoveFiles("UCS_RemoveFiles").Select(r => r.FolderPath + "|" + r.FileMask + "|" + r.BorderHours));
+            Assert.Equal(new[] { "/var/log/ucs,*.log,24", "/tmp/a b,x?.dat,1" },
+                INIConditionRemoveFile.GetINIRemoveFiles("UCS_RemoveFiles").Select(r => r.CSVString));
         }
     }
 }

@@ -11,27 +11,8 @@ namespace lorrevia.com.Bridge.Common
 	{
 		#region メンバー変数
 
-		/// <summary>BridgeSystemsのシステム区分</summary>
-		private string m_SystemCD;
-		/// <summary>BridgeSystemsのシステム区分(Getのみ)</summary>
-		public string SystemCD
-		{
-			get
-			{
-				return m_SystemCD;
-			}
-		}
-
 		/// <summary>リソース クラス</summary>
 		private ResourceBase m_MyResource;
-		/// <summary>リソース クラス(Getのみ)</summary>
-		public ResourceBase MyResource
-		{
-			get
-			{
-				return m_MyResource;
-			}
-		}
 
 		#endregion
 
@@ -51,7 +32,6 @@ namespace lorrevia.com.Bridge.Common
 		/// <param name="inMyResource">リソース クラス</param>
 		public FormBase(string inSystemCD, ResourceBase inMyResource)
 		{
-			m_SystemCD = inSystemCD;
 			m_MyResource = inMyResource;
 		}
 

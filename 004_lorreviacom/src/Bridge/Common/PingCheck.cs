@@ -4,64 +4,33 @@ using System.Net.NetworkInformation;
 namespace lorrevia.com.Bridge.Common
 {
 	/// <summary>
-	/// Checks that a host answers an ICMP echo within the timeout; same shape as TCPPortCheck.
+	/// Checks that a host answers an ICMP echo within the timeout.
 	/// </summary>
 	public class PingCheck
 	{
-		public string FQDN
-		{
-			get;
-			private set;
-		}
-		public int TimeoutMilliseconds
-		{
-			get;
-			private set;
-		}
+		private string m_FQDN;
+		private int m_TimeoutMilliseconds;
+
 		public PingCheck(string inFQDN, int inTimeoutMilliseconds)
 		{
-			this.FQDN = inFQDN;
-			this.TimeoutMilliseconds = inTimeoutMilliseconds;
-			this.ResultMessage = string.Empty;
-			this.RoundTripTime = -1.0;
+			m_FQDN = inFQDN;
+			m_TimeoutMilliseconds = inTimeoutMilliseconds;
 		}
 
-		public string ResultMessage
-		{
-			get;
-			private set;
-		}
-		public double RoundTripTime
-		{
-			get;
-			private set;
-		}
 		/// <summary>
-		/// Returns true when the host replies with Success within the timeout. ResultMessage and
-		/// RoundTripTime describe the outcome, and RoundTripTime stays -1 when the check fails.
+		/// Returns true when the host replies with Success within the timeout.
 		/// </summary>
 		public bool Check()
 		{
-			this.ResultMessage = string.Empty;
-			this.RoundTripTime = -1.0;
 			try
 			{
 				using (Ping tmpPing = new Ping())
 				{
-					PingReply tmpPingReply = tmpPing.Send(this.FQDN, this.TimeoutMilliseconds);
-					if (tmpPingReply.Status != IPStatus.Success)
-					{
-						this.ResultMessage = string.Format("Ping {0} [{1}]", tmpPingReply.Status.ToString(), this.FQDN);
-						return false;
-					}
-					this.RoundTripTime = tmpPingReply.RoundtripTime;
+					return tmpPing.Send(m_FQDN, m_TimeoutMilliseconds).Status == IPStatus.Success;
 				}
-				this.ResultMessage = string.Format("Ping Success [{0}]", this.FQDN);
-				return true;
 			}
-			catch (Exception tmpException)
+			catch (Exception)
 			{
-				this.ResultMessage = string.Format("Exception occurred [{1}]{0}{2}", System.Environment.NewLine, this.FQDN, tmpException.Message);
 				return false;
 			}
 		}

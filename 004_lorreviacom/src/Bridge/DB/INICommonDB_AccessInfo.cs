@@ -27,7 +27,6 @@ namespace lorrevia.com.Bridge.DB
 
 		public INICommonDB_AccessInfo( DatabaseIDCode inDatabaseID ) : base() {
 			INICommonDB aINICommonDB = new INICommonDB();
-			DatabaseID = inDatabaseID;
 			ConnectionTimeoutSeconds = aINICommonDB.ConnectionTimeoutSeconds;
 			CommandTimeoutSeconds = aINICommonDB.CommandTimeoutSeconds;
 			CreateDBTimeoutSeconds = aINICommonDB.CreateDBTimeoutSeconds;
@@ -39,7 +38,6 @@ namespace lorrevia.com.Bridge.DB
 			DBPassword = aINICommonDB.GetDBPassword( inDatabaseID );
 		}
 
-		public DatabaseIDCode DatabaseID{ get; private set; }
 		public int ConnectionTimeoutSeconds{ get; private set; }
 		public int CommandTimeoutSeconds{ get; private set; }
 		public int CreateDBTimeoutSeconds{ get; private set; }

@@ -40,8 +40,6 @@ namespace lorrevia.com.UCS.Common
 
         #region プロパティ
 
-        public static INIFile INIFile { get { return s_INIFile; } }
-
         public static string CloudID { get; set; }
         public static string CloudCD { get; set; }
         public static string OwnerID { get; set; }
@@ -124,15 +122,6 @@ namespace lorrevia.com.UCS.Common
             IsMultiInstanceNode = s_INIFile[c_IsMultiInstanceNode].GetBoolSingleValue(false);
             string wWebGate = s_INIFile[c_WebGate].GetStringSingleValue(string.Empty);
             WebGate = wWebGate.Length == 0 ? null : new INIAgentENV_WebGate(wWebGate);
-        }
-
-        /// <summary>
-        /// 更新日時により再読込
-        /// </summary>
-        public static void Refresh()
-        {
-            if (s_INIFile.Refresh() == false) { return; }
-            doLoad();
         }
 
         /// <summary>

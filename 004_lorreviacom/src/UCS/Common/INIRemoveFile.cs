@@ -12,20 +12,12 @@ namespace lorrevia.com.UCS.Common
     {
         #region プロパティ
 
-        /// <summary>
-        /// 対象フォルダ
-        /// </summary>
-        public string FolderPath { get; set; }
-
-        /// <summary>
-        /// ファイルマスク
-        /// </summary>
-        public string FileMask { get; set; }
-
-        /// <summary>
-        /// 保持時間(時)
-        /// </summary>
-        public int BorderHours { get; set; }
+        /// <summary>対象フォルダ</summary>
+        private string m_FolderPath;
+        /// <summary>ファイルマスク</summary>
+        private string m_FileMask;
+        /// <summary>保持時間(時)</summary>
+        private int m_BorderHours;
 
         /// <summary>
         /// CSV文字列
@@ -34,7 +26,7 @@ namespace lorrevia.com.UCS.Common
         {
             get
             {
-                return (new CSV(3) { [0] = FolderPath, [1] = FileMask, [2] = BorderHours.ToString() }).Plain;
+                return (new CSV(3) { [0] = m_FolderPath, [1] = m_FileMask, [2] = m_BorderHours.ToString() }).Plain;
             }
             set
             {
@@ -43,9 +35,9 @@ namespace lorrevia.com.UCS.Common
                 {
                     throw new UserException("Invalid RemoveFile(Length):" + value);
                 }
-                FolderPath = lCSV[0];
-                FileMask = lCSV[1];
-                BorderHours = int.Parse(lCSV[2]);
+                m_FolderPath = lCSV[0];
+                m_FileMask = lCSV[1];
+                m_BorderHours = int.Parse(lCSV[2]);
             }
         }
 
