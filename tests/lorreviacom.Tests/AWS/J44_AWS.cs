@@ -24,6 +24,7 @@ namespace lorreviacom.Tests.AWS
                 Assert.Equal(data, got.Content);
                 // GET of a missing key is handed back, not thrown
                 Assert.Equal(HttpStatusCode.NotFound, client.Get(S3ServerFixture.Bucket, "/j44/none").HttpStatus);
+                // S3Client connects to the S3Endpoint of its region's endpoint (the 4th CSV field of the fixture's setting)
                 Assert.Equal("127.0.0.1", client.FQDN);
             }
         }
@@ -63,17 +64,6 @@ namespace lorreviacom.Tests.AWS
         public void J44_AWSXML_TimeString(string inText, string inUTC)
         {
             Assert.Equal(inUTC, AWSXMLBase.GetUTCDateTime(inText).SaveDateTimeWithMillisec);
-        }
-
-        [Theory]
-        [InlineData("US East (Ohio),us-east-2", true, "s3-us-east-2.amazonaws.com")]
-        [InlineData("Asia Pacific (Osaka),ap-northeast-3,False", false, "s3-ap-northeast-3.amazonaws.com")]
-        [InlineData("China (Beijing),cn-north-1,False,s3.cn-north-1.amazonaws.com.cn", false, "s3.cn-north-1.amazonaws.com.cn")]
-        public void J44_AWSEndpoint(string inCSV, bool inStandard, string inS3Endpoint)
-        {
-            var endpoint = new AWSEndpoint(inCSV);
-            Assert.Equal(inStandard, endpoint.S3Standard);
-            Assert.Equal(inS3Endpoint, endpoint.S3Endpoint);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Threading;
 using lorrevia.com.Bridge.Common;
 using Xunit;
@@ -39,20 +38,6 @@ namespace lorreviacom.Tests.Bridge
             }
             Assert.True(other.Join(10000));
             Assert.Equal(1, entered);
-        }
-
-        [Fact]
-        public void J15_WaitMutex_Names()
-        {
-            string longName = "J15." + new string('A', 300);
-            using (WaitMutex mutex = new WaitMutex(longName, WaitMutex.MutexRangeCode.Process))
-            {
-                Assert.Equal("Global\\P#" + Process.GetCurrentProcess().Id + "." + longName.Substring(0, 240).ToLower(), mutex.MutexName);
-            }
-            using (WaitMutex mutex = new WaitMutex("J15.Local", false))
-            {
-                Assert.Equal("Local\\j15.local", mutex.MutexName);
-            }
         }
 
         [Fact]

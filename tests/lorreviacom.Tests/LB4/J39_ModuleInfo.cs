@@ -8,6 +8,7 @@ using Xunit;
 namespace lorreviacom.Tests.LB4
 {
     /// <summary>J39: .lb4moduleinfo files (4User → 4Upload → 4Developer) and the LB4 settings INI.</summary>
+    // in the S3 collection: J39_LB4API_Settings rewrites the INILB4API file that J41's S3 transfers read
     [Collection("S3")]
     public class J39_ModuleInfo : IDisposable
     {

@@ -52,8 +52,11 @@ namespace lorreviacom.Tests.DB
             using (SqlConnection c = m_DB.Master())
             {
                 c.ChangeDatabase("Shared1");
-                Assert.Equal(0, (int)new SqlCommand("select count(*) from sys.objects where name = 'SHA2_A11T'", c).ExecuteScalar());
-                Assert.Equal(1, (int)new SqlCommand("select count(*) from sys.objects where name = 'SHA1_A11T'", c).ExecuteScalar());
+                SqlCommand count = new SqlCommand("select count(*) from sys.objects where name = @name", c);
+                count.Parameters.AddWithValue("@name", "SHA2_A11T");
+                Assert.Equal(0, (int)count.ExecuteScalar());
+                count.Parameters["@name"].Value = "SHA1_A11T";
+                Assert.Equal(1, (int)count.ExecuteScalar());
             }
         }
 
