@@ -13,18 +13,21 @@ using Xunit;
 
 namespace lorreviacom.Tests.Bridge
 {
+    // Stands in for the INIHttp / REST host the code downloads from.
     /// <summary>
     /// A small HTTP server on a free 127.0.0.1 port (HttpListener): /echo answers with the request
-    /// (method and URL, x-abm-msgid, User-Agent, Content-Type, body), /status/N with status N,
-    /// /file.bin with 1000 bytes, /ini/TESTHTTP/remote.ini with an INI file; else 404.
+    /// (method and URL, x-abm-msgid, User-Agent, Content-Type, body); another path serves the file the
+    /// test wrote under Folder, with the status the query's "status" names (else 200); else 404.
     /// </summary>
     public sealed class J17_Server : IDisposable
     {
         private readonly HttpListener m_Listener = new HttpListener();
         public int Port { get; private set; }
+        public string Folder { get; private set; }
 
         public J17_Server()
         {
+            Folder = BridgeRoot.NewFolder("http");
             Port = FreePort();
             m_Listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
             m_Listener.Start();
@@ -40,7 +43,7 @@ namespace lorreviacom.Tests.Bridge
             return port;
         }
 
-        private static void doAnswer(HttpListenerContext inContext)
+        private void doAnswer(HttpListenerContext inContext)
         {
             HttpListenerRequest request = inContext.Request;
             string path = request.Url.AbsolutePath;
@@ -51,18 +54,10 @@ namespace lorreviacom.Tests.Bridge
                 string content = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
                 body = Encoding.UTF8.GetBytes(string.Join("\n", request.HttpMethod + " " + request.RawUrl, request.Headers["x-abm-msgid"], request.UserAgent, request.ContentType, content));
             }
-            else if (path.StartsWith("/status/"))
+            else if (File.Exists(Path.Combine(Folder, path.TrimStart('/'))))
             {
-                inContext.Response.StatusCode = int.Parse(path.Substring(8));
-                body = Encoding.UTF8.GetBytes("{\"ErrorCD\":\"E1\"}");
-            }
-            else if (path == "/file.bin")
-            {
-                body = Enumerable.Range(0, 1000).Select(i => (byte)i).ToArray();
-            }
-            else if (path == "/ini/TESTHTTP/remote.ini")
-            {
-                body = Encoding.ASCII.GetBytes("[Server]\r\nremote-value\r\n[Count]\r\n3\r\n");
+                inContext.Response.StatusCode = int.Parse(request.QueryString["status"] ?? "200");
+                body = File.ReadAllBytes(Path.Combine(Folder, path.TrimStart('/')));
             }
             else
             {
@@ -113,14 +108,17 @@ namespace lorreviacom.Tests.Bridge
                 Assert.Equal(new[] { "PUT /echo", "application/x-www-form-urlencoded; charset=utf-8", "a=1&b=x%20y" }, new[] { lines[0], lines[3], lines[4] });
                 Assert.Equal("DELETE /echo", client.Delete("/echo").Content.Split('\n')[0]);
 
-                BRGResultInfo error = client.Get("/status/500");
+                File.WriteAllText(Path.Combine(m_Server.Folder, "error.json"), "{\"ErrorCD\":\"E1\"}");
+                BRGResultInfo error = client.Get("/error.json", new Dictionary<string, string> { { "status", "500" } });
                 Assert.Equal(HttpStatusCode.InternalServerError, error.HttpStatus);
-                Assert.Contains("URL : http://127.0.0.1:" + m_Server.Port + "/status/500(GET)", error.ExceptionMessage);
+                Assert.Contains("URL : http://127.0.0.1:" + m_Server.Port + "/error.json?status=500(GET)", error.ExceptionMessage);
                 Assert.EndsWith("{\"ErrorCD\":\"E1\"}", error.ExceptionMessage_Simple);
 
+                byte[] data = Enumerable.Range(0, 1000).Select(i => (byte)i).ToArray();
+                File.WriteAllBytes(Path.Combine(m_Server.Folder, "file.bin"), data);
                 string file = Path.Combine(BridgeRoot.NewFolder("download"), "file.bin");
                 client.DownloadFile(client.GetUri("/file.bin", null), file);
-                Assert.Equal(Enumerable.Range(0, 1000).Select(i => (byte)i).ToArray(), File.ReadAllBytes(file));
+                Assert.Equal(data, File.ReadAllBytes(file));
             }
         }
 
@@ -154,6 +152,8 @@ namespace lorreviacom.Tests.Bridge
             env.INIHttpRetryIntervalMilliseconds = 10;
             env.Save();
 
+            Directory.CreateDirectory(Path.Combine(m_Server.Folder, "ini", "TESTHTTP"));
+            File.WriteAllText(Path.Combine(m_Server.Folder, "ini", "TESTHTTP", "remote.ini"), "[Server]\r\nremote-value\r\n[Count]\r\n3\r\n");
             BRGEnvironments testHttp = new BRGEnvironments("TESTHTTP");
             INIHttp ini = new INIHttp(testHttp, "remote.ini");
             Assert.True(ini.Exists);

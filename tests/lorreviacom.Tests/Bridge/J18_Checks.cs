@@ -21,9 +21,9 @@ namespace lorreviacom.Tests.Bridge
         public void J18_ServiceChecks()
         {
             string url = "http://127.0.0.1:" + m_Http.Port;
-            HttpCheck http = new HttpCheck(url + "/file.bin", 5000);
+            HttpCheck http = new HttpCheck(url + "/echo", 5000);
             Assert.True(http.Check());
-            Assert.Equal("Http Reply from " + url + "/file.bin: Status=OK(200)", http.ResultMessage);
+            Assert.Equal("Http Reply from " + url + "/echo: Status=OK(200)", http.ResultMessage);
             HttpCheck missing = new HttpCheck(url + "/none", 5000);
             Assert.False(missing.Check());
             Assert.Contains("Status=NotFound(404)", missing.ResultMessage);
