@@ -123,45 +123,14 @@ namespace lorrevia.com.Bridge.Common
         #endregion
 
         #region Rijndael
-        private RijndaelManaged doCreate()
-        {
-            RijndaelManaged c = new RijndaelManaged();
-            c.KeySize = 256;
-            c.BlockSize = 256;
-            c.Mode = CipherMode.CBC;
-            c.Padding = (Padding == PaddingCode.PKCS7) ? PaddingMode.PKCS7 : PaddingMode.None;
-            c.Key = m_PassHash;
-            c.IV = m_IVHash;
-            return c;
-        }
-
         private byte[] doEncode(byte[] inBytes)
         {
-            using (RijndaelManaged c = doCreate())
-            {
-                using (ICryptoTransform t = c.CreateEncryptor())
-                {
-                    return t.TransformFinalBlock(inBytes, 0, inBytes.Length);
-                }
-            }
+            return CryptoRijndael.Encode(m_PassHash, m_IVHash, (Padding == PaddingCode.PKCS7) ? PaddingMode.PKCS7 : PaddingMode.None, inBytes);
         }
 
         private byte[] doDecode(byte[] inBytes)
         {
-            using (RijndaelManaged c = doCreate())
-            {
-                try
-                {
-                    using (ICryptoTransform t = c.CreateDecryptor())
-                    {
-                        return t.TransformFinalBlock(inBytes, 0, inBytes.Length);
-                    }
-                }
-                catch (CryptographicException)
-                {
-                    throw new DecodeException();
-                }
-            }
+            return CryptoRijndael.Decode(m_PassHash, m_IVHash, (Padding == PaddingCode.PKCS7) ? PaddingMode.PKCS7 : PaddingMode.None, inBytes);
         }
         #endregion
     }
