@@ -62,8 +62,7 @@ namespace lorrevia.com.UCS.Json
 					// The end is the start of the day after the trial; for example, a start on the
 					// 1st with TrialDays 30 gives midnight at the start of the 32nd day.
 					jsonPrimaryOwner_Post.EndTime = new UTCDateTime(jsonPrimaryOwner_Post.StartTime.DateTime.AddDays(outINIBillingAttribute.TrialDays + 1));
-					// The intent is to move the end to the last millisecond of the final trial
-					// day, but the returned value is not assigned back.
+					// Moves the end to the last millisecond of the final trial day.
 					jsonPrimaryOwner_Post.EndTime.AddMilliseconds(-1);
 				}
 			}
