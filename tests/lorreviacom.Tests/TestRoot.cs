@@ -14,8 +14,7 @@ namespace lorreviacom.Tests
     /// Before any test: the Bridge root folder (INI files, logs, pool) is a fresh temporary folder, kept
     /// where BRGEnvironments reads it on Mono (machine-level environment variables are a no-op there):
     /// HKLM\...\BRIDGECOMMON "RootFolderPath", in a machine registry of this run (MONO_REGISTRY_PATH).
-    /// The default root, CommonApplicationData/AppBridge, would be created with an Everyone ACL, which
-    /// Mono can't set.
+    /// The default root, CommonApplicationData/AppBridge (/usr/share/AppBridge), is shared by the machine.
     /// </summary>
     public class TestRoot : XunitTestFramework
     {

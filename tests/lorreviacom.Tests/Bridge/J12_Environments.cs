@@ -62,5 +62,32 @@ namespace lorreviacom.Tests.Bridge
             Assert.Equal("value", Environment.GetEnvironmentVariable(key));
             ProcessEnvironment.SetEnvironment(key, null);
         }
+
+        [Fact]
+        public void J12_BRGEnvironments_RootCreatedOnFirstUse()
+        {
+            // a root that does not exist yet is created on first use (Mono has no ACLs to set on it)
+            string root = Path.Combine(BridgeRoot.Path, "t", "newroot-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                using (var writer = new RegWriter(RegBase.RegTypeCode.Machine, BRGEnvironments.BridgeSystemCD)) writer.SaveString("RootFolderPath", root);
+                BRGEnvironments.Refresh();
+                Assert.Equal(root, BRGEnvironments.RootFolderPath);
+                Assert.True(Directory.Exists(root));
+            }
+            finally
+            {
+                using (var writer = new RegWriter(RegBase.RegTypeCode.Machine, BRGEnvironments.BridgeSystemCD)) writer.SaveString("RootFolderPath", BridgeRoot.Path);
+                BRGEnvironments.Refresh();
+            }
+        }
+
+        [Fact]
+        public void J12_BRGEnvironments_ComputerName()
+        {
+            // on Mono the DNS host name is "": the machine name is taken instead
+            Assert.NotEqual(string.Empty, BRGEnvironments.ComputerName);
+            Assert.False(BRGEnvironments.IsMyComputerName(".corp.example"));
+        }
     }
 }

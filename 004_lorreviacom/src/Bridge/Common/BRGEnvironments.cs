@@ -193,6 +193,7 @@ namespace lorrevia.com.Bridge.Common
 					try
 					{
 						s_DNSFullName = Dns.GetHostEntry(string.Empty).HostName;
+						if (String.IsNullOrEmpty(s_DNSFullName)) { s_DNSFullName = Environment.MachineName; }
 					}
 					catch
 					{

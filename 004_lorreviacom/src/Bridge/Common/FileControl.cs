@@ -1137,7 +1137,10 @@ namespace lorrevia.com.Bridge.Common
                 wDirectoryInfo.Refresh();
             }
 
-            System.Security.AccessControl.DirectorySecurity wDirectorySecurity = wDirectoryInfo.GetAccessControl();
+            // Where the platform has no ACLs (Mono), the folder just created stays as it is.
+            System.Security.AccessControl.DirectorySecurity wDirectorySecurity;
+            try { wDirectorySecurity = wDirectoryInfo.GetAccessControl(); }
+            catch (PlatformNotSupportedException) { return false; }
 
             System.Security.AccessControl.AuthorizationRuleCollection wAuthorizationRuleCollection = wDirectorySecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount));
             foreach (System.Security.AccessControl.FileSystemAccessRule wFileSystemAccessRule in wAuthorizationRuleCollection)
