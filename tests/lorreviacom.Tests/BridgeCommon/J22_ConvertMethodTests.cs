@@ -32,10 +32,10 @@ namespace lorreviacom.Tests.BridgeCommon
         }
 
         [Theory]
-        [InlineData("E*A!")]
-        [InlineData("EYWJj")]
-        [InlineData("XYWJj!")]
-        [InlineData("EY!")]
+        [InlineData("[8]*A!")]
+        [InlineData("[8]YWJj")]
+        [InlineData("[X]YWJj!")]
+        [InlineData("[8]Y!")]
         [InlineData("not base64")]
         public void J22_Base64Extension_InvalidTextFailsTryParse(string inStored)
         {

@@ -14,14 +14,14 @@ namespace lorrevia.com.Bridge.Common {
         #region 定義
         /// <summary>
         /// Base64拡張表記: [先頭の拡張文字(種類)] + [Base64 (パディング(=)なし)] + [末尾の拡張文字(!)]
-        ///	[E] UTF-8、URL/ファイル名で使える文字 (A-Z a-z 0-9 - _)
+        ///	[8] UTF-8、URL/ファイル名で使える文字 (A-Z a-z 0-9 - _)
         ///	[S] UTF-8、文字コード順の文字 (+ / 0-9 A-Z a-z) 元の文字列(UTF-8のバイト)と同じ順に並ぶ
         ///	[U] UTF-16LE、URL/ファイル名で使える文字
-        ///	末尾の ! はどの文字よりも小さいので、[S] の並び順を崩しません。空文字列は "E!" などになります。
+        ///	末尾の ! はどの文字よりも小さいので、[S] の並び順を崩しません。空文字列は "[8]!" などになります。
         /// </summary>
-        private const char c_Base64Extension_UTF8 = 'E';
-        private const char c_Base64Extension_UTF8_Sort = 'S';
-        private const char c_Base64Extension_UNICODE = 'U';
+        private const string c_Base64Extension_UTF8 = "[8]";
+        private const string c_Base64Extension_UTF8_Sort = "[S]";
+        private const string c_Base64Extension_UNICODE = "[U]";
         private const char c_Base64Extension_End = '!';
         private const string c_Base64Chars_Extension = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789-_";
         private const string c_Base64Chars_Sort = "+/0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz";
@@ -150,11 +150,11 @@ namespace lorrevia.com.Bridge.Common {
             if (inBase64Extension.Length == 0) {
                 return string.Empty;
             }
-            if (inBase64Extension.Length < 2 || inBase64Extension[inBase64Extension.Length - 1] != c_Base64Extension_End) {
+            if (inBase64Extension.Length < 4 || inBase64Extension[inBase64Extension.Length - 1] != c_Base64Extension_End) {
                 throw new FormatException("Invalid Base64Extension Format.");
             }
-            string wBody = inBase64Extension.Substring(1, inBase64Extension.Length - 2);
-            switch (inBase64Extension[0]) {
+            string wBody = inBase64Extension.Substring(3, inBase64Extension.Length - 4);
+            switch (inBase64Extension.Substring(0, 3)) {
                 case c_Base64Extension_UTF8:
                     return s_StrictUTF8.GetString(doDecodeBase64Body(c_Base64Chars_Extension, wBody));
                 case c_Base64Extension_UTF8_Sort:
@@ -170,7 +170,7 @@ namespace lorrevia.com.Bridge.Common {
             }
         }
 
-        private static string doEncodeBase64Extension(char inType, string inChars, byte[] inBytes) {
+        private static string doEncodeBase64Extension(string inType, string inChars, byte[] inBytes) {
             StringBuilder wOut = new StringBuilder(inBytes.Length * 4 / 3 + 4);
             wOut.Append(inType);
             for (int wIndex = 0; wIndex < inBytes.Length; wIndex += 3) {

@@ -51,10 +51,12 @@ namespace lorreviacom.Tests.DB
                 DBTableBase row = (DBTableBase)Activator.CreateInstance(inType);
                 foreach (PropertyInfo p in inType.GetProperties())      // text the caller must give (AppOwnerCD, NodeCD_Sort, SortKey) starts null
                     if (p.PropertyType == typeof(string) && p.CanWrite && p.Name != "EncodedObject" && p.GetValue(row) == null) p.SetValue(row, "x");
+                if (row is TBLUniversalOwner) ((TBLUniversalOwner)row).OwnerName = "Acme Corporation";
                 Assert.Equal(1, row.Insert(db));
                 string key = (string)inType.GetProperty(inKey).GetValue(row);
                 DBTableBase first = (DBTableBase)call("GetTBL" + name, new object[] { key, db });
                 DBTableBase second = (DBTableBase)call("GetTBL" + name, new object[] { key, db });
+                if (row is TBLUniversalOwner) Assert.Equal("Acme Corporation", ((TBLUniversalOwner)first).OwnerName);   // U01002 as SetRecord decodes it
                 Assert.Equal(1, first.Update(db));
                 Assert.Throws<SQLNonQueryException>(() => second.Update(db));
                 string select = string.Format("Select * From {0}T Where {0}000 = {1}", inPrefix, DBTableSQLBase.SetDBString(key));
