@@ -119,6 +119,7 @@ namespace lorreviacom.Tests.Bridge
                 string file = Path.Combine(BridgeRoot.NewFolder("download"), "file.bin");
                 client.DownloadFile(client.GetUri("/file.bin", null), file);
                 Assert.Equal(data, File.ReadAllBytes(file));
+                Assert.Null(client.HttpRequestMessage.RequestUri);   // the sent message is cleared, as after the other verbs
             }
         }
 

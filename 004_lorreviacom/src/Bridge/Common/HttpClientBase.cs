@@ -589,41 +589,49 @@ namespace lorrevia.com.Bridge.Common
             }
         }
         /// <summary>
-        /// Unlike the other verbs, this path does not clear the request message when it finishes.
+        /// ファイルダウンロード。
         /// </summary>
         public void DownloadFile(System.Uri inUri, System.IO.Stream inStream)
         {
-            // 最後Method。
-            LastHttpMethod = HttpMethod.Get;
-
-            // Laster Uri.
-            LastUri = inUri;
-
-            // ヘッダー情報。
-            AddHttpHeader();
-
-            // 送信データ設定。
-            HttpRequestMessage.Method = HttpMethod.Get;
-            HttpRequestMessage.RequestUri = inUri;
-            HttpRequestMessage.Content = null;
-
-            // Headers-only completion lets the body be streamed into the target without buffering
-            // the whole file in memory.
-            using (HttpControl_Send_WithOption tmpHttpControl_Send = new HttpControl_Send_WithOption(this, HttpCompletionOption.ResponseHeadersRead))
+            try
             {
-                tmpHttpControl_Send.Run();
+                // 最後Method。
+                LastHttpMethod = HttpMethod.Get;
 
-                using (HttpControl_Stream tmpHttpControl_Stream = new HttpControl_Stream(tmpHttpControl_Send.HttpResponseMessage))
+                // Laster Uri.
+                LastUri = inUri;
+
+                // ヘッダー情報。
+                AddHttpHeader();
+
+                // 送信データ設定。
+                HttpRequestMessage.Method = HttpMethod.Get;
+                HttpRequestMessage.RequestUri = inUri;
+                HttpRequestMessage.Content = null;
+
+                // Headers-only completion lets the body be streamed into the target without buffering
+                // the whole file in memory.
+                using (HttpControl_Send_WithOption tmpHttpControl_Send = new HttpControl_Send_WithOption(this, HttpCompletionOption.ResponseHeadersRead))
                 {
-                    tmpHttpControl_Stream.Run();
+                    tmpHttpControl_Send.Run();
 
-                    // Disposing the content stream once copying ends releases the connection held
-                    // open by the headers-only read.
-                    using (System.IO.Stream tmpStream = tmpHttpControl_Stream.Stream)
+                    using (HttpControl_Stream tmpHttpControl_Stream = new HttpControl_Stream(tmpHttpControl_Send.HttpResponseMessage))
                     {
-                        tmpStream.CopyTo(inStream);
+                        tmpHttpControl_Stream.Run();
+
+                        // Disposing the content stream once copying ends releases the connection held
+                        // open by the headers-only read.
+                        using (System.IO.Stream tmpStream = tmpHttpControl_Stream.Stream)
+                        {
+                            tmpStream.CopyTo(inStream);
+                        }
                     }
                 }
+            }
+            finally
+            {
+                // 送信終了でクリア。
+                ClearHttpRequestMessage();
             }
         }
 
