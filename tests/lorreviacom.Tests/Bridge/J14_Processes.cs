@@ -31,7 +31,7 @@ namespace lorreviacom.Tests.Bridge
             using (ProcessRedirect process = new ProcessRedirect())
             {
                 process.StartInfo.FileName = "/bin/sh";
-                process.StartInfo.Arguments = "-c \"echo started; exec sleep 30 >/dev/null 2>&1\"";
+                process.StartInfo.Arguments = "-c \"echo started; exec sleep 30\"";
                 process.TimeoutMilliseconds = 300;
                 Stopwatch watch = Stopwatch.StartNew();
                 process.Start();

@@ -113,24 +113,19 @@ namespace lorrevia.com.Bridge.Common
 			// actually started.
 			bool aResult = base.Start();
 
+			Thread aOutputThread = null;
+			Thread aErrorThread = null;
 			if (RedirectStandardOutput)
 			{
+				// Stdout and stderr are drained on their own threads, so the timeout below applies
+				// while the child still holds them open; reading both in turn could block when the
+				// unread pipe's buffer fills and the child waits.
+				aOutputThread = new Thread(doRedirectStandardOutput);
+				aOutputThread.Start(StandardOutput);
 				if (RedirectStandardError)
 				{
-					// Stderr is drained on a separate thread while stdout is read here; reading
-					// both in turn could block when the unread pipe's buffer fills and the child
-					// waits.
-					Thread aThread = new Thread(doRedirectStandardError);
-					aThread.Start(StandardError);
-					// ReadToEnd blocks until the child closes stdout, so the timeout below only
-					// applies after output ends; a child that keeps stdout open is not bounded by
-					// it.
-					m_StandardOutput = StandardOutput.ReadToEnd();
-					aThread.Join();
-				}
-				else
-				{
-					m_StandardOutput = StandardOutput.ReadToEnd();
+					aErrorThread = new Thread(doRedirectStandardError);
+					aErrorThread.Start(StandardError);
 				}
 			}
 			else if (RedirectStandardError)
@@ -141,6 +136,8 @@ namespace lorrevia.com.Bridge.Common
 			// Waits with the timeout and kills on expiry; results are assembled afterwards, even
 			// for a killed process.
 			doWaitProcess();
+			if (aOutputThread != null) aOutputThread.Join();
+			if (aErrorThread != null) aErrorThread.Join();
 
 			if (RedirectStandardOutput)
 			{
