@@ -23,8 +23,8 @@ namespace lorreviacom.Tests.Bridge
         }
 
         [Theory]
-        [InlineData("BRGMail", 7, "Assembly Not Found")]            // resource found, key missing
-        [InlineData("NoSuchResource", 1000, "MessageKey Not Found")] // resource missing
+        [InlineData("BRGMail", 7, "MessageKey Not Found")]          // resource found, key missing
+        [InlineData("NoSuchResource", 1000, "Assembly Not Found")]   // resource missing
         [InlineData("BRGMail", 1200, "Message Format Error")]       // {3}/{4} without values
         public void J23_FailedLookupGivesDiagnostic(string inResource, int inMessageCD, string inHead)
         {

@@ -278,7 +278,7 @@ namespace lorrevia.com.Bridge.Common
 				{
 					// GetString returning null means the key is absent in a resource that was
 					// found.
-					outMessage = "Assembly Not Found" + GetThrowMessage(inResourceAssembly, inResourceFullName, inMessageKey, inMessageValues);
+					outMessage = "MessageKey Not Found" + GetThrowMessage(inResourceAssembly, inResourceFullName, inMessageKey, inMessageValues);
 					aResult = false;
 				}
 				else
@@ -298,7 +298,7 @@ namespace lorrevia.com.Bridge.Common
 			}
 			catch (System.Resources.MissingManifestResourceException)
 			{
-				outMessage = "MessageKey Not Found" + GetThrowMessage(inResourceAssembly, inResourceFullName, inMessageKey, inMessageValues);
+				outMessage = "Assembly Not Found" + GetThrowMessage(inResourceAssembly, inResourceFullName, inMessageKey, inMessageValues);
 				aResult = false;
 			}
 			catch (System.FormatException)
