@@ -23,6 +23,7 @@ Bad or missing signature -> 401 with a JSON error body.
 Errors are 400 BadRequest with the body UCS/Rest/BadRequest_Error reads (Bridge JsonErrorInfo):
   {"ErrorCD":"E9202","ErrorValue":...,"ErrorDescription":...,"Errors":[{same}]}
   E9202 unknown owner, E9212 unknown node, E9622 unknown module, E9632 unknown task.
+  A Count or Skip that is not a number gets the web server's HTML 400 page instead.
 
 Start:  python3 stubs/ucsapi/ucsapi.py --data DATA.json [--port N]
         (--port 0 or none picks a free port; the first line printed is "PORT <n>").
@@ -157,8 +158,12 @@ class Handler(BaseHTTPRequestHandler):
                 self.send_json(200, {k: v for k, v in module[1].items() if k != "Versions"})
                 return
             versions = sorted(module[1].get("Versions") or [], key=lambda v: v.get("StartTime", 0), reverse=True)
-            skip = int(query.get("skip", "0"))
-            count = int(query.get("count", "100"))
+            try:
+                skip = int(query.get("skip", "0"))
+                count = int(query.get("count", "100"))
+            except ValueError:
+                self.send_error(400)    # the web server's own HTML page, not the JSON error body
+                return
             page = versions[skip:skip + count]
             self.send_json(200, {"Members": page, "hasNext": skip + len(page) < len(versions)})
             return

@@ -35,6 +35,7 @@ namespace lorreviacom.Tests.UCS
         [Theory]
         [InlineData("/api/2014-11-23/Owners/0123456789ABCDEF0123456789ABCDEF", null, BadRequest_ErrorCD.E9202)]
         [InlineData("/lb4api/2019-01-10/Owners/{0}/Modules/cd@NOMOD/Versions", "1", BadRequest_ErrorCD.E9622)]
+        [InlineData("/lb4api/2019-01-10/Owners/{0}/Modules/cd@MOD1/Versions", "x", BadRequest_ErrorCD.Z9999)]   // an HTML 400 page
         public void J36_BadRequest(string inPath, string inCount, BadRequest_ErrorCD inCode)
         {
             Dictionary<string, string> query = inCount == null ? null : new Dictionary<string, string> { { "Count", inCount } };

@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Runtime.Serialization;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Json;
 using lorrevia.com.Bridge.Rest;
@@ -94,7 +95,7 @@ namespace lorrevia.com.UCS.Rest
             {
                 wMember = JsonBadRequestMember.GetObject(inBRGResultInfo.Content);
             }
-            catch (UserException)
+            catch (Exception wException) when (wException is UserException || wException is SerializationException)
             {
                 wMember = new JsonBadRequestMember(string.Empty, inBRGResultInfo.Content);
             }
