@@ -70,7 +70,7 @@ namespace lorreviacom.Tests.BridgeCommon
 
             Assert.Empty(new CSV("", CSV.StringStyle.Plain).Items);
             Assert.Equal(new[] { " a ", " b" }, new CSV(" a , b", CSV.StringStyle.Plain).Items);
-            Assert.Equal(new[] { "a", "b ", "c" }, new CSV(" a ,\"b \", c", CSV.StringStyle.Enhanced).Items);
+            Assert.Equal(new[] { "a", "b ", "c" }, new CSV(" a ,\"b \" , c", CSV.StringStyle.Enhanced).Items);
             Assert.Equal(new[] { "", "KEY" }, new CSV(":KEY", ':').Items);
             // the effect-time setting is a five-item CSV
             Assert.Equal("0,1,30,0,0", new UTCDateTime_EffectTime("0,1,30,0,0").CSVString);

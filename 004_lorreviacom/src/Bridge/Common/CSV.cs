@@ -129,7 +129,8 @@ namespace lorrevia.com.Bridge.Common {
                     wItem.Length = 0;
                     wInQuote = true;
                     wQuoted = true;
-                } else {
+                } else if (!inTrim || !wQuoted || (wChar != ' ' && wChar != '\t')) {
+                    // Enhanced 形式では閉じたダブルクォートの後の空白も取り除く
                     wItem.Append(wChar);
                 }
                 wIndex++;
