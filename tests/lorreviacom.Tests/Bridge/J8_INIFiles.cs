@@ -99,6 +99,10 @@ namespace lorreviacom.Tests.Bridge
             other.Save();
             Assert.True(proxy.Refresh());
             Assert.Equal("DOMAIN-A", proxy.ProxyServerUserDomain);
+
+            // the first INIEnvironments of a new folder has the defaults later ones read back
+            INIEnvironments env = new INIEnvironments(BridgeRoot.NewFolder("env"));
+            Assert.Equal(new[] { 3, 500 }, new[] { env.GetNTServiceMaximumRetryCount, env.GetNTServiceRetryIntervalMilliseconds });
         }
     }
 }

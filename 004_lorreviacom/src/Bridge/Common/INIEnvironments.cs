@@ -606,6 +606,8 @@ namespace lorrevia.com.Bridge.Common
             m_DefaultServiceSleepIntervalMilliSeconds = 500;
             m_DefaultServiceStartWaitSeconds = 30;
             m_DefaultServiceAliveIntervalMinutes = 15;
+            m_GetNTServiceMaximumRetryCount = 3;
+            m_GetNTServiceRetryIntervalMilliseconds = 500;
             m_SystemUpTimeErrorRetryNumber = 5;
             m_SystemUpTimeErrorIntervalMilliseconds = 500;
             m_DefaultMutexSleepIntervalMilliSeconds = c_MutexSleepIntervalMilliSeconds;
