@@ -515,7 +515,8 @@ class Catalog:
         with self.lock:
             if self.exists(database):
                 raise SqlError(1801, "Database '%s' already exists. Choose a different database name." % database)
-            sqlite3.connect(self.path(database)).execute("PRAGMA journal_mode=WAL").fetchall()
+            # SQLite's pages are SQL Server's 8 KB pages, so sys.* page counts add up
+            sqlite3.connect(self.path(database)).executescript("PRAGMA page_size=8192; PRAGMA journal_mode=WAL;")
 
     def drop_database(self, database):
         if not self.exists(database) or database.lower() == "master":
@@ -1000,7 +1001,8 @@ class Session:
             stats.append((ids[table.lower()] * 1000 + index_id, ids[table.lower()], index_id, rows, pages(size), pages(used)))
         path = self.catalog.path(self.db_name)
         size = lambda p: os.path.getsize(p) if os.path.exists(p) else 0
-        files = [(1, self.db_name, 0, "ROWS", 0, "ONLINE", pages(size(path)), path),
+        allocated = db.execute("PRAGMA main.page_count").fetchone()[0] * db.execute("PRAGMA main.page_size").fetchone()[0]
+        files = [(1, self.db_name, 0, "ROWS", 0, "ONLINE", pages(allocated), path),
                  (2, self.db_name + "_log", 1, "LOG", 0, "ONLINE", pages(size(path + "-wal")), path + "-wal")]
         for view, columns, data in (
                 ("sys_objects", "object_id, name, type, type_desc", objects),

@@ -30,7 +30,7 @@ namespace lorreviacom.Tests.DB
                 Assert.True(cal.RowCount >= 1 && cal.ReservedBytes == cal.ReservedPageCount * 8192);
                 long allocate, reserved, used;
                 DBSpace.GetDBSpace(db.Connection, 30, out allocate, out reserved, out used);
-                Assert.True(allocate > 0 && reserved >= used && used > 0);
+                Assert.True(allocate >= reserved && reserved >= used && used > 0);
                 Assert.Equal(objects.Sum(o => o.ReservedBytes), reserved);
             }
         }
