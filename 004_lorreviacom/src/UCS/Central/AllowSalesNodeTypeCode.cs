@@ -31,11 +31,6 @@ namespace lorrevia.com.UCS.Central
         WindowsOnHitachiCloud = 140,
 
         /// <summary>
-        /// Windows (Draviria Cloud)
-        /// </summary>
-        WindowsOnDraviriaCloud = 150,
-
-        /// <summary>
         /// Linux
         /// </summary>
         Linux = 200,
@@ -54,11 +49,6 @@ namespace lorrevia.com.UCS.Central
         /// Linux (Hitachi Cloud)
         /// </summary>
         LinuxOnHitachiCloud = 240,
-
-        /// <summary>
-        /// Linux (Draviria Cloud)
-        /// </summary>
-        LinuxOnDraviriaCloud = 250,
 
         /// <summary>
         /// SQLAzure

@@ -1413,7 +1413,7 @@ namespace lorrevia.com.UCS.Central
                 {
                     return NodeTypeCode.Agent_WindowsAmazon;
                 }
-                else if (m_AllowSalesNodeType == AllowSalesNodeTypeCode.WindowsOnDraviriaCloud)
+                else if (m_AllowSalesNodeType == AllowSalesNodeTypeCode.WindowsOnHitachiCloud)
                 {
                     return NodeTypeCode.Agent_Windows;
                 }
@@ -1429,7 +1429,7 @@ namespace lorrevia.com.UCS.Central
                 {
                     return NodeTypeCode.Agent_LinuxAmazon;
                 }
-                else if (m_AllowSalesNodeType == AllowSalesNodeTypeCode.LinuxOnDraviriaCloud)
+                else if (m_AllowSalesNodeType == AllowSalesNodeTypeCode.LinuxOnHitachiCloud)
                 {
                     return NodeTypeCode.Agent_Linux;
                 }
@@ -1602,7 +1602,7 @@ namespace lorrevia.com.UCS.Central
                 {
                     return SalesNodeTypeCode.WindowsOnAmazon;
                 }
-                else if (m_AllowSalesNodeType == AllowSalesNodeTypeCode.WindowsOnDraviriaCloud)
+                else if (m_AllowSalesNodeType == AllowSalesNodeTypeCode.WindowsOnHitachiCloud)
                 {
                     return SalesNodeTypeCode.Windows;
                 }
@@ -1618,7 +1618,7 @@ namespace lorrevia.com.UCS.Central
                 {
                     return SalesNodeTypeCode.LinuxOnAmazon;
                 }
-                else if (m_AllowSalesNodeType == AllowSalesNodeTypeCode.LinuxOnDraviriaCloud)
+                else if (m_AllowSalesNodeType == AllowSalesNodeTypeCode.LinuxOnHitachiCloud)
                 {
                     return SalesNodeTypeCode.Linux;
                 }

@@ -49,7 +49,7 @@ namespace lorrevia.com.UCS.Json
                 else
                 {
                     // 残りは、ほぼ、CloudSubTypeCode.HitachiCloud
-                    return AllowSalesNodeTypeCode.WindowsOnDraviriaCloud;
+                    return AllowSalesNodeTypeCode.WindowsOnHitachiCloud;
                 }
             }
             else if (this.Base_NodeType == NodeTypeCode.Linux)
@@ -71,7 +71,7 @@ namespace lorrevia.com.UCS.Json
                 else
                 {
                     // 残りは、ほぼ、CloudSubTypeCode.HitachiCloud
-                    return AllowSalesNodeTypeCode.LinuxOnDraviriaCloud;
+                    return AllowSalesNodeTypeCode.LinuxOnHitachiCloud;
                 }
             }
             else if (this.Base_NodeType == NodeTypeCode.SQLAzure)
@@ -87,7 +87,7 @@ namespace lorrevia.com.UCS.Json
 
         /// <summary>
         /// The reverse of GetAllowSalesNodeType: each category writes one fixed triple that maps
-        /// back to the same category. On-premises and DraviriaCloud use CloudType Default, which is
+        /// back to the same category. On-premises and HitachiCloud use CloudType Default, which is
         /// why Get falls through to the subtype for them.
         /// </summary>
         public void SetAllowSalesNodeType(AllowSalesNodeTypeCode inAllowSalesNodeType)
@@ -116,7 +116,7 @@ namespace lorrevia.com.UCS.Json
                 this.Base_CloudType = CloudTypeCode.AmazonEC2;
                 this.Base_CloudSubType = CloudSubTypeCode.NotUse;
             }
-            else if (inAllowSalesNodeType == AllowSalesNodeTypeCode.WindowsOnDraviriaCloud)
+            else if (inAllowSalesNodeType == AllowSalesNodeTypeCode.WindowsOnHitachiCloud)
             {
                 this.Base_NodeType = NodeTypeCode.Windows;
                 this.Base_CloudType = CloudTypeCode.Default;
@@ -140,7 +140,7 @@ namespace lorrevia.com.UCS.Json
                 this.Base_CloudType = CloudTypeCode.AmazonEC2;
                 this.Base_CloudSubType = CloudSubTypeCode.NotUse;
             }
-            else if (inAllowSalesNodeType == AllowSalesNodeTypeCode.LinuxOnDraviriaCloud)
+            else if (inAllowSalesNodeType == AllowSalesNodeTypeCode.LinuxOnHitachiCloud)
             {
                 this.Base_NodeType = NodeTypeCode.Linux;
                 this.Base_CloudType = CloudTypeCode.Default;

@@ -30,6 +30,9 @@ namespace lorreviacom.Tests.DB
                 Assert.Equal(CloudTypeCode.Amazon, read.CloudType);
                 Assert.Equal("i-0123", read.TBLNode_Amazon.InstanceID);
                 Assert.Equal(NodeTypeCode.Agent_WindowsAmazon, read.NodeType);
+                // a node sent as JSON (Windows, default cloud, Hitachi Cloud) is shown as a server whose response watch may be chosen
+                AllowSalesNodeTypeCode sales = lorrevia.com.UCS.Json.JsonNode.GetObject("{\"NodeType\":100,\"CloudType\":0,\"CloudSubType\":200}").GetAllowSalesNodeType();
+                Assert.Equal(new object[] { "Windows(Hitachi Cloud)", INISystemValues.ResponseWatchTypeCode.Allow }, new object[] { INISystemValues.GetInstance().EditNodeType(sales), INISystemValues.GetInstance().AllowResponseWatch(sales, false) });
                 Assert.Equal(NodeStatusTypeCode.Unknown, TBLMonitorNode.GetTBLMonitorNode(con, node.NodeID).NodeStatusType);
                 Assert.Equal("lo", TBLEndpoint.GetTBLEndpoints("Select * From A03T Where A03001 = " + DBTableSQLBase.SetDBString(node.NodeID), con)[0].ForDisplayEndpoint);
                 Assert.Equal(new[] { "[Key]", "v" }, TBLNodeINIFile.GetTBLNodeINIFile(con, node.NodeID).INIFileStrings);
