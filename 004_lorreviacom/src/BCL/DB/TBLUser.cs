@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using lorrevia.com.Bridge.DB;
 using lorrevia.com.Bridge.Common;
+using PhoneNumberStatusCode = lorrevia.com.UCS.Json.PhoneNumberStatusCode;
+using UserRoleTypeCode = lorrevia.com.UCS.Json.UserRoleTypeCode;
 
 namespace lorrevia.com.BCL.DB
 {

@@ -2,6 +2,7 @@ using System;
 
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
+using UserRoleTypeCode = lorrevia.com.UCS.Json.UserRoleTypeCode;
 
 namespace lorrevia.com.BCL.DB
 {

@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
+using OccurrenceReasonCode = lorrevia.com.UCS.Json.OccurrenceReasonCode;
 
 namespace lorrevia.com.UCS.Central
 {

@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
+using GraphTypeCode = lorrevia.com.UCS.Monitor.MNTCustom1.GraphTypeCode;
 
 namespace lorrevia.com.UCS.Central
 {

@@ -85,23 +85,23 @@ namespace lorrevia.com.UCS.Json
 
             // The reason codes come from a different enum in Central with matching names; anything
             // not listed falls back to SystemMessage.
-            if (inTBLConsoleInfo.OccurrenceReason == Central.OccurrenceReasonCode.ErrorOccurred)
+            if (inTBLConsoleInfo.OccurrenceReason == OccurrenceReasonCode.ErrorOccurred)
             {
                 this.OccurrenceReason = OccurrenceReasonCode.ErrorOccurred;
             }
-            else if (inTBLConsoleInfo.OccurrenceReason == Central.OccurrenceReasonCode.ErrorRecovery)
+            else if (inTBLConsoleInfo.OccurrenceReason == OccurrenceReasonCode.ErrorRecovery)
             {
                 this.OccurrenceReason = OccurrenceReasonCode.ErrorRecovery;
             }
-            else if (inTBLConsoleInfo.OccurrenceReason == Central.OccurrenceReasonCode.WarningOccurred)
+            else if (inTBLConsoleInfo.OccurrenceReason == OccurrenceReasonCode.WarningOccurred)
             {
                 this.OccurrenceReason = OccurrenceReasonCode.WarningOccurred;
             }
-            else if (inTBLConsoleInfo.OccurrenceReason == Central.OccurrenceReasonCode.WarningRecovery)
+            else if (inTBLConsoleInfo.OccurrenceReason == OccurrenceReasonCode.WarningRecovery)
             {
                 this.OccurrenceReason = OccurrenceReasonCode.WarningRecovery;
             }
-            else if (inTBLConsoleInfo.OccurrenceReason == Central.OccurrenceReasonCode.MessageAccept)
+            else if (inTBLConsoleInfo.OccurrenceReason == OccurrenceReasonCode.MessageAccept)
             {
                 this.OccurrenceReason = OccurrenceReasonCode.MessageAccept;
             }

@@ -9,6 +9,7 @@ using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Json;
 
 using lorrevia.com.UCS.Central;
+using GraphTypeCode = lorrevia.com.UCS.Monitor.MNTCustom1.GraphTypeCode;
 
 namespace lorrevia.com.UCS.Json
 {

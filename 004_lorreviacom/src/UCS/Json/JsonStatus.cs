@@ -7,6 +7,7 @@ using lorrevia.com.UCS.Central;
 
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Json;
+using GraphTypeCode = lorrevia.com.UCS.Monitor.MNTCustom1.GraphTypeCode;
 
 namespace lorrevia.com.UCS.Json
 {

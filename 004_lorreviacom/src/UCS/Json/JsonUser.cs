@@ -70,31 +70,31 @@ namespace lorrevia.com.UCS.Json
             MailAddr = inTBLUser.MailAddr;
             // Maps the database role enum onto the JSON role enum one value at a time, so a new
             // role must be added to both enums and to this chain.
-            if (inTBLUser.UserRoleType == lorrevia.com.BCL.DB.UserRoleTypeCode.FullController)
+            if (inTBLUser.UserRoleType == UserRoleTypeCode.FullController)
             {
                 UserRoleType = lorrevia.com.UCS.Json.UserRoleTypeCode.FullController;
             }
-            else if (inTBLUser.UserRoleType == lorrevia.com.BCL.DB.UserRoleTypeCode.Controller)
+            else if (inTBLUser.UserRoleType == UserRoleTypeCode.Controller)
             {
                 UserRoleType = lorrevia.com.UCS.Json.UserRoleTypeCode.Controller;
             }
-            else if (inTBLUser.UserRoleType == lorrevia.com.BCL.DB.UserRoleTypeCode.Sales)
+            else if (inTBLUser.UserRoleType == UserRoleTypeCode.Sales)
             {
                 UserRoleType = lorrevia.com.UCS.Json.UserRoleTypeCode.Sales;
             }
-            else if (inTBLUser.UserRoleType == lorrevia.com.BCL.DB.UserRoleTypeCode.EnterpriseAdmin)
+            else if (inTBLUser.UserRoleType == UserRoleTypeCode.EnterpriseAdmin)
             {
                 UserRoleType = lorrevia.com.UCS.Json.UserRoleTypeCode.EnterpriseAdmin;
             }
-            else if (inTBLUser.UserRoleType == lorrevia.com.BCL.DB.UserRoleTypeCode.NodeAdmin)
+            else if (inTBLUser.UserRoleType == UserRoleTypeCode.NodeAdmin)
             {
                 UserRoleType = lorrevia.com.UCS.Json.UserRoleTypeCode.NodeAdmin;
             }
-            else if (inTBLUser.UserRoleType == lorrevia.com.BCL.DB.UserRoleTypeCode.ServiceAdmin)
+            else if (inTBLUser.UserRoleType == UserRoleTypeCode.ServiceAdmin)
             {
                 UserRoleType = lorrevia.com.UCS.Json.UserRoleTypeCode.ServiceAdmin;
             }
-            else if (inTBLUser.UserRoleType == lorrevia.com.BCL.DB.UserRoleTypeCode.User)
+            else if (inTBLUser.UserRoleType == UserRoleTypeCode.User)
             {
                 UserRoleType = lorrevia.com.UCS.Json.UserRoleTypeCode.User;
             }
@@ -629,15 +629,15 @@ namespace lorrevia.com.UCS.Json
         {
             PhoneNumber = inTBLUser.PhoneNumber;
             // Maps the database status to the JSON status one value at a time.
-            if (inTBLUser.PhoneNumberStatus == lorrevia.com.BCL.DB.PhoneNumberStatusCode.None)
+            if (inTBLUser.PhoneNumberStatus == PhoneNumberStatusCode.None)
             {
                 PhoneNumberStatus = lorrevia.com.UCS.Json.PhoneNumberStatusCode.None;
             }
-            else if (inTBLUser.PhoneNumberStatus == lorrevia.com.BCL.DB.PhoneNumberStatusCode.Confirming)
+            else if (inTBLUser.PhoneNumberStatus == PhoneNumberStatusCode.Confirming)
             {
                 PhoneNumberStatus = lorrevia.com.UCS.Json.PhoneNumberStatusCode.Confirming;
             }
-            else if (inTBLUser.PhoneNumberStatus == lorrevia.com.BCL.DB.PhoneNumberStatusCode.Ready)
+            else if (inTBLUser.PhoneNumberStatus == PhoneNumberStatusCode.Ready)
             {
                 PhoneNumberStatus = lorrevia.com.UCS.Json.PhoneNumberStatusCode.Ready;
             }
