@@ -10,11 +10,11 @@ namespace lorrevia.com.Bridge.Common
         /// <summary>暗号化する</summary>
         public static byte[] Encode(byte[] inKey, byte[] inIV, PaddingMode inPadding, byte[] inBytes)
         {
-            using (RijndaelManaged c = doCreate(inKey, inIV, inPadding))
+            using (var c = doCreate(inKey, inIV, inPadding))
             {
-                using (ICryptoTransform t = c.CreateEncryptor())
+                using (var ct = c.CreateEncryptor())
                 {
-                    return t.TransformFinalBlock(inBytes, 0, inBytes.Length);
+                    return ct.TransformFinalBlock(inBytes, 0, inBytes.Length);
                 }
             }
         }
@@ -22,13 +22,13 @@ namespace lorrevia.com.Bridge.Common
         /// <summary>暗号を解除する（解除できない場合は DecodeException）</summary>
         public static byte[] Decode(byte[] inKey, byte[] inIV, PaddingMode inPadding, byte[] inBytes)
         {
-            using (RijndaelManaged c = doCreate(inKey, inIV, inPadding))
+            using (var c = doCreate(inKey, inIV, inPadding))
             {
                 try
                 {
-                    using (ICryptoTransform t = c.CreateDecryptor())
+                    using (var ct = c.CreateDecryptor())
                     {
-                        return t.TransformFinalBlock(inBytes, 0, inBytes.Length);
+                        return ct.TransformFinalBlock(inBytes, 0, inBytes.Length);
                     }
                 }
                 catch (CryptographicException)
