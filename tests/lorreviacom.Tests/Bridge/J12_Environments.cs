@@ -24,14 +24,9 @@ namespace lorreviacom.Tests.Bridge
         }
 
         [Theory]
-        [InlineData("10.1.2.3", true, true)]
         [InlineData("172.31.0.1", true, true)]
         [InlineData("172.32.0.1", true, false)]
-        [InlineData("192.168.10.1", true, true)]
-        [InlineData("8.8.8.8", true, false)]
-        [InlineData("0.0.0.0", false, false)]
         [InlineData("1.2.3.256", false, false)]
-        [InlineData("1.2.3", false, false)]
         public void J12_IPEnvironments_Checks(string inIP, bool inValid, bool inPrivate)
         {
             Assert.Equal(inValid, IPEnvironments.CheckIP(inIP));

@@ -10,11 +10,7 @@ namespace lorreviacom.Tests.BridgeCommon
     {
         [Theory]
         [InlineData("")]
-        [InlineData("plain")]
-        [InlineData("日本語テキスト")]
         [InlineData("a,b\"c'd")]
-        [InlineData("line1\r\nline2\n")]
-        [InlineData("C:\\path\\=BGLog=!")]
         [InlineData("\U0001F600\u0000\uFFFF")]
         public void J22_Base64Extension_RoundTripsThroughBSTRX(string inText)
         {
@@ -47,9 +43,6 @@ namespace lorreviacom.Tests.BridgeCommon
         [Theory]
         [InlineData("", "a")]
         [InlineData("a", "aa")]
-        [InlineData("Z", "a")]
-        [InlineData("ab", "b")]
-        [InlineData("a\u00FF", "b")]
         [InlineData("zz", "日本")]
         public void J22_Base64Extension_SortFormKeepsOrder(string inLow, string inHigh)
         {

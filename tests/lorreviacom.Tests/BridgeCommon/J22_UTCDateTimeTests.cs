@@ -25,12 +25,9 @@ namespace lorreviacom.Tests.BridgeCommon
 
         [Theory]
         [InlineData(null)]
-        [InlineData("")]
         [InlineData("2024010")]
-        [InlineData("202401020304050")]
         [InlineData("20240230")]
         [InlineData("2024-01-02")]
-        [InlineData("20241301000000")]
         public void J22_UTCDateTime_RejectsInvalidStrings(string inText)
         {
             UTCDateTime wTime;

@@ -51,6 +51,18 @@ namespace lorreviacom.Tests.DB
             return owner;
         }
 
+        /// <summary>The keys (first column) an owner-database select gives, its value passed as the SqlParameter @id.</summary>
+        public static string[] Keys(UCSDBConnectOwner inCon, string inSelect, string inID)
+        {
+            var keys = new System.Collections.Generic.List<string>();
+            using (SqlCommand cmd = TBLBaseOwner.GetSQLCommand(inSelect, inCon))
+            {
+                cmd.Parameters.AddWithValue("@id", inID);
+                using (SqlDataReader r = cmd.ExecuteReader()) while (r.Read()) keys.Add(r.GetString(0));
+            }
+            return keys.ToArray();
+        }
+
         private static void CreateDatabase(SqlServerFixture inDB, string inName, System.Action<SqlConnection> inSetUp)
         {
             using (SqlConnection master = inDB.Master())

@@ -25,7 +25,7 @@ namespace lorreviacom.Tests.DB
                 TBLConsoleInfo read = TBLConsoleInfo.GetTBLConsoleInfos(false, true, 100, con).Single(c => c.ConsoleID == info.ConsoleID);
                 Assert.Equal(1, read.UpdateCount);
                 Assert.Equal(ConsoleMessageTypeCode.Error, read.ConsoleMessageType);
-                Assert.Single(TBLConsoleNotification.GetTBLConsoleNotifications("Select * From C02T Where C02003 = '" + info.ConsoleID + "'", con));
+                Assert.Single(CentralDB.Keys(con, "Select C02000 From C02T Where C02003 = @id", info.ConsoleID));
 
                 TBLMessageCustomize custom = new TBLMessageCustomize { MessageCD = "MSG1", IsEnable = true };
                 custom.Insert(con);
@@ -54,10 +54,10 @@ namespace lorreviacom.Tests.DB
                     tr.Commit();
                 }
                 Assert.Equal("mail", TBLMailNotification.GetTBLMailNotification(con, mail.MailNotificationID).MailNotificationName);
-                Assert.Single(TBLMailNotificationLink.GetTBLMailNotificationLinks("Select * From C12T Where C12001 = '" + mail.MailNotificationID + "'", con));
+                Assert.Single(CentralDB.Keys(con, "Select C12000 From C12T Where C12001 = @id", mail.MailNotificationID));
                 Assert.Equal(2, TBLPhoneNotification.GetTBLPhoneNotification(con, phone.PhoneNotificationID).PhoneRetryCount);
                 Assert.Equal(new[] { "U1", "U2" }, TBLPhoneIncident.GetTBLPhoneIncident(con, incident.PhoneIncidentID).UserIDs);
-                Assert.Equal("CA1", TBLPhoneHistory.GetTBLPhoneHistorys("Select * From D02T Where D02001 = '" + incident.PhoneIncidentID + "'", con)[0].TwilioSID);
+                Assert.Equal("CA1", TBLPhoneHistory.GetTBLPhoneHistory(con, CentralDB.Keys(con, "Select D02000 From D02T Where D02001 = @id", incident.PhoneIncidentID).Single()).TwilioSID);
                 Assert.Equal(1, TBLPhoneMonitor.GetTBLPhoneMonitor(con, incident.PhoneIncidentID).RetryCount);
             }
         }

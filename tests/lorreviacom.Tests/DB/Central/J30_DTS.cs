@@ -28,7 +28,7 @@ namespace lorreviacom.Tests.DB
                 Assert.Equal("bucket", TBLDTSDataset.GetTBLDTSDataset(con, set.DatasetID).S3BucketName);
                 Assert.True(TBLDTSLinkUser.GetTBLDTSLinkUser(con, set.DatasetID, "U1").AllowDownload);
 
-                string select = "Select * From E02T Where E02001 = '" + set.DatasetID + "' Order By E02110";
+                string select = "Select * From E02T Order By E02110";      // E02T holds this dataset alone: the page select takes no parameters
                 Assert.Equal(new long[] { 200, 300 }, TBLDTSUpload.GetTBLDTSUploadPage(select, 2, 2, con).Select(u => u.FileLength));
 
                 using (UCSDBTransactionOwner tr = new UCSDBTransactionOwner(con))
@@ -43,7 +43,7 @@ namespace lorreviacom.Tests.DB
                 }
                 Assert.Equal(DTSUploadStatusCode.Complete, TBLDTSUpload.GetTBLDTSUpload(con, ups[0].UploadID).DTSUploadStatus);
                 Assert.Equal("f1.zip", TBLDTSUpload.GetTBLDTSUpload(con, ups[0].UploadID).FileName);
-                TBLDTSDownload down = TBLDTSDownload.GetTBLDTSDownloads("Select * From E03T Where E03002 = '" + ups[0].UploadID + "'", con).Single();
+                TBLDTSDownload down = TBLDTSDownload.GetTBLDTSDownload(con, CentralDB.Keys(con, "Select E03000 From E03T Where E03002 = @id", ups[0].UploadID).Single());
                 Assert.Equal(DTSDownloadStatusCode.Downloading, down.DTSDownloadStatus);
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Central;
 using lorrevia.com.UCS.Monitor;
@@ -34,12 +35,12 @@ namespace lorreviacom.Tests.DB
                         tr.Commit();
                     }
                 }
-                TBLStatisticsSum[] hours = TBLStatisticsSum.GetTBLStatisticsSums(StatisticsSumTypeCode.Hour, "Select * From J11T Where J11001 = '" + node + "' Order By J11101", con);
+                TBLStatisticsSum[] hours = CentralDB.Keys(con, "Select J11000 From J11T Where J11001 = @id Order By J11101", node).Select(k => TBLStatisticsSum.GetTBLStatisticsSum(StatisticsSumTypeCode.Hour, con, k)).ToArray();
                 Assert.Equal(2, hours.Length);
                 var first = Assert.IsType<TBLStatisticsSum_PhysicalMemory>(hours[0]);
                 Assert.Equal(new[] { 2.0, 25f, 75f, 50.0 }, new[] { first.WatchMinutes, first.MinimumUsedPercent, first.MaximumUsedPercent, first.AverageUsedPercent });
                 Assert.Equal("2024050119", first.OccurredTime.SaveDateTimeWithMillisec.Substring(0, 10));
-                var day = Assert.IsType<TBLStatisticsSum_PhysicalMemory>(Assert.Single(TBLStatisticsSum.GetTBLStatisticsSums(StatisticsSumTypeCode.Date, "Select * From J13T Where J13001 = '" + node + "'", con)));
+                var day = Assert.IsType<TBLStatisticsSum_PhysicalMemory>(Assert.Single(CentralDB.Keys(con, "Select J13000 From J13T Where J13001 = @id", node).Select(k => TBLStatisticsSum.GetTBLStatisticsSum(StatisticsSumTypeCode.Date, con, k))));
                 Assert.Equal(new[] { 3.0, 50.0 }, new[] { day.WatchMinutes, day.AverageUsedPercent });
             }
         }
