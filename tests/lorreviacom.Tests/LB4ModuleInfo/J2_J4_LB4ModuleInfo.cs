@@ -145,7 +145,8 @@ namespace lorreviacom.Tests.ModuleInfo
                 app.Click("menuFile_UploadModule_Click");
                 Assert.Equal(seen, app.Messages.Count);
                 string log = Path.Combine(m_Fixture.CLIFolder, "LB4UploadModule.log");
-                for (int i = 0; i < 100 && !File.Exists(log); i++) Thread.Sleep(50);
+                // the stand-in creates the log (tee -a) before it writes its line
+                for (int i = 0; i < 200 && !(File.Exists(log) && File.ReadAllText(log).Contains("received")); i++) Thread.Sleep(50);
                 Assert.Contains("received " + file + " OwnerCD=OWNER1 ModuleCD=MODULE_A", File.ReadAllText(log));
             }
         }
