@@ -184,7 +184,12 @@ namespace lorrevia.com.Bridge.Common
             }
 
             //ファイル読み込み
-            long readsize = m_Stream.Read(m_Buffer, 0, inReadSize);
+            long readsize = 0;
+            int n;
+            while (readsize < inReadSize && (n = m_Stream.Read(m_Buffer, (int)readsize, inReadSize - (int)readsize)) > 0)
+            {
+                readsize += n;
+            }
             if (readsize == 0)
             {
                 //読み込めない
