@@ -1212,7 +1212,7 @@ namespace lorrevia.com.Bridge.Common
                             {
                                 return true;
                             }
-                            if (localValue > 65)            // 'A'
+                            if (localValue > 90)            // 'Z'
                             {
                                 if (localValue < 97)        // 'a'
                                 {
