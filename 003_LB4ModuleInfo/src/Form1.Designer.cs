@@ -162,7 +162,7 @@ namespace LB4ModuleInfo
             // menuFile_Exit
             // 
             this.menuFile_Exit.Name = "menuFile_Exit";
-            this.menuFile_Exit.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X)));
+            this.menuFile_Exit.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.F4)));
             this.menuFile_Exit.Size = new System.Drawing.Size(249, 26);
             this.menuFile_Exit.Text = "Exit";
             this.menuFile_Exit.Click += new System.EventHandler(this.menuFile_Exit_Click);
