@@ -337,9 +337,9 @@ namespace lorrevia.com.AWS.Common
             }
 
             var wKeyList = inQueryStrings.Keys.ToList();
-            // Keys are sorted with culture-aware string.Compare, not ordinal; keys differing only
-            // in case or in non-ASCII characters may sort differently from byte order.
-            wKeyList.Sort(string.Compare);
+            // Keys are sorted with ordinal string.CompareOrdinal, so they follow code unit order
+            // regardless of culture.
+            wKeyList.Sort(string.CompareOrdinal);
 
             var wFirstFlag = true;
             var wBuilder = new StringBuilder();
