@@ -70,14 +70,13 @@ namespace lorrevia.com.BCL.DB
 				UseAnalyze_MailBody = false;
 				return;
 			}
-			// Positions 3 to 6 are read without a length check, so a record with three to six
-			// items throws here.
+			// Positions 3 to 6 take their default of false when a shorter record lacks them.
 			NotificationType = (NotificationTypeCode)int.Parse(aBSTRX[1]);
 			HookName = aBSTRX[2];
-			UseAnalyze_CloudWatchAlarmName = bool.Parse(aBSTRX[3]);
-			UseAnalyze_CloudWatchStateChange = bool.Parse(aBSTRX[4]);
-			UseAnalyze_MailSubject = bool.Parse(aBSTRX[5]);
-			UseAnalyze_MailBody = bool.Parse(aBSTRX[6]);
+			UseAnalyze_CloudWatchAlarmName = aBSTRX.Items.Length > 3 && bool.Parse(aBSTRX[3]);
+			UseAnalyze_CloudWatchStateChange = aBSTRX.Items.Length > 4 && bool.Parse(aBSTRX[4]);
+			UseAnalyze_MailSubject = aBSTRX.Items.Length > 5 && bool.Parse(aBSTRX[5]);
+			UseAnalyze_MailBody = aBSTRX.Items.Length > 6 && bool.Parse(aBSTRX[6]);
 		}
 		// [Table固有属性] 情報取得
 		protected override void GetValue()
