@@ -115,15 +115,14 @@ namespace lorrevia.com.Bridge.Common
 
 				if (FrameworkVersion.Framework4xVersion == FrameworkVersion.Framework4xVersionType.F400)
 				{
-					ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls;
+					ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
 				}
 				else
 				{
-					const int c_Ssl3 = 48;
 					const int c_Tls = 192;
 					const int c_Tls11 = 768;
 					const int c_Tls12 = 3072;
-					ServicePointManager.SecurityProtocol = (SecurityProtocolType)(c_Ssl3 | c_Tls | c_Tls11 | c_Tls12);
+					ServicePointManager.SecurityProtocol = (SecurityProtocolType)(c_Tls | c_Tls11 | c_Tls12);
 				}
 			}
 			catch (Exception wException)
