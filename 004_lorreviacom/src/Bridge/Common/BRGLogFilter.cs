@@ -260,15 +260,10 @@ namespace  lorrevia.com.Bridge.Common
         public Boolean CheckFilter(String inModuleName, BRGLogRecord inBRGLogRecord)
         {
             // モジュール名のフィルタ
-            if (m_ModuleName.Length == 0)
-            {
-                // A filter with no module pattern matches nothing, while every other empty field
-                // matches anything.
-                return false;
-            }
+            // An empty module pattern matches anything, like every other empty field.
             // The module name comes from the caller, not from the record. Each non-empty pattern
             // must match for the record to pass.
-            if (CheckMethod.RegularExpression(inModuleName, m_ModuleName, m_IgnoreCase) == false)
+            if (m_ModuleName.Length != 0 && CheckMethod.RegularExpression(inModuleName, m_ModuleName, m_IgnoreCase) == false)
             {
                 return false;
             }
