@@ -55,8 +55,8 @@ namespace lorrevia.com.Bridge.Common
       {
         return CheckResultCode.FormatError;
       }
-      // The value is rejected when it does not end with a hyphen.
-      if (!outAWSDBInstanceIdentifier.EndsWith("-"))
+      // The value is rejected when it ends with a hyphen.
+      if (outAWSDBInstanceIdentifier.EndsWith("-"))
       {
         return CheckResultCode.FormatError;
       }
