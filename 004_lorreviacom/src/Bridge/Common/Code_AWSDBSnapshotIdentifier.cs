@@ -55,9 +55,8 @@ namespace lorrevia.com.Bridge.Common
       {
         return CheckResultCode.FormatError;
       }
-      // The value is rejected when it does not end with a hyphen, so only values with a trailing
-      // hyphen pass.
-      if (!outAWSDBSnapshotIdentifier.EndsWith("-"))
+      // The value is rejected when it ends with a hyphen.
+      if (outAWSDBSnapshotIdentifier.EndsWith("-"))
       {
         return CheckResultCode.FormatError;
       }
