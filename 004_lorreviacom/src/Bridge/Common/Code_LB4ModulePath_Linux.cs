@@ -25,7 +25,7 @@ namespace lorrevia.com.Bridge.Common {
 
 			// The trimmed path is the one measured, but the empty and leading-slash checks use the
 			// untrimmed input.
-			outLB4ModulePath = inLB4ModulePath.Trim();
+			outLB4ModulePath = (inLB4ModulePath == null) ? string.Empty : inLB4ModulePath.Trim();
 
 			// 必須チェック
 			if ( string.IsNullOrEmpty(inLB4ModulePath) ) {
