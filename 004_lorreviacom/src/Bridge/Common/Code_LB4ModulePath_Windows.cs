@@ -23,7 +23,7 @@ namespace lorrevia.com.Bridge.Common {
 		/// <returns>	CheckResultCode		チェック結果の設定値</returns>
 		public static CheckResultCode Check(string inLB4ModulePath, out string outLB4ModulePath) {
 
-			outLB4ModulePath = inLB4ModulePath.Trim();
+			outLB4ModulePath = (inLB4ModulePath == null) ? string.Empty : inLB4ModulePath.Trim();
 
 			// 必須チェック
 			if ( string.IsNullOrEmpty(inLB4ModulePath) ) {
