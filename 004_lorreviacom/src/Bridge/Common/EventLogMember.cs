@@ -35,6 +35,8 @@ namespace lorrevia.com.Bridge.Common
 						EventLogSession.GetLogNames();
 						foreach (string EventLogName in EventLogSession.GetLogNames())
 						{
+							try
+							{
 							using (EventLogConfiguration EventLogConfiguration = new EventLogConfiguration(EventLogName))
 							{
 								if (EventLogConfiguration.IsEnabled == false) { continue; }
@@ -45,6 +47,9 @@ namespace lorrevia.com.Bridge.Common
 								// used for both.
 								EventMemberList.Add(new EventLogMember(EventLogName));
 							}
+							}
+							catch (EventLogException) { continue; }
+							catch (UnauthorizedAccessException) { continue; }
 						}
 							
 					}
