@@ -117,8 +117,8 @@ namespace lorrevia.com.Bridge.Common {
         public static INIAppCloud MyAppCloud {
             get {
                 if (s_MyAppCloud == null) {
-                    // Looked up on first access and then cached; the cache is not cleared when
-                    // doLoad runs again, so after a Refresh this can still return the old entry.
+                    // Looked up on first access and then cached; doLoad clears the cache, so the
+                    // entry is looked up again after a Refresh or Reload.
                     s_MyAppCloud = GetAppCloud(s_MyAppCloudCD);
                     if (s_MyAppCloud == null) {
                         // A missing own cloud is an error here, although GetAppCloud itself
@@ -178,6 +178,7 @@ namespace lorrevia.com.Bridge.Common {
         /// 内容再ロード
         /// </summary>
         private static void doLoad() {
+            s_MyAppCloud = null;
             // "mercury" is the default when no value is stored; the value is lower-cased before it
             // is checked.
             s_MyAppCloudCD = s_INIStore[c_MyAppCloudCD].GetStringSingleValue("mercury").ToLower();
