@@ -25,7 +25,7 @@ namespace lorrevia.com.Bridge.Common
 		public bool ThrowKeywordNotFoundException
 		{
 			get { return m_ThrowKeywordNotFoundException; }
-			set { m_ThrowKeywordNotFoundException = true; }
+			set { m_ThrowKeywordNotFoundException = value; }
 		}
 		internal string INIDataName
 		{
