@@ -98,8 +98,9 @@ namespace lorrevia.com.Bridge.Common {
         public Holidays[] GetHolidays(string inYYYY) {
             // This assumes doLoadHolidays has already run; an instance whose dictionary was never
             // built would fail here.
-            if(m_HolidaysDictionary.ContainsKey(inYYYY)) {
-                return m_HolidaysDictionary[inYYYY];
+            Dictionary<string, Holidays[]> wHolidaysDictionary = m_HolidaysDictionary;
+            if(wHolidaysDictionary.ContainsKey(inYYYY)) {
+                return wHolidaysDictionary[inYYYY];
             }
             // An unknown year gives an empty array, never null.
             return new Holidays[] {};
@@ -114,7 +115,7 @@ namespace lorrevia.com.Bridge.Common {
         private void doLoadHolidays() {
 			// A fresh dictionary is built on every load, so keys from an earlier load never linger
 			// after Reload or Refresh.
-			m_HolidaysDictionary = new Dictionary<string, Holidays[]>();
+			Dictionary<string, Holidays[]> wHolidaysDictionary = new Dictionary<string, Holidays[]>();
             foreach(INIRecord wINIRecord in m_INIStore.INIRecords) {
                 List<Holidays> wHolidaysList = new List<Holidays>();
                 foreach(string wKeywordParams in wINIRecord.Params) {
@@ -126,8 +127,9 @@ namespace lorrevia.com.Bridge.Common {
                 }
                 // Add throws if two records share the same Keyword, so each year may appear only
                 // once in the store.
-                m_HolidaysDictionary.Add(wINIRecord.Keyword, wHolidaysList.ToArray());
+                wHolidaysDictionary.Add(wINIRecord.Keyword, wHolidaysList.ToArray());
             }
+            m_HolidaysDictionary = wHolidaysDictionary;
         }
         #endregion
     }
