@@ -140,7 +140,7 @@ namespace lorrevia.com.Bridge.Common
         {
             get
             {
-                return this.MaximumDownloadSizeGB * 1024L + 1024L;
+                return this.MaximumDownloadSizeGB * 1024L * 1024L;
             }
         }
               
