@@ -593,10 +593,10 @@ namespace lorrevia.com.Bridge.Common
 
                 List<string> wNewSs = new List<string>();
 
-                // Only values up to and including the last non-empty one survive the loop above in
-                // meaning, but this loop runs over every entry, so empty entries in the middle are
-                // written as <empty> rather than being lost or shifting later values.
-                for (int wJ = 0; wJ < wSs.Count; wJ++)
+                // This loop runs over the values up to and including the last non-empty one found
+                // above, so empty entries in the middle are written as <empty> rather than being
+                // lost or shifting later values.
+                for (int wJ = 0; wJ <= wI; wJ++)
                 {
                     if (wSs[wJ].Length == 0)
                     {
