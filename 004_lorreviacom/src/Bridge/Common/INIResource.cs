@@ -247,7 +247,7 @@ namespace lorrevia.com.Bridge.Common
 			}
 			// When the source sets LB4Agent4UCS, the identity, naming and server keys are all left
 			// as they are. Only FIPSMode and the service setting are copied.
-			tmpBool = doCopyValue(tmpINIFile, c_LB4Agent4UCS, false);
+			tmpBool = doCopyValue(tmpINIFile, c_LB4Agent4UCS, false) && tmpINIFile[c_LB4Agent4UCS].GetBoolSingleValue(false);
 			if(tmpBool == false)
 			{
 				doCopyValue(tmpINIFile, c_SystemID, true);
