@@ -1681,8 +1681,8 @@ namespace lorrevia.com.Bridge.Common
 				return;
 			}
 
-			// Only the plain properties are reassigned here. The lazily built arrays and port
-			// checkers below keep whatever they built on first access.
+			// doLoad reassigns the plain properties and clears the lazily built arrays and port
+			// checkers, so they are rebuilt from the new values on next access.
 			doLoad();
 		}
 
@@ -1781,7 +1781,7 @@ namespace lorrevia.com.Bridge.Common
 		{
 			get
 			{
-				// The sorted list is built once, on first access, from the raw values that
+				// The sorted list is built on first access after each load, from the raw values that
 				// doLoadLogin stored. It must not be read before doLoad has run, or the raw array
 				// is null and reading its Length throws.
 				if (m_LoginDisableOwnerCDs == null)
@@ -1950,6 +1950,8 @@ namespace lorrevia.com.Bridge.Common
 			// Only the raw values are kept here. Validation and sorting are deferred to the
 			// LoginDisableOwnerCDs getter.
 			m_LoginDisableOwnerCDs_BeforeSort = m_INIStore[c_LoginDisableOwnerCDs].Params;
+			m_LoginDisableOwnerCDs = null;
+			m_LoginDisableOwnerIDs = null;
 
 			Login_TFA_RangeHigh_Seconds = m_INIStore[c_Login_TFA_RangeHigh_Seconds].GetIntSingleValue(90);
 
@@ -3915,6 +3917,13 @@ namespace lorrevia.com.Bridge.Common
 			m_EndpointAllowPorts_Tcp_Internet_NotAllowLocal_Strings = m_INIStore[c_EndpointAllowPorts_Tcp_Internet_NotAllowLocal].GetStrings(new string[] { "1,1023" });
 
 			m_EndpointAllowPorts_Tcp_Intranet_Strings = m_INIStore[c_EndpointAllowPorts_Tcp_Intranet].GetStrings(new string[] { "1,49151" });
+
+			m_EndpointAllowPorts_Http_Internet_AllowLocal = null;
+			m_EndpointAllowPorts_Http_Internet_NotAllowLocal = null;
+			m_EndpointAllowPorts_Http_Intranet = null;
+			m_EndpointAllowPorts_Tcp_Internet_AllowLocal = null;
+			m_EndpointAllowPorts_Tcp_Internet_NotAllowLocal = null;
+			m_EndpointAllowPorts_Tcp_Intranet = null;
 
 
 			// This is in milliseconds. The default of 5000 gives five seconds per
