@@ -235,7 +235,7 @@ namespace lorrevia.com.Bridge.Common
 					return; 
 				}
 				m_NotFound = false; 
-				ExpireTime = tempTBLMemoStore.ExpireTime; 
+				m_ExpireTime = tempTBLMemoStore.ExpireTime; 
                 EncodeString = tempTBLMemoStore.MemoData; 
 			}
 		}
