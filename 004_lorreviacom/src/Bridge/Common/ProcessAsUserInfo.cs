@@ -94,6 +94,7 @@ namespace lorrevia.com.Bridge.Common
 
             //終了はThreadでまつ
             m_ProcessThread = new Thread(doProcessThread);
+            m_ProcessThread.IsBackground = true;
             m_ProcessThread.Start();
         }
 
