@@ -94,18 +94,18 @@ namespace lorrevia.com.Bridge.Common {
 			string url = inURL.ToLower();
 
 			// 共有 WebServicePoolDictionary オブジェクトのインスタンスが、URL をキーに管理していることを確認する
-			if (!s_SOAPClientStackDictionary.ContainsKey(url)) {
-				using (new WaitMutex(SOAPClientStack.c_MutexString)) {
-					if (!s_SOAPClientStackDictionary.ContainsKey(url)) {
-						// The first caller's proxy for a URL is used for every client later
-						// created for that URL, until ClearSOAPClient runs.
-						s_SOAPClientStackDictionary.Add(url, new SOAPClientStack(inURL, inWebProxyInfo));
-					}
+			SOAPClientStack stack;
+			using (new WaitMutex(SOAPClientStack.c_MutexString)) {
+				if (!s_SOAPClientStackDictionary.ContainsKey(url)) {
+					// The first caller's proxy for a URL is used for every client later
+					// created for that URL, until ClearSOAPClient runs.
+					s_SOAPClientStackDictionary.Add(url, new SOAPClientStack(inURL, inWebProxyInfo));
 				}
+				stack = s_SOAPClientStackDictionary[url];
 			}
 
 			// 共有 WebServicePoolDictionary オブジェクトのインスタンスから、要素を取得し Web クライアントインスタンスの取得を行う
-			return s_SOAPClientStackDictionary[url].GetSOAPClient_Instance(inCreateSOAPClientDelegate);
+			return stack.GetSOAPClient_Instance(inCreateSOAPClientDelegate);
 		}
 
 		/// <summary>
