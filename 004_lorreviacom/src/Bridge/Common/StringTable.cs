@@ -152,8 +152,8 @@ namespace lorrevia.com.Bridge.Common {
             }
 
             StringTableCompare sc = new StringTableCompare(inSortCol, inSortOrder);
-            // The comparer casts each element to StringTable, so sorting a table of plain strings
-            // throws InvalidCastException.
+            // The comparer orders plain string elements by their whole text in the requested
+            // order.
             Array.Sort(this.Items, sc);
         }
 
@@ -308,6 +308,13 @@ namespace lorrevia.com.Bridge.Common {
         /// x が y と等しい場合は、0 を返します。
         /// x が y より大きい場合は、0 より大きい数を返します。</returns>
         public int Compare(object x, object y) {
+
+            if (x is string || y is string) {
+                if (m_SortParams[0].SortOrder == StringTableSortParam.SortOrderType.Ascending) {
+                    return string.Compare((string)x, (string)y);
+                }
+                return string.Compare((string)y, (string)x);
+            }
 
             StringTable lx = (StringTable)x;
             StringTable ly = (StringTable)y;
