@@ -283,7 +283,12 @@ namespace lorrevia.com.Bridge.Common{
 			}
 
 			// Blocks with no timeout until ownership is obtained.
-			m_Mutex.WaitOne();
+			try{
+				m_Mutex.WaitOne();
+			}
+			catch(AbandonedMutexException){
+				//前の所有者が開放せずに終了した場合も所有権は獲得済み
+			}
 			
 			m_Ownership = true;
 		}//WaitOne()
