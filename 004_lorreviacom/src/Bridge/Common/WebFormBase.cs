@@ -2629,7 +2629,7 @@ namespace lorrevia.com.Bridge.Common
         private string doGetFileSizeCheckScript(FileUpload inFileUpload, long inCheckSize)
         {
             StringBuilder tmpScript = new StringBuilder();
-            tmpScript.Append(@"var tmpFiles = document.getElementById(""" + inFileUpload.ID + @""").files;");
+            tmpScript.Append(@"var tmpFiles = document.getElementById(""" + inFileUpload.ClientID + @""").files;");
             tmpScript.Append(@"if (tmpFiles.length == 0)");
             tmpScript.Append(@"{return(true);}");
             tmpScript.Append(@"if (!tmpFiles[0].name)");
