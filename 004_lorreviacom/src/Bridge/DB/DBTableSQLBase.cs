@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Collections.Generic;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
@@ -207,14 +208,14 @@ namespace lorrevia.com.Bridge.DB
 		public static string SetDBInt( int inInt ){ return inInt.ToString(); }
 		public static string SetDBLong( long inLong ){ return inLong.ToString(); }
 		/// <summary>
-		/// These use the current culture's ToString, so a culture with a comma decimal separator
-		/// produces SQL that does not parse.
+		/// These use the invariant culture's ToString, so the decimal separator is always a
+		/// period whatever the current culture is.
 		/// </summary>
-		public static string SetDBDecimal( Decimal inDecimal ){ return inDecimal.ToString(); }
+		public static string SetDBDecimal( Decimal inDecimal ){ return inDecimal.ToString( CultureInfo.InvariantCulture ); }
 		public static string SetDBUint( UInt32 inUint ){ return inUint.ToString(); }
 		public static string SetDBUlong( UInt64 inUlong ){ return inUlong.ToString(); }
-		public static string SetDBSingle( Single inSingle ){ return inSingle.ToString(); }
-		public static string SetDBDouble( Double inDouble ){ return inDouble.ToString(); }
+		public static string SetDBSingle( Single inSingle ){ return inSingle.ToString( CultureInfo.InvariantCulture ); }
+		public static string SetDBDouble( Double inDouble ){ return inDouble.ToString( CultureInfo.InvariantCulture ); }
 
 		/// <summary>
 		/// Turns DOS wildcards into LIKE patterns. Example: "a_b*" becomes like 'a[_]b%'. Input
