@@ -499,8 +499,8 @@ namespace lorrevia.com.Bridge.Mail
             System.Text.StringBuilder aStringBuilder = new System.Text.StringBuilder();
 
             // Holds one encoded word's bytes. Its length has to stay at or above the larger of the
-            // two byte limits plus 3, the most a single UTF-8 char adds. With 78 bytes the limits
-            // must be no more than 75, or Array.Copy below runs past the end.
+            // two byte limits plus 4, the most a single character adds. With 78 bytes the limits
+            // must be no more than 74, or Array.Copy below runs past the end.
             byte[] aSubjectBytes = new byte[78];   // Subject_HeaderBytes_Maximum_2より大きいサイズで取って置いてください。
             int aPosition = 0;
 
@@ -508,9 +508,11 @@ namespace lorrevia.com.Bridge.Mail
             // A null subject throws here, while the plain path only assigns it.
             for (int i = 0; i < inSubject.Length; i++)
             {
-                // Works one UTF-16 unit at a time. A surrogate pair is encoded half by half, so
-                // each half becomes its own replacement bytes instead of one 4-byte sequence.
-                byte[] aCharBytes = System.Text.Encoding.UTF8.GetBytes(inSubject.Substring(i, 1));
+                // Works one UTF-16 unit at a time, except that a surrogate pair is taken together
+                // and encoded as one 4-byte sequence.
+                int aCharLength = char.IsSurrogatePair(inSubject, i) ? 2 : 1;
+                byte[] aCharBytes = System.Text.Encoding.UTF8.GetBytes(inSubject.Substring(i, aCharLength));
+                i += aCharLength - 1;
 
                 // Flush before the char is copied, so a multi-byte UTF-8 sequence never spans two
                 // encoded words. With the defaults and 3-byte chars, the first chunk holds 12
