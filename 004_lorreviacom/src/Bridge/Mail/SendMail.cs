@@ -56,14 +56,14 @@ namespace lorrevia.com.Bridge.Mail
             get
             {
                 // -1 means no port was given; the default follows the send type: 25 for SMTP, 587
-                // for SMTP_AUTH, and 465 for both SSL types.
+                // for SMTP_AUTH, and 587 for both SSL types, since the client upgrades to TLS with STARTTLS.
                 if (m_MailPort == -1)
                 {
                     if (m_SendType == SendTypeCode.SMTP)
                         return 25;
                     if (m_SendType == SendTypeCode.SMTP_AUTH)
                         return 587;
-                    return 465;
+                    return 587;
                 }
                 return m_MailPort;
             }
