@@ -75,11 +75,12 @@ namespace lorrevia.com.LB4.Common
 						// concurrent processes do not each renumber and save the file at once.
 						if (s_INIInstance == null)
 						{
-							s_INIInstance = new INILB4InstanceID();
+							INILB4InstanceID l_Instance = new INILB4InstanceID();
 							// RefreshInstanceInfo runs before the instance is published, so
 							// callers always see identity values already matched to the current
 							// node settings.
-							s_INIInstance.RefreshInstanceInfo();
+							l_Instance.RefreshInstanceInfo();
+							s_INIInstance = l_Instance;
 						}
 					}
 				}
