@@ -190,7 +190,7 @@ namespace lorrevia.com.LB4.Common
                 // parsed value is kept and the variable is not read again.
                 if (!m_EV_LB4_DataDownload.HasValue)
                 {
-                    String sTmp = GetEV(ModuleEnvironments.EVC_LB4_DataDownload);
+                    String sTmp = GetEV(ModuleEnvironments.EVC_LB4_DataDownload, String.Empty);
                     if (String.IsNullOrEmpty(sTmp))
                     {
                         m_EV_LB4_DataDownload = false;
@@ -237,7 +237,7 @@ namespace lorrevia.com.LB4.Common
             {
                 if (!m_EV_LB4_DataUpload.HasValue)
                 {
-                    String sTmp = GetEV(ModuleEnvironments.EVC_LB4_DataUpload);
+                    String sTmp = GetEV(ModuleEnvironments.EVC_LB4_DataUpload, String.Empty);
                     if (String.IsNullOrEmpty(sTmp))
                     {
                         m_EV_LB4_DataUpload = false;
