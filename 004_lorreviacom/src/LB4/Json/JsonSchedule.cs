@@ -126,9 +126,9 @@ namespace lorrevia.com.LB4.Json
             {
                 StringBuilder sb = new StringBuilder();
 
-                // A null WeekTypes throws here. EmitDefaultValue is false on that member, so a
+                // A null WeekTypes gives an empty string. EmitDefaultValue is false on that member, so a
                 // schedule read from JSON without it will have a null array.
-                foreach (JsonWeekTypeCode item in this.WeekTypes)
+                foreach (JsonWeekTypeCode item in this.WeekTypes ?? new JsonWeekTypeCode[0])
                 {
                     // The separator goes in front of every item except the first, so {1, 3, 5}
                     // becomes "1,3,5" and an empty array becomes an empty string.
@@ -155,8 +155,8 @@ namespace lorrevia.com.LB4.Json
             {
                 StringBuilder sb = new StringBuilder();
 
-                // A null WeekNumbers throws, and an absent JSON member leaves it null.
-                foreach (int item in this.WeekNumbers)
+                // A null WeekNumbers gives an empty string, and an absent JSON member leaves it null.
+                foreach (int item in this.WeekNumbers ?? new int[0])
                 {
                     if (0 < sb.Length)
                     {
@@ -181,8 +181,8 @@ namespace lorrevia.com.LB4.Json
             {
                 StringBuilder sb = new StringBuilder();
 
-                // A null DayNumbers throws, and an absent JSON member leaves it null.
-                foreach (int item in DayNumbers)
+                // A null DayNumbers gives an empty string, and an absent JSON member leaves it null.
+                foreach (int item in DayNumbers ?? new int[0])
                 {
                     if (0 < sb.Length)
                     {
@@ -234,8 +234,8 @@ namespace lorrevia.com.LB4.Json
 
         /// <summary>
         /// Months emits a JSON null when unset (EmitDefaultValue is true), unlike the other
-        /// optional arrays, which are left out entirely. Either way Months_CSVString throws on a
-        /// null array.
+        /// optional arrays, which are left out entirely. Either way Months_CSVString gives an empty
+        /// string for a null array.
         /// </summary>
         [DataMember(IsRequired = false, EmitDefaultValue = true)]
         public int[] Months { get; set; }
@@ -247,7 +247,7 @@ namespace lorrevia.com.LB4.Json
             {
                 StringBuilder sb = new StringBuilder();
 
-                foreach (int item in this.Months)
+                foreach (int item in this.Months ?? new int[0])
                 {
                     if (0 < sb.Length)
                     {
