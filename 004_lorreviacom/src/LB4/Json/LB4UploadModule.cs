@@ -427,10 +427,10 @@ namespace lorrevia.com.LB4.Json
         public int WaitingTimeoutMinutes_1st { get; set; }
 
         /// <summary>
-        /// Unlike the other three timeout fields, this one has EmitDefaultValue = false while also
-        /// being required. A value of 0 therefore cannot be serialized.
+        /// Like the other three timeout fields, this one has EmitDefaultValue = true while also
+        /// being required. A value of 0 is therefore still written.
         /// </summary>
-        [System.Runtime.Serialization.DataMember(EmitDefaultValue = false, IsRequired = true)]
+        [System.Runtime.Serialization.DataMember(EmitDefaultValue = true, IsRequired = true)]
         public int WaitingTimeoutMinutes_Repeat { get; set; }
 
         [System.Runtime.Serialization.DataMember(EmitDefaultValue = true, IsRequired = true)]
@@ -448,12 +448,12 @@ namespace lorrevia.com.LB4.Json
         public string AccessKeyID { get; set; }
 
         /// <summary>
-        /// Required with EmitDefaultValue = false. A false value counts as the default, so only
-        /// true can be serialized as these attributes stand. The same applies to DataUpload.
+        /// Required with EmitDefaultValue = true. A false value is still written, so both true
+        /// and false can be serialized. The same applies to DataUpload.
         /// </summary>
-        [System.Runtime.Serialization.DataMember(EmitDefaultValue = false, IsRequired = true)]
+        [System.Runtime.Serialization.DataMember(EmitDefaultValue = true, IsRequired = true)]
         public bool DataDownload { get; set; }
-        [System.Runtime.Serialization.DataMember(EmitDefaultValue = false, IsRequired = true)]
+        [System.Runtime.Serialization.DataMember(EmitDefaultValue = true, IsRequired = true)]
         public bool DataUpload { get; set; }
 
         [System.Runtime.Serialization.DataMember(EmitDefaultValue = false, IsRequired = false)]
