@@ -212,8 +212,8 @@ namespace lorrevia.com.UCS.Central
                 if (tBSTRX.Items.Length < 15)
                 {
                     // m_CloudCD is still unset at this point, because the cloud code is read after
-                    // the cloud ID.
-                    m_CloudID = Code_CloudCD.GetID(m_CloudCD);
+                    // the cloud ID; a record this short also lacks the cloud code, so the default is used.
+                    m_CloudID = Code_CloudCD.GetID(c_CloudCDDefault);
                 }
                 else
                 {
