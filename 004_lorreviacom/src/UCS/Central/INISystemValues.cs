@@ -158,6 +158,14 @@ namespace lorrevia.com.UCS.Central
             // the earlier values. The sections read independent keys. The only load order that
             // matters is inside doLoadTwilio.
             doLoadOwner();
+            lock (this)
+            {
+                m_INIOwnerAttributes = null;
+                m_INISharedDBGroups = null;
+                m_INISalesNodeTypeGroups = null;
+                m_INIWebGateRoutes = null;
+                m_SkipExceptedMessageOwnerIDs = null;
+            }
             doLoadNode();
             doLoadUser();
             doLoadAPI();
