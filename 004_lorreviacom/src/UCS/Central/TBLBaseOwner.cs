@@ -140,14 +140,17 @@ namespace lorrevia.com.UCS.Central
         public static string SQLQualification(string inSQL, string inOwnerCD)
         {
             string[][] tableQualifications;
-            // Reads happen outside the lock; only the first fill for an owner code is locked.
-            if (s_TableNameQualificationDictionary.ContainsKey(inOwnerCD))
+            // Reads and the first fill for an owner code both happen under the lock.
+            lock (typeof(TBLBaseOwner))
             {
-                tableQualifications = s_TableNameQualificationDictionary[inOwnerCD];
-            }
-            else
-            {
-                tableQualifications = CheckTableNameQualifications(inOwnerCD);
+                if (s_TableNameQualificationDictionary.ContainsKey(inOwnerCD))
+                {
+                    tableQualifications = s_TableNameQualificationDictionary[inOwnerCD];
+                }
+                else
+                {
+                    tableQualifications = CheckTableNameQualifications(inOwnerCD);
+                }
             }
             // Each entry pairs a table name with its owner-prefixed name; for owner code X1, A01T
             // becomes X1_A01T.
