@@ -339,19 +339,27 @@ namespace lorrevia.com.UCS.Central
         }
 
         /// <summary>
-        /// Changes status and remarks straight in the table without loading the object. C01903 is
+        /// Changes status and remarks in the table, loading the row only to repack C01301. C01903 is
         /// raised on the server by one, so an object read earlier now holds a stale count and its
         /// later Update or Delete will match no row.
         /// </summary>
         public static void StatusUpdate(UCSDBConnectOwner inUCSDBConnectOwner, string inConsoleID, ConsoleStatusTypeCode inConsoleStatusType, string inRemarks)
         {
-            // The remarks are written Base64-encoded into C01201, and the update time is set to
-            // the current UTC time.
-            using (SqlCommand vQLcommand = GetSQLCommand(String.Format("UPDATE C01T SET C01002={0}, C01201={1}, C01902={2}, C01903=C01903+1 WHERE C01000={3}",
+            TBLConsoleInfo vTBLConsoleInfo = GetTBLConsoleInfo(inUCSDBConnectOwner, inConsoleID);
+            if (vTBLConsoleInfo == null)
+            {
+                throw new SQLNonQueryException("StatusUpdate Error UpdateCount=0");
+            }
+            vTBLConsoleInfo.Remarks = inRemarks;
+
+            // The remarks are written Base64-encoded into C01201 and packed into C01301, and the
+            // update time is set to the current UTC time.
+            using (SqlCommand vQLcommand = GetSQLCommand(String.Format("UPDATE C01T SET C01002={0}, C01201={1}, C01301={4}, C01902={2}, C01903=C01903+1 WHERE C01000={3}",
                     ((int)inConsoleStatusType).ToString(),
                     DBTableSQLBase.SetDBBase64ExtensionString(inRemarks),
                     DBTableSQLBase.SetDBUTCDateTime(UTCDateTime.NowDateTime),
-                    DBTableSQLBase.SetDBString(inConsoleID)), inUCSDBConnectOwner))
+                    DBTableSQLBase.SetDBString(inConsoleID),
+                    DBTableSQLBase.SetDBString(vTBLConsoleInfo.Information)), inUCSDBConnectOwner))
             {
                 int vUpCount = vQLcommand.ExecuteNonQuery();
                 // The ID must match exactly one row; a missing ID raises SQLNonQueryException.
