@@ -860,7 +860,7 @@ namespace lorrevia.com.UCS.Central
                 }
                 else
                 {
-                    SelectTag_EncodeString = value;
+                    SelectTag_EncodeString = xwk_arry[ 11 ];
                 }
             }
         }
