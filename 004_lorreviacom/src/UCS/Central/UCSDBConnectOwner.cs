@@ -26,7 +26,7 @@ namespace lorrevia.com.UCS.Central
     {
       // Only a shared owner DB may be re-pointed; a dedicated owner DB holds one owner's data, so
       // switching its owner would run that owner's work against the wrong database.
-      if (inNewTBLOwner.IsSharedOwnerDB == false) { throw new Bridge.DB.DBUserException("Not Shared DB/UCSDBConnectOwner.ChangeTBLOwner"); }
+      if (m_IsSharedOwnerDB == false || inNewTBLOwner.IsSharedOwnerDB == false) { throw new Bridge.DB.DBUserException("Not Shared DB/UCSDBConnectOwner.ChangeTBLOwner"); }
       // Requires that this instance was built from a TBLOwner; the raw-connection constructors
       // leave it null, so there is nothing to compare the FQDN against.
       if (m_TBLOwner == null) { throw new Bridge.DB.DBUserException("Not Shared DB/UCSDBConnectOwner.ChangeTBLOwner"); }
