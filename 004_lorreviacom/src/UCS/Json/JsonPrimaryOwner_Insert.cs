@@ -223,7 +223,7 @@ namespace lorrevia.com.UCS.Json
 		/// <summary>
 		/// ユーザー有効 
 		/// </summary>
-		[DataMember(EmitDefaultValue = false, IsRequired = true)]
+		[DataMember(EmitDefaultValue = true, IsRequired = true)]
 		public bool UserEnable { get; set; }
 		/// <summary>
 		/// ユーザーの管理者向け備考
