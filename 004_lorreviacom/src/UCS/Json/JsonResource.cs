@@ -183,11 +183,11 @@ namespace lorrevia.com.UCS.Json
                 // raw bytes.
                 CurrentResource.MonitorKey = CurrentResourceHour.DBNameForDisplay;
                 CurrentResource.MonitorUnit = MonitorUnitCode.Percent;
-                // Each used-byte figure is passed in the parameter named inFree, so the result is
-                // (capacity - value) * 100 / capacity.
-                CurrentResource.MonitorValueMinimum = doGetUsePercent(CurrentResourceHour.MaximumBytes, CurrentResourceHour.MinimumUsedBytes);
-                CurrentResource.MonitorValueMaximum = doGetUsePercent(CurrentResourceHour.MaximumBytes, CurrentResourceHour.MaximumUsedBytes);
-                CurrentResource.MonitorValueAverage = doGetUsePercent(CurrentResourceHour.MaximumBytes, CurrentResourceHour.AverageUsedBytes);
+                // Each figure passes the free bytes (capacity - used) in the parameter named inFree,
+                // so the result is used * 100 / capacity.
+                CurrentResource.MonitorValueMinimum = doGetUsePercent(CurrentResourceHour.MaximumBytes, CurrentResourceHour.MaximumBytes - CurrentResourceHour.MinimumUsedBytes);
+                CurrentResource.MonitorValueMaximum = doGetUsePercent(CurrentResourceHour.MaximumBytes, CurrentResourceHour.MaximumBytes - CurrentResourceHour.MaximumUsedBytes);
+                CurrentResource.MonitorValueAverage = doGetUsePercent(CurrentResourceHour.MaximumBytes, CurrentResourceHour.MaximumBytes - CurrentResourceHour.AverageUsedBytes);
 
             }
             else if (inTBLStatisticsSum is TBLStatisticsSum_DBQuery)
