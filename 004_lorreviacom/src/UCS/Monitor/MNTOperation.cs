@@ -107,9 +107,13 @@ namespace lorrevia.com.UCS.Monitor
     {
       get
       {
-        // The operation is built once, when first read. Changes made afterwards to WatcherType or
-        // the flags are not reflected in the cached MNTOperation.
-        if (m_MNTOperation == null)
+        // The operation is cached, and rebuilt when WatcherType or the flags no longer match the
+        // cached MNTOperation.
+        if (m_MNTOperation == null
+          || m_MNTOperation.WatcherType != WatcherType
+          || m_MNTOperation.Arguments[0] != WriteMessage.ToString()
+          || m_MNTOperation.Arguments[1] != UseMail.ToString()
+          || m_MNTOperation.Arguments[2] != UsePhone.ToString())
         {
           // The argument order, WriteMessage then UseMail then UsePhone, must match the indexes
           // parsed in the constructor that takes an MNTOperation.
