@@ -230,11 +230,14 @@ namespace lorrevia.com.UCS.Monitor
       }
       else if (this.BSTRX.Items.Length == this.BaseItemCount + 6)
       {
-        // The +6 layout for this watcher writes the usage fields back unchanged; the free-space
-        // fields are not written in this branch.
+        // The +6 layout for this watcher writes usage fields derived from the free-space fields;
+        // the free-space fields are not written in this branch.
         if (this.WatcherType == WatcherTypeCode.UCSWindowsWatcher && this.WatcherVersion == "01060100")
         {
           //for UCS Windows Watcher 01060100
+          this.m_UsageSpaceBytes_Total = this.m_CapacityBytes * this.m_WatchMinutes - this.m_FreeSpaceBytes_Total;
+          this.m_UsageSpaceBytes_Min = this.m_CapacityBytes - this.m_FreeSpaceBytes_Max;
+          this.m_UsageSpaceBytes_Max = this.m_CapacityBytes - this.m_FreeSpaceBytes_Min;
           this.BSTRX[this.BaseItemCount + 1] = this.m_UsageSpaceBytes_Total.ToString();
           this.BSTRX[this.BaseItemCount + 2] = this.m_UsageSpaceBytes_Min.ToString();
           this.BSTRX[this.BaseItemCount + 3] = this.m_UsageSpaceBytes_Max.ToString();
