@@ -19,7 +19,7 @@ namespace lorrevia.com.UCS.Central
         /// </summary>
         public void ChangeOwner(TBLOwner inNewTBLOwner)
         {
-            if (!inNewTBLOwner.IsSharedOwnerDB)
+            if (!m_IsSharedOwnerDB || !inNewTBLOwner.IsSharedOwnerDB)
             {
                 throw new DBUserException("Not Shared DB/UCSDBTransactionOwner.ChangeTBLOwner");
             }
