@@ -180,8 +180,8 @@ namespace lorrevia.com.Bridge.Common
 		private static Dictionary<string, string> s_ReplaceDictionary;
 		private static Dictionary<string, string> doGetReplaceDictionary()
 		{
-			// Built once and never reset, even by doLoad. The group name it holds is the one in
-			// effect on first use, so later reloads do not change it.
+			// Built on first use after each load; doLoad resets it so a changed group name takes
+			// effect.
 			if (s_ReplaceDictionary == null)
 			{
 				s_ReplaceDictionary = new Dictionary<string, string>()
@@ -308,6 +308,7 @@ namespace lorrevia.com.Bridge.Common
 			SetupName = s_INIFile[c_SetupName].GetStringSingleValue(c_DefaultSetupName);
 			s_HTTP_UserAgent_Pattern = s_INIFile[c_HTTP_UserAgent].GetStringSingleValue(c_DefaultHTTP_UserAgent);
 			s_HTTP_UserAgent = null;
+			s_ReplaceDictionary = null;
 			s_Http_UserAgent_ResponseWatch_Pattern = s_INIFile[c_Http_UserAgent_ResponseWatch].GetStringSingleValue(c_DefaultHttp_UserAgent_ResponseWatch);
 			s_Http_UserAgent_ResponseWatch = null;
 			// The host names are lower-cased so that comparisons do not depend on case. Ports stay
