@@ -116,7 +116,11 @@ namespace lorrevia.com.Bridge.Common {
 		public static void SetSOAPClient(SoapHttpClientProtocol inSOAPClient) {
 			// The client's Url is lower-cased to find its stack, so the client must come from
 			// GetSOAPClient and its URL must still be in the dictionary.
-			s_SOAPClientStackDictionary[inSOAPClient.Url.ToLower()].SetSOAPClient_Instance(inSOAPClient);
+			SOAPClientStack stack;
+			using (new WaitMutex(SOAPClientStack.c_MutexString)) {
+				stack = s_SOAPClientStackDictionary[inSOAPClient.Url.ToLower()];
+			}
+			stack.SetSOAPClient_Instance(inSOAPClient);
 
 			return;
 		}
