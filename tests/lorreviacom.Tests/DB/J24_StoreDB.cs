@@ -52,6 +52,7 @@ namespace lorreviacom.Tests.DB
             memo["k"] = "v";
             memo.Save();
             ShortMemoStore read = new ShortMemoStore(memo.MemoID);
+            Assert.False(read.Updated);
             Assert.Equal("v", read["k"]);
             Assert.InRange(read.ExpireTime.DateTime, DateTime.UtcNow.AddMinutes(4), DateTime.UtcNow.AddMinutes(6));
         }

@@ -1,6 +1,8 @@
 using System;
+using System.Data.SqlClient;
 using System.Reflection;
 using lorrevia.com.BCL.DB;
+using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
 using Xunit;
 
@@ -63,6 +65,27 @@ namespace lorreviacom.Tests.DB
                 Assert.Single((Array)call("GetTBL" + name + "sPage", new object[] { select, 1, 5, db }));
                 Assert.Equal(1, first.Delete(db));
                 Assert.Null(call("GetTBL" + name, new object[] { key, db }));
+            }
+        }
+
+        [Fact]
+        public void J25_HookUser_ThreeItemInformation_ReadsWithDefaults()
+        {
+            using (BCLDBConnect db = new BCLDBConnect("J25"))
+            {
+                TBLHookUser hook = new TBLHookUser { PrimaryOwnerID = "P1", UserID = "U1", NotificationCD = "N1", NotificationType = TBLHookUser.NotificationTypeCode.Warning, HookName = "hook", UseAnalyze_MailBody = true };
+                hook.Insert(db);
+                using (SqlConnection c = m_DB.Master())
+                {
+                    c.ChangeDatabase("BCL");
+                    SqlCommand update = new SqlCommand("UPDATE U22T SET U22900 = @info WHERE U22000 = @id", c);
+                    update.Parameters.AddWithValue("@info", new BSTRX(new[] { "N1", "200", "hook" }).Base64Extension);
+                    update.Parameters.AddWithValue("@id", hook.HookID);
+                    Assert.Equal(1, update.ExecuteNonQuery());
+                }
+                TBLHookUser read = TBLHookUser.GetTBLHookUser(hook.HookID, db);
+                Assert.Equal(new object[] { "hook", TBLHookUser.NotificationTypeCode.Warning, false, false, false, false },
+                    new object[] { read.HookName, read.NotificationType, read.UseAnalyze_CloudWatchAlarmName, read.UseAnalyze_CloudWatchStateChange, read.UseAnalyze_MailSubject, read.UseAnalyze_MailBody });
             }
         }
     }

@@ -74,5 +74,25 @@ namespace lorreviacom.Tests.DB
                 tr.Commit();
             }
         }
+
+        [Fact]
+        public void J26_ChangeOwner_OnlyFromSharedToSharedOwner()
+        {
+            TBLOwner dedicated = CentralDB.NewOwner(m_DB, "DED1"), c = CentralDB.NewOwner(m_DB, "SHA3", "Shared1"), d = CentralDB.NewOwner(m_DB, "SHA4", "Shared1");
+            using (UCSDBConnectOwner con = new UCSDBConnectOwner("J26", dedicated))
+            {
+                Assert.Throws<DBUserException>(() => con.ChangeOwner(c));
+                using (UCSDBTransactionOwner tr = new UCSDBTransactionOwner(con))
+                {
+                    Assert.Throws<DBUserException>(() => tr.ChangeOwner(c));
+                    Assert.Equal(new[] { "DED1", "DED1" }, new[] { con.OwnerCD, tr.OwnerCD });
+                }
+            }
+            using (UCSDBConnectOwner con = new UCSDBConnectOwner("J26", c))
+            {
+                con.ChangeOwner(d);
+                Assert.Equal("SHA4", con.OwnerCD);
+            }
+        }
     }
 }

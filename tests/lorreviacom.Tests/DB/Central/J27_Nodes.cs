@@ -52,6 +52,16 @@ namespace lorreviacom.Tests.DB
                 Assert.Equal("data", TBLExtension.GetTBLExtension(con, ext.RecordID).ExtensionData);
             }
         }
+
+        [Fact]
+        public void J27_Node_EncodeString_KeepsSelectTags()
+        {
+            TBLNode node = new TBLNode { NodeCD = "NODE27E", NodeName = "web" };
+            node.SelectTags = new[] { "b", "a" };
+            TBLNode copy = new TBLNode(node.EncodeString);
+            Assert.Equal(new[] { "a", "b" }, copy.SelectTags);
+            Assert.Equal("NODE27E", copy.NodeCD);
+        }
     }
 
     /// <summary>One owner with its own (not shared) owner database, for J27 to J32.</summary>

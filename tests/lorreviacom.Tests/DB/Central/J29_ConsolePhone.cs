@@ -25,6 +25,7 @@ namespace lorreviacom.Tests.DB
                 TBLConsoleInfo read = TBLConsoleInfo.GetTBLConsoleInfos(false, true, 100, con).Single(c => c.ConsoleID == info.ConsoleID);
                 Assert.Equal(1, read.UpdateCount);
                 Assert.Equal(ConsoleMessageTypeCode.Error, read.ConsoleMessageType);
+                Assert.Equal("checked", TBLConsoleInfo.GetTBLConsoleInfo(con, info.ConsoleID).Remarks);
                 Assert.Single(CentralDB.Keys(con, "Select C02000 From C02T Where C02003 = @id", info.ConsoleID));
 
                 TBLMessageCustomize custom = new TBLMessageCustomize { MessageCD = "MSG1", IsEnable = true };

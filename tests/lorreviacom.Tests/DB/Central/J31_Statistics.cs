@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Central;
+using lorrevia.com.UCS.Json;
 using lorrevia.com.UCS.Monitor;
 using Xunit;
 
@@ -43,6 +44,16 @@ namespace lorreviacom.Tests.DB
                 var day = Assert.IsType<TBLStatisticsSum_PhysicalMemory>(Assert.Single(CentralDB.Keys(con, "Select J13000 From J13T Where J13001 = @id", node).Select(k => TBLStatisticsSum.GetTBLStatisticsSum(StatisticsSumTypeCode.Date, con, k))));
                 Assert.Equal(new[] { 3.0, 50.0 }, new[] { day.WatchMinutes, day.AverageUsedPercent });
             }
+        }
+
+        [Fact]
+        public void J31_DBSpaceResource_IsUsedPercent()
+        {
+            var monitor = new TBLStatisticsMonitor_DBSpace(new MNTDBSpace(WatcherTypeCode.UCSWindowsWatcher, GUID.GetGUID(), "DB1", 1000, 500, 250));
+            var resources = new System.Collections.Generic.List<JsonResource>();
+            JsonResource.AddJsonResource(resources, new TBLStatisticsSum_DBSpace(StatisticsSumTypeCode.Hour, monitor, 540));
+            JsonResource r = Assert.Single(resources);
+            Assert.Equal(new[] { "DB1", "25", "25", "25" }, new[] { r.MonitorKey, r.MonitorValueMinimum, r.MonitorValueMaximum, r.MonitorValueAverage });
         }
     }
 }
