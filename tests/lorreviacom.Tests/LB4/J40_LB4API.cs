@@ -68,6 +68,21 @@ namespace lorreviacom.Tests.LB4
         }
 
         [Fact]
+        public void J40_StepInstance_NoDataDownload_RoundTrip()
+        {
+            var step = new JsonStepInstance
+            {
+                TaskID = "T1", TaskCD = "TASK1", TaskName = "Task One", TaskInstanceID = "TI1", StepInstanceID = "SI1", StepID = "S1", StepCD = "STEP1", StepName = "Step One",
+                ModuleType = JsonModuleTypeCode.Private, AgentType = JsonAgentTypeCode.WindowsAgent, RunNodeType = JsonRunNodeTypeCode.OwnerNode, Arguments = "-x",
+                EnvironmentVariables = new JsonVariable[0], AcceptReturnCDs = new[] { 0 }, WaitingTimeoutMinutes_1st = 5, WaitingTimeoutMinutes_Repeat = 0,
+                DataDownload = false, DataUpload = true, StepStatus = JsonStepStatusCode.Running,
+            };
+            JsonStepInstance back = JsonStepInstance.GetObject(step.GetJsonString());
+            Assert.Equal(new object[] { "STEP1", 5, 0, false, true },
+                new object[] { back.StepCD, back.WaitingTimeoutMinutes_1st, back.WaitingTimeoutMinutes_Repeat, back.DataDownload, back.DataUpload });
+        }
+
+        [Fact]
         public void J40_LB4APIControl_RetryOver()
         {
             INILB4API ini = INILB4API.INIInstance;

@@ -30,6 +30,7 @@ namespace lorreviacom.Tests.LB4
                 Assert.Equal(Code_OwnerCD.GetID("OWNER1"), info.EV_LB4_OwnerID);
                 Assert.Equal("MOD_1", info.EV_LB4_ModuleCD);
                 Assert.True(info.EV_LB4_DataDownload);
+                Assert.False(info.EV_LB4_DataUpload);
                 Assert.Equal(JsonRunNodeTypeCode.OwnerNode, info.EV_LB4_RunNodeType);
                 Assert.Equal("EnvironmentVariable Empty : _LB4_TaskCD", Assert.Throws<UserException>(() => info.EV_LB4_TaskCD).Message);
             }

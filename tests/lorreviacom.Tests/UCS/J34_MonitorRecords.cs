@@ -64,6 +64,41 @@ namespace lorreviacom.Tests.UCS
         }
 
         [Fact]
+        public void J34_ChangeNotification_FollowsLaterFlags()
+        {
+            MNTOperation_ChangeNotification change = new MNTOperation_ChangeNotification(WatcherTypeCode.UCSWindowsWatcher, true, true, false);
+            Assert.NotNull(change.MNTOperation);
+            change.WriteMessage = false;
+            change.UsePhone = true;
+
+            BSTRX line = new BSTRX(change.MNTOperation.EncodeString, BSTRX.StringStyle.Base64Extension);
+            MNTOperation_ChangeNotification back = new MNTOperation_ChangeNotification(new MNTOperation(line));
+            Assert.Equal(new[] { false, true, true }, new[] { back.WriteMessage, back.UseMail, back.UsePhone });
+        }
+
+        [Fact]
+        public void J34_PhysicalMemory_UsageLayout_AppendMonitor()
+        {
+            // watcher 01060100 writes used bytes in the six-item layout: total, min, max, minutes, start time
+            DateTime t0 = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            Func<int, long, MNTPhysicalMemory> usage = (inMinute, inUsed) =>
+            {
+                MNTPhysicalMemory record = new MNTPhysicalMemory(WatcherTypeCode.UCSWindowsWatcher, new UTCDateTime(t0.AddMinutes(inMinute)), 1000, 1000 - inUsed, new UTCDateTime(t0.AddMinutes(inMinute + 1)));
+                BSTRX line = new BSTRX(record.EncodeString, BSTRX.StringStyle.Base64Extension);
+                BSTRX old = new BSTRX(line.Items.Take(record.BaseItemCount + 6).ToArray());
+                old[3] = "01060100";
+                old[record.BaseItemCount + 1] = old[record.BaseItemCount + 2] = old[record.BaseItemCount + 3] = inUsed.ToString();
+                return new MNTPhysicalMemory(old);
+            };
+            MNTPhysicalMemory first = usage(0, 300);
+            first.AppendMonitor(usage(1, 700));
+
+            MNTPhysicalMemory merged = new MNTPhysicalMemory(new BSTRX(first.EncodeString, BSTRX.StringStyle.Base64Extension));
+            Assert.Equal(new object[] { 2d, 500L, 300L, 700L },
+                new object[] { merged.WatchMinutes, merged.FreeSpaceBytes_Average, merged.FreeSpaceBytes_Min, merged.FreeSpaceBytes_Max });
+        }
+
+        [Fact]
         public void J34_OlderLayoutAndUnknownTypes()
         {
             // a 010000 record: 12 base items, occurred time at item 11, then the process items

@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using lorrevia.com.Bridge.Common;
+using lorrevia.com.UCS.Central;
 using lorrevia.com.UCS.Common;
 using lorrevia.com.UCS.Relay.Common;
 using Xunit;
@@ -60,6 +62,18 @@ namespace lorreviacom.Tests.UCS
         public void J35_OwnerSetting_BadReturnCodes(string inAccept, string inNotRelay)
         {
             Assert.Throws<ReturnCodeException>(() => INIOwnerSetting.GetReturnCodes(inAccept, inNotRelay));
+        }
+
+        [Fact]
+        public void J35_Download_ShortRecord_DefaultCloud()
+        {
+            INIDownload download = new INIDownload { OwnerID = "OID", OwnerCD = "OWN", NodeID = "NID", WebServicePassword = "pw", UseIntelligence = true, CloudID = "CID", CloudCD = "venus" };
+            CryptoP1 crypto = new CryptoP1(INIDownload.c_DefaultFileName);
+            BSTRX line = new BSTRX(crypto.Decode(download.EncodeString), BSTRX.StringStyle.Plain);
+            string shortLine = crypto.Encode(new BSTRX(line.Items.Take(14).ToArray()).Plain);
+
+            INIDownload back = new INIDownload(new[] { shortLine });
+            Assert.Equal(new[] { "OWN", "mercury", Code_CloudCD.GetID("mercury") }, new[] { back.OwnerCD, back.CloudCD, back.CloudID });
         }
 
         [Fact]

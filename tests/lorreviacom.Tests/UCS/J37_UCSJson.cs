@@ -1,6 +1,7 @@
 using System;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Json;
+using JsonSchedule = lorrevia.com.LB4.Json.JsonSchedule;
 using AllowSalesNodeTypeCode = lorrevia.com.UCS.Central.AllowSalesNodeTypeCode;
 using lorrevia.com.UCS.Json;
 using Xunit;
@@ -23,6 +24,27 @@ namespace lorreviacom.Tests.UCS
             JsonStatus back = JsonStatus.GetObject(text);
             Assert.Equal(new object[] { "C:", StatusCode.Warning, "91%", time.DateTime },
                 new object[] { back.MonitorKey, back.MonitorStatus, back.MonitorValue, back.MonitorLastTime_UTCDateTime.DateTime });
+        }
+
+        [Fact]
+        public void J37_PrimaryOwnerInsert_UserDisabled()
+        {
+            JsonPrimaryOwner_Insert owner = new JsonPrimaryOwner_Insert
+            {
+                OwnerCD = "OWNER9", OwnerName = "Owner Nine", BillingType = BillingTypeCode.Sales, WebGateRouteCD = "ROUTE1",
+                UserMailAddr = "u@example.com", UserRemarks = "r", UserEnable = false,
+            };
+            Assert.Contains("\"UserEnable\":false", owner.GetJsonString());
+        }
+
+        [Fact]
+        public void J37_Schedule_WithoutOptionalArrays()
+        {
+            JsonSchedule schedule = JsonSchedule.GetObject("{\"ScheduleID\":\"S1\",\"TaskID\":\"T1\",\"ScheduleName\":\"n\",\"Enable\":true,\"StartDate\":\"20240101\",\"StartHHMM\":\"0930\","
+                + "\"ScheduleType\":0,\"HolidayShiftType\":0,\"Times\":[\"0930\"],\"AdditionalArguments\":\"\",\"AdditionalArgumentsChanges\":\"\","
+                + "\"AdditionalEnvironmentVariables\":\"\",\"AdditionalSelectNodes\":\"\",\"AdditionalSelectTags\":\"\"}");
+            Assert.Equal(new[] { "", "", "", "" },
+                new[] { schedule.WeekTypes_CSVString, schedule.WeekNumbers_CSVString, schedule.DayNumbers_CSVString, schedule.Months_CSVString });
         }
 
         [Theory]
