@@ -41,6 +41,21 @@ namespace lorreviacom.Tests.Bridge
         }
 
         [Fact]
+        public void J15_WaitMutex_TakesAbandonedMutex()
+        {
+            string name = "J15.Abandoned." + Guid.NewGuid().ToString("N");
+            WaitMutex left = null;
+            Thread owner = new Thread(() => { left = new WaitMutex(name); });
+            owner.Start();
+            Assert.True(owner.Join(10000));
+            Assert.True(left.HasOwnership);
+            using (WaitMutex next = new WaitMutex(name))
+            {
+                Assert.True(next.HasOwnership);
+            }
+        }
+
+        [Fact]
         public void J15_WaitSemaphore_Slots()
         {
             string name = "J15.Semaphore." + Guid.NewGuid().ToString("N");

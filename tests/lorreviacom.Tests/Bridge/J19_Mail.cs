@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using lorrevia.com.Bridge.Mail;
 using Xunit;
@@ -94,6 +96,23 @@ namespace lorreviacom.Tests.Bridge
             Assert.Matches("^\uFEFF?本文です。\r?\n" + mark, body);
             Assert.Contains("content-type: application/pdf\n", message);   // the type chosen from the extension
             Assert.Contains("=?utf-8?B?" + Convert.ToBase64String(Encoding.UTF8.GetBytes("報告書.pdf")) + "?=", message);
+        }
+
+        [Fact]
+        public void J19_SubjectOutsideBMP()
+        {
+            string mark = Guid.NewGuid().ToString("N");
+            using (SendMail mail = new SendMail(SendMail.SendTypeCode.SMTP, "127.0.0.1", m_Server.Port))
+            {
+                mail.From = "bridge@example.com";
+                mail.TosString = "to-" + mark + "@example.com";
+                mail.Subject = "\U0001F600 " + mark;
+                mail.Send();
+            }
+            string message = m_Server.WaitMessage(mark);
+            string subject = Regex.Match(message.Replace("\n ", " "), "^Subject: ([^\r\n]*)", RegexOptions.Multiline).Groups[1].Value;
+            byte[] bytes = Regex.Matches(subject, @"=\?utf-8\?B\?([^?]*)\?=").Cast<Match>().SelectMany(m => Convert.FromBase64String(m.Groups[1].Value)).ToArray();
+            Assert.Equal("\U0001F600 " + mark, Encoding.UTF8.GetString(bytes));
         }
 
         [Fact]

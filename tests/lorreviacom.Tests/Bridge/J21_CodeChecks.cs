@@ -47,6 +47,27 @@ namespace lorreviacom.Tests.Bridge
             Assert.Equal(inOut, wOut);
         }
 
+        [Fact]
+        public void J21_AWSDBIdentifiers()
+        {
+            string wOut;
+            Assert.Equal(Code_AWSDBInstanceIdentifier.CheckResultCode.OK, Code_AWSDBInstanceIdentifier.Check("mydb-01", out wOut));
+            Assert.Equal("mydb-01", wOut);
+            Assert.Equal(Code_AWSDBInstanceIdentifier.CheckResultCode.FormatError, Code_AWSDBInstanceIdentifier.Check("mydb-", out wOut));
+            Assert.Equal(Code_AWSDBSnapshotIdentifier.CheckResultCode.OK, Code_AWSDBSnapshotIdentifier.Check("snap-2024-01", out wOut));
+            Assert.Equal("snap-2024-01", wOut);
+        }
+
+        [Fact]
+        public void J21_LB4ModulePath_Null()
+        {
+            string wOut;
+            Assert.Equal(Code_LB4ModulePath_Linux.CheckResultCode.Empty, Code_LB4ModulePath_Linux.Check(null, out wOut));
+            Assert.Equal("", wOut);
+            Assert.Equal(Code_LB4ModulePath_Windows.CheckResultCode.Empty, Code_LB4ModulePath_Windows.Check(null, out wOut));
+            Assert.Equal("", wOut);
+        }
+
         /// <summary>Every Code_* description is a BRGCode text, not the lookup's diagnostic.</summary>
         [Fact]
         public void J21_EveryDescriptionResolves()

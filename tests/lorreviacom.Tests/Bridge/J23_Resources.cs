@@ -56,5 +56,24 @@ namespace lorreviacom.Tests.Bridge
             }
             Assert.Equal("App Bridge Monitor", INIResource.ReplaceResourceString("App Bridge Monitor"));
         }
+
+        [Fact]
+        public void J23_INIResourceCopyReachesUserAgent()
+        {
+            string source = BridgeRoot.NewFolder("resource");
+            Assert.NotEmpty(INIResource.HTTP_UserAgent);
+            try
+            {
+                File.WriteAllText(Path.Combine(source, INIResource.c_FileName), "[LB4Agent4UCS]" + NL + "false" + NL + "[ServiceGroupName]" + NL + "Relay Cloud" + NL);
+                INIResource.CopyValues(source);
+                Assert.Equal("Relay Cloud", INIResource.ServiceGroupName);
+                Assert.StartsWith("Relay Cloud ", INIResource.HTTP_UserAgent);
+            }
+            finally
+            {
+                File.WriteAllText(Path.Combine(source, INIResource.c_FileName), "[ServiceGroupName]" + NL + "App Bridge" + NL + "[ServiceName_Monitor]" + NL + "App Bridge Monitor" + NL);
+                INIResource.CopyValues(source);
+            }
+        }
     }
 }

@@ -35,6 +35,33 @@ namespace lorreviacom.Tests.Bridge
             Assert.NotEqual("s3cret-value", SafeDecode(() => back["Secret"].GetStringSingleValue("pass-2", "")));
         }
 
+        [Fact]
+        public void J8_INIFile_MultiLineValueKeepsLinesOverSaves()
+        {
+            string folder = BridgeRoot.NewFolder("multi");
+            INIFile ini = new INIFile(folder, "m.ini", false, false);
+            ini["Lines"].SetStringMultiLineValue("a" + NL + "b" + NL);
+            ini.Save("TESTSYS");
+            for (int i = 0; i < 2; i++)
+            {
+                INIFile back = new INIFile(folder, "m.ini", true, true);
+                Assert.Equal("a" + NL + "b" + NL, back["Lines"].GetStringMultiLineValue(""));
+                back["Lines"].SetStringMultiLineValue(back["Lines"].GetStringMultiLineValue(""));
+                back.Save("TESTSYS");
+            }
+            Assert.Equal("a" + NL + "b" + NL, new INIFile(folder, "m.ini", true, true)["Lines"].GetStringMultiLineValue(""));
+        }
+
+        [Fact]
+        public void J8_INIFile_MissingKeywordWithoutThrow()
+        {
+            string folder = BridgeRoot.NewFolder("nothrow");
+            File.WriteAllText(Path.Combine(folder, "n.ini"), "[Other]" + NL + "1" + NL);
+            INIFile ini = new INIFile(folder, "n.ini", true, true);
+            ini.ThrowKeywordNotFoundException = false;
+            Assert.Equal(7, ini["Count"].GetIntSingleValue(7));
+        }
+
         private static string SafeDecode(Func<string> inRead)
         {
             try { return inRead(); } catch (Exception e) { return e.GetType().Name; }

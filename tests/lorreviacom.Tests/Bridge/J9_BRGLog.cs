@@ -46,6 +46,18 @@ namespace lorreviacom.Tests.Bridge
         }
 
         [Fact]
+        public void J9_DefaultFilterPassesEveryRecord()
+        {
+            BRGResource resource;
+            string path = doWrite(out resource);
+            string module = new BRGLogReader(path).BRGLogHeader.ModuleName;
+            BRGLogFilter filter = new BRGLogFilter();
+            BRGLogReader reader = new BRGLogReader(path, r => filter.CheckFilter(module, r), null);
+            reader.ReadBRGLogFile(1);
+            Assert.Equal(new[] { "OWNER1", "OWNER2" }, reader.BRGLogRecords.Select(r => r.OwnerCD));
+        }
+
+        [Fact]
         public void J9_ReaderErrors()
         {
             BRGResource resource;

@@ -92,6 +92,14 @@ namespace lorreviacom.Tests.BridgeCommon
             Assert.Throws<FormatException>(() => ConvertMethod.HexString2Byte("ABC"));
         }
 
+        [Fact]
+        public void J22_StringTable_SortsStringsDescending()
+        {
+            var wTable = new StringTable(new[] { "b", "c", "a" });
+            wTable.Sort(0, StringTableSortParam.SortOrderType.Descending);
+            Assert.Equal(new[] { "c", "b", "a" }, wTable.Items);
+        }
+
         private enum J22Code { Red = 1, Green = 2 }
 
         [Theory]
