@@ -94,18 +94,18 @@ namespace lorrevia.com.Bridge.Common {
 			string url = inURL.ToLower();
 
 			// 共有 WebServicePoolDictionary オブジェクトのインスタンスが、URL をキーに管理していることを確認する
-			if (!s_SOAPClientStackDictionary.ContainsKey(url)) {
-				using (new WaitMutex(SOAPClientStack.c_MutexString)) {
-					if (!s_SOAPClientStackDictionary.ContainsKey(url)) {
-						// The first caller's proxy for a URL is used for every client later
-						// created for that URL, until ClearSOAPClient runs.
-						s_SOAPClientStackDictionary.Add(url, new SOAPClientStack(inURL, inWebProxyInfo));
-					}
+			SOAPClientStack stack;
+			using (new WaitMutex(SOAPClientStack.c_MutexString)) {
+				if (!s_SOAPClientStackDictionary.ContainsKey(url)) {
+					// The first caller's proxy for a URL is used for every client later
+					// created for that URL, until ClearSOAPClient runs.
+					s_SOAPClientStackDictionary.Add(url, new SOAPClientStack(inURL, inWebProxyInfo));
 				}
+				stack = s_SOAPClientStackDictionary[url];
 			}
 
 			// 共有 WebServicePoolDictionary オブジェクトのインスタンスから、要素を取得し Web クライアントインスタンスの取得を行う
-			return s_SOAPClientStackDictionary[url].GetSOAPClient_Instance(inCreateSOAPClientDelegate);
+			return stack.GetSOAPClient_Instance(inCreateSOAPClientDelegate);
 		}
 
 		/// <summary>
@@ -116,7 +116,11 @@ namespace lorrevia.com.Bridge.Common {
 		public static void SetSOAPClient(SoapHttpClientProtocol inSOAPClient) {
 			// The client's Url is lower-cased to find its stack, so the client must come from
 			// GetSOAPClient and its URL must still be in the dictionary.
-			s_SOAPClientStackDictionary[inSOAPClient.Url.ToLower()].SetSOAPClient_Instance(inSOAPClient);
+			SOAPClientStack stack;
+			using (new WaitMutex(SOAPClientStack.c_MutexString)) {
+				stack = s_SOAPClientStackDictionary[inSOAPClient.Url.ToLower()];
+			}
+			stack.SetSOAPClient_Instance(inSOAPClient);
 
 			return;
 		}
