@@ -38,17 +38,17 @@ namespace lorrevia.com.Bridge.Common
             // A store that has no record yet for this system code is first filled with defaults
             // from doLoad and saved, then opened again, so the caller gets the defaults as stored
             // strings and not an empty set.
-            INIRefreshValues L_OheteLoadInfo_INI = new INIRefreshValues();
-            if (L_OheteLoadInfo_INI.m_INIStore.StoreCDNotFound)
+            INIRefreshValues L_INIRefreshValues = new INIRefreshValues();
+            if (L_INIRefreshValues.m_INIStore.StoreCDNotFound)
             {
-                L_OheteLoadInfo_INI.doLoad(UTCDateTime.NowDateTime);
-                L_OheteLoadInfo_INI.m_INIStore.Save(BRGEnvironments.BridgeSystemCD);
+                L_INIRefreshValues.doLoad(UTCDateTime.NowDateTime);
+                L_INIRefreshValues.m_INIStore.Save(BRGEnvironments.BridgeSystemCD);
                 // Opening a new instance rereads what was just saved, so the strings returned come
                 // from the store itself.
-                L_OheteLoadInfo_INI = new INIRefreshValues();
+                L_INIRefreshValues = new INIRefreshValues();
             }
 
-            return L_OheteLoadInfo_INI.m_INIStore.INIRecordStrings;
+            return L_INIRefreshValues.m_INIStore.INIRecordStrings;
         }
 
         /// <summary>
