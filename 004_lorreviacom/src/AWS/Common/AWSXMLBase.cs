@@ -64,19 +64,19 @@ namespace lorrevia.com.AWS.Common
 
                 // The four digits after the sign are read as hours (20-21) and minutes
                 // (22-23); e.g. "+0930" gives 9 and 30.
-                var wAdd = int.Parse(inTimeString.Substring(20, 2));
-                var wAddMs =  int.Parse(inTimeString.Substring(22, 2));
+                var wAddHours = int.Parse(inTimeString.Substring(20, 2));
+                var wAddMinutes =  int.Parse(inTimeString.Substring(22, 2));
 
                 if (inTimeString.Substring(19,1)=="+")
                 {
                     // A positive offset means local time is ahead of UTC, so it is subtracted to
                     // reach UTC; "-0500" adds 5 hours.
-                    wAdd *= -1;
-                    wAddMs *= -1;
+                    wAddHours *= -1;
+                    wAddMinutes *= -1;
                 }
 
-                wUTCDateTime2.AddHours(wAdd);
-                wUTCDateTime2.AddMinutes(wAddMs);
+                wUTCDateTime2.AddHours(wAddHours);
+                wUTCDateTime2.AddMinutes(wAddMinutes);
                 return wUTCDateTime2;
             }
 
