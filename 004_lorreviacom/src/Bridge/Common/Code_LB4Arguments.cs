@@ -61,7 +61,7 @@ namespace lorrevia.com.Bridge.Common
         {
             get
             {
-                return ResourceDescription.GetMessage("String1");
+                return ResourceDescription.GetMessage("Description_LB4Arguments");
             }
         }
 

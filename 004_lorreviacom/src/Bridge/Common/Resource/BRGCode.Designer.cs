@@ -960,7 +960,7 @@ namespace lorrevia.com.Bridge.Common.Resource {
         /// </summary>
         internal static string Description_LB4Arguments {
             get {
-                return ResourceManager.GetString("String1", resourceCulture);
+                return ResourceManager.GetString("Description_LB4Arguments", resourceCulture);
             }
         }
     }
