@@ -416,7 +416,7 @@ namespace LB4ModuleInfo
             {
                 // Clearing the box removes the start time from the file instead of keeping the
                 // last picker value.
-                this.INILB4ModuleInfo.StartTime = (UTCDateTime)null;
+                this.INILB4ModuleInfo.StartTime = null;
             }
         }
 

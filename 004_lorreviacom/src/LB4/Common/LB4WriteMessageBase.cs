@@ -25,7 +25,7 @@ namespace lorrevia.com.LB4.Common
 		{
 			if (this.BRGLogWriter == null)
 				return;
-			this.BRGLogWriter.WriteLogInformationMessage(this.doGetMessageSubModule(inThreadName), (string)null, (ResourceBase)this.LB4Resource_LB4Common, inMessageCD, inMessageValues);
+			this.BRGLogWriter.WriteLogInformationMessage(this.doGetMessageSubModule(inThreadName), null, this.LB4Resource_LB4Common, inMessageCD, inMessageValues);
 		}
 
 		private void doWriteConsole(ConsoleColor inConsoleColor, int inMessageCD, params string[] inMessageValues)
@@ -39,7 +39,7 @@ namespace lorrevia.com.LB4.Common
 		{
 			if (this.BRGLogWriter == null)
 				return;
-			this.BRGLogWriter.WriteLogWarningMessage(this.doGetMessageSubModule(inThreadName), (string)null, (ResourceBase)this.LB4Resource_LB4Common, inMessageCD, inMessageValues);
+			this.BRGLogWriter.WriteLogWarningMessage(this.doGetMessageSubModule(inThreadName), null, this.LB4Resource_LB4Common, inMessageCD, inMessageValues);
 		}
 
 		public void WriteWarningExceptionMessage(string inThreadName, string inMessage, Exception inException)
@@ -48,13 +48,13 @@ namespace lorrevia.com.LB4.Common
 			{
 				if (this.BRGLogWriter == null)
 					return;
-				this.BRGLogWriter.WriteLogWarningMessage(this.doGetMessageSubModule(inThreadName), (string)null, (ResourceBase)this.LB4Resource_LB4Common, 9998, inMessage, inException.Message);
+				this.BRGLogWriter.WriteLogWarningMessage(this.doGetMessageSubModule(inThreadName), null, this.LB4Resource_LB4Common, 9998, inMessage, inException.Message);
 			}
 			else
 			{
 				if (this.BRGLogWriter == null)
 					return;
-				this.BRGLogWriter.WriteLogWarningMessage(this.doGetMessageSubModule(inThreadName), (string)null, (ResourceBase)this.LB4Resource_LB4Common, 9998, inMessage, UserException.GetExceptionMessage(inException));
+				this.BRGLogWriter.WriteLogWarningMessage(this.doGetMessageSubModule(inThreadName), null, this.LB4Resource_LB4Common, 9998, inMessage, UserException.GetExceptionMessage(inException));
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace lorrevia.com.LB4.Common
 			}
 			else
 			{
-				this.BRGLogWriter.WriteLogErrorMessage(this.doGetMessageSubModule(inThreadName), (string)null, (ResourceBase)this.LB4Resource_LB4Common, inMessageCD, inMessageValues);
+				this.BRGLogWriter.WriteLogErrorMessage(this.doGetMessageSubModule(inThreadName), null, this.LB4Resource_LB4Common, inMessageCD, inMessageValues);
 			}
 		}
 
@@ -77,17 +77,17 @@ namespace lorrevia.com.LB4.Common
 				if (this.BRGLogWriter == null)
 					this.doWriteConsole(ConsoleColor.Red, 9999, inMessage, inException.Message);
 				else
-					this.BRGLogWriter.WriteLogErrorMessage(this.doGetMessageSubModule(inThreadName), (string)null, (ResourceBase)this.LB4Resource_LB4Common, 9999, inMessage, inException.Message);
+					this.BRGLogWriter.WriteLogErrorMessage(this.doGetMessageSubModule(inThreadName), null, this.LB4Resource_LB4Common, 9999, inMessage, inException.Message);
 			}
 			else if (this.BRGLogWriter == null)
 				this.doWriteConsole(ConsoleColor.Red, 9999, inMessage, UserException.GetExceptionMessage(inException));
 			else
-				this.BRGLogWriter.WriteLogErrorMessage(this.doGetMessageSubModule(inThreadName), (string)null, (ResourceBase)this.LB4Resource_LB4Common, 9999, inMessage, UserException.GetExceptionMessage(inException));
+				this.BRGLogWriter.WriteLogErrorMessage(this.doGetMessageSubModule(inThreadName), null, this.LB4Resource_LB4Common, 9999, inMessage, UserException.GetExceptionMessage(inException));
 		}
 
 		private string doGetMessageSubModule(string inThreadName)
 		{
-			return string.Format("{0}/{1}({2})", (object)this.MethodName, (object)inThreadName, (object)Thread.CurrentThread.ManagedThreadId);
+			return string.Format("{0}/{1}({2})", this.MethodName, inThreadName, Thread.CurrentThread.ManagedThreadId);
 		}
 	}
 }

@@ -128,7 +128,7 @@ namespace lorrevia.com.LB4.Common
 			if (Code_OwnerCD.Check_All(this.m_OwnerCD, out this.m_OwnerCD) != Code_OwnerCD.CheckResultCode.OK)
 				throw new EXEArgumentsErrorException("Invalid OwnerCD " + this.m_OwnerCD);
 			this.OwnerID = Code_OwnerCD.GetID(this.OwnerCD);
-			UCSResultInfo ucsResultInfo = this.UCSRestClient.Get(string.Format("/api/2014-11-23/Owners/{0}", (object)this.OwnerID));
+			UCSResultInfo ucsResultInfo = this.UCSRestClient.Get(string.Format("/api/2014-11-23/Owners/{0}", this.OwnerID));
 			if (ucsResultInfo.HttpStatus == HttpStatusCode.BadRequest)
 				throw new EXEArgumentsErrorException(ucsResultInfo.BadRequest_Description + " " + this.m_OwnerCD);
 			this.JsonOwner = JsonOwner.GetObject(ucsResultInfo.Content);
@@ -147,7 +147,7 @@ namespace lorrevia.com.LB4.Common
 				throw new EXEArgumentsErrorException("Not Specified -t");
 			if (Code_LB4TaskCD.Check(inEXEArguments["-t"], out this.m_TaskCD) != Code_LB4TaskCD.CheckResultCode.OK)
 				throw new EXEArgumentsErrorException("Invalid -t");
-			UCSResultInfo ucsResultInfo = this.UCSRestClient.Get(string.Format("/lb4api/2019-01-10/Owners/{0}/Tasks/cd@{1}", (object)this.OwnerID, (object)this.TaskCD));
+			UCSResultInfo ucsResultInfo = this.UCSRestClient.Get(string.Format("/lb4api/2019-01-10/Owners/{0}/Tasks/cd@{1}", this.OwnerID, this.TaskCD));
 			if (ucsResultInfo.HttpStatus == HttpStatusCode.BadRequest)
 				throw new EXEArgumentsErrorException(ucsResultInfo.BadRequest_Description);
 			this.JsonTask = JsonTask.GetObject(ucsResultInfo.Content);
@@ -166,7 +166,7 @@ namespace lorrevia.com.LB4.Common
 			}
 			if (Code_LB4ModuleCD.Check(this.m_ModuleCD, out this.m_ModuleCD) != Code_LB4ModuleCD.CheckResultCode.OK)
 				throw new EXEArgumentsErrorException("Invalid ModuleCD " + this.m_ModuleCD);
-			UCSResultInfo ucsResultInfo = this.UCSRestClient.Get(string.Format("/lb4api/2019-01-10/Owners/{0}/Modules/cd@{1}", (object)this.OwnerID, (object)this.ModuleCD));
+			UCSResultInfo ucsResultInfo = this.UCSRestClient.Get(string.Format("/lb4api/2019-01-10/Owners/{0}/Modules/cd@{1}", this.OwnerID, this.ModuleCD));
 			if (ucsResultInfo.HttpStatus == HttpStatusCode.BadRequest)
 				throw new EXEArgumentsErrorException(ucsResultInfo.BadRequest_Description + " " + this.OwnerCD + "/" + this.ModuleCD);
 			this.JsonModule = JsonModule.GetObject(ucsResultInfo.Content);

@@ -87,7 +87,7 @@ namespace lorrevia.com.LB4.Common
 			if (this.LB4APIControl == null)
 				return;
 			this.LB4APIControl.Dispose();
-			this.LB4APIControl = (LB4APIControl)null;
+			this.LB4APIControl = null;
 		}
 
 		protected virtual void AddArgumentDictionary(Dictionary<string, string> inArgumentDictionary)
@@ -131,12 +131,12 @@ namespace lorrevia.com.LB4.Common
 		{
 			FileInfo outFileInfo;
 			if (FileControl.CheckFilePath(this.EXEArguments["-ifp"], this.EXEArguments["-ini"], out outFileInfo) != CheckPathResultCode.OK)
-				return (INIRelayENV)null;
+				return null;
 			if (!outFileInfo.Exists)
-				return (INIRelayENV)null;
+				return null;
 			INIRelayENV iniRelayEnv = new INIRelayENV(outFileInfo);
 			if (!iniRelayEnv.CheckSetting())
-				return (INIRelayENV)null;
+				return null;
 			return iniRelayEnv;
 		}
 
@@ -168,7 +168,7 @@ namespace lorrevia.com.LB4.Common
 
 		private UCSResultInfo doGetJsonTask(UCSRestClient inUCSRestClient)
 		{
-			return inUCSRestClient.Get(string.Format("/lb4api/2019-01-10/Owners/{0}/Tasks/cd@{1}", (object)this.OwnerID, (object)this.TaskCD));
+			return inUCSRestClient.Get(string.Format("/lb4api/2019-01-10/Owners/{0}/Tasks/cd@{1}", this.OwnerID, this.TaskCD));
 		}
 
 		public enum AccountModeCode
