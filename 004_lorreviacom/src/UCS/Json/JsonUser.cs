@@ -68,8 +68,8 @@ namespace lorrevia.com.UCS.Json
             UserCD = inTBLUser.UserCD;
             UserName = inTBLUser.UserName;
             MailAddr = inTBLUser.MailAddr;
-            // Maps the database role enum onto the JSON role enum one value at a time, so a new
-            // role must be added to both enums and to this chain.
+            // Maps the database row's role one value at a time, so a new role must be added to
+            // this chain.
             if (inTBLUser.UserRoleType == UserRoleTypeCode.FullController)
             {
                 UserRoleType = lorrevia.com.UCS.Json.UserRoleTypeCode.FullController;
