@@ -480,8 +480,8 @@ namespace lorrevia.com.UCS.Central
 					while (reader.Read())
 					{
 						result.Add(new TBLDTSDataset(reader));
-						// Moves to the next result set after each row. Only a query producing
-						// single-row result sets would return more than one record here.
+						// Each FETCH of the page script returns its own one-row result set, so after
+						// reading a row the reader moves to the next result.
 						reader.NextResult();
 					}
 				}

@@ -659,9 +659,8 @@ namespace lorrevia.com.UCS.Central
                     while (dsr.Read())
                     {
                         lst.Add(new TBLDTSDownload(dsr));
-                        // NextResult is called after every row. With a single result set this
-                        // makes the next Read return false, so the loop yields at most one record;
-                        // the caller's page size does not change that.
+                        // Each FETCH of the page script returns its own one-row result set, so after
+                        // reading a row the reader moves to the next result.
                         dsr.NextResult();
                     }
                 }

@@ -940,8 +940,8 @@ namespace lorrevia.com.UCS.Central
 					while (reader.Read())
 					{
 						alist.Add(DB2Object(reader));
-						// NextResult moves to the next result set, not the next row; the loop
-						// keeps reading rows from whichever set the reader is on.
+						// Each FETCH of the page script returns its own one-row result set, so after
+						// reading a row the reader moves to the next result.
 						reader.NextResult();
 					}
 				}

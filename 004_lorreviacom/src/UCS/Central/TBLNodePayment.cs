@@ -945,8 +945,8 @@ namespace lorrevia.com.UCS.Central
           while (rd.Read())
           {
             rtn_TBLs.Add(new TBLNodePayment(rd));
-            // NextResult is called after each row in this loop. When changing it, keep the
-            // row-by-row Read behaviour in view.
+            // Each FETCH of the page script returns its own one-row result set, so after
+            // reading a row the reader moves to the next result.
             rd.NextResult();
           }
         }

@@ -428,8 +428,8 @@ namespace lorrevia.com.UCS.Central
                     while (coreReader.Read())
                     {
                         listTBLPrimaryInstance.Add(new TBLPrimaryInstance(coreReader));
-                        // NextResult is called after each row is read; the page SQL has to be
-                        // shaped so this does not skip rows the loop needs.
+                        // Each FETCH of the page script returns its own one-row result set, so after
+                        // reading a row the reader moves to the next result.
                         coreReader.NextResult();
                     }
                 }

@@ -1026,8 +1026,8 @@ namespace lorrevia.com.UCS.Central
                     while (SDR.Read())
                     {
                         oTBLStatisticsSum.Add(DB2Object(JC, SDR));
-                        // Called after every row. The collected rows come from the first result
-                        // set only.
+                        // Each FETCH of the page script returns its own one-row result set, so after
+                        // reading a row the reader moves to the next result.
                         SDR.NextResult();
                     }
                 }
