@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using lorrevia.com.Bridge.Common;
@@ -51,10 +53,20 @@ namespace lorreviacom.Tests.Bridge
             }
         }
 
-        private HttpWebResponse doGet(string inPath)
+        private HttpWebResponse doGet(string inPath, CookieContainer inCookies = null, string inForm = null)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(m_URL + inPath);
             request.Timeout = 60000;
+            request.CookieContainer = inCookies;
+            if (inForm != null)
+            {
+                // postback: no redirect following, so a refusal shows as its redirect
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                request.AllowAutoRedirect = false;
+                byte[] body = Encoding.ASCII.GetBytes(inForm);
+                using (Stream stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
+            }
             try { return (HttpWebResponse)request.GetResponse(); }
             catch (WebException e) when (e.Response != null) { return (HttpWebResponse)e.Response; }
         }
@@ -85,6 +97,26 @@ namespace lorreviacom.Tests.Bridge
             }
             // a query string carrying __VIEWSTATE is refused
             using (HttpWebResponse page = doGet("Example.aspx?__VIEWSTATE=x"))
+            {
+                Assert.NotEqual(HttpStatusCode.OK, page.StatusCode);
+            }
+            // CSRF: the page's hidden fields posted back with its cookies pass; the same fields
+            // without them (a forged cross-site post carrying another browser's viewstate) are refused
+            CookieContainer cookies = new CookieContainer();
+            string form = "SendButton=Send";
+            using (HttpWebResponse page = doGet("Example.aspx?name=Bridge", cookies))
+            {
+                foreach (Match hidden in Regex.Matches(new StreamReader(page.GetResponseStream()).ReadToEnd(), "name=\"(__VIEWSTATE|__VIEWSTATEGENERATOR|__EVENTVALIDATION)\"[^>]*value=\"([^\"]*)\""))
+                {
+                    form += "&" + hidden.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(hidden.Groups[2].Value));
+                }
+            }
+            Assert.Contains("__VIEWSTATE=", form);
+            using (HttpWebResponse page = doGet("Example.aspx?name=Bridge", cookies, form))
+            {
+                Assert.Equal(HttpStatusCode.OK, page.StatusCode);
+            }
+            using (HttpWebResponse page = doGet("Example.aspx?name=Bridge", null, form))
             {
                 Assert.NotEqual(HttpStatusCode.OK, page.StatusCode);
             }

@@ -163,6 +163,11 @@ namespace lorrevia.com.Bridge.Common
         /// </summary>
         private const string c_TokenBase = "CSRF_TOKEN_SALT_PLACEHOLDER";
 
+        /// <summary>
+        /// CSRFIDを保持するCookie名
+        /// </summary>
+        private const string c_CSRFCookieName = "_ABM_CSRF_ID";
+
         #endregion
 
         #region メンバー変数
@@ -1102,7 +1107,13 @@ namespace lorrevia.com.Bridge.Common
             {
                 if (string.IsNullOrEmpty(m_CSRF_LabelID.Text))
                 {
-                    m_CSRF_LabelID.Text = GUID.GetGUID();
+                    //ブラウザ毎のID Cookieになければ新規作成してCookieに設定
+                    m_CSRF_LabelID.Text = GetCookie_Basic(c_CSRFCookieName);
+                    if (string.IsNullOrEmpty(m_CSRF_LabelID.Text))
+                    {
+                        m_CSRF_LabelID.Text = GUID.GetGUID();
+                        SetCookie_Root_Basic(c_CSRFCookieName, m_CSRF_LabelID.Text);
+                    }
                 }
                 return m_CSRF_LabelID.Text;
             }
@@ -1128,7 +1139,7 @@ namespace lorrevia.com.Bridge.Common
 
         #region CSRF
 
-        /// <summary>CSRFチェック ポストバック時に不正ならエラー処理</summary>
+        /// <summary>CSRFチェック ポストバック時に不正ならエラー処理 初回表示時はID・トークンをビューステートに保持</summary>
         protected virtual void Page_CSRF()
         {
             if (IsPostBack)
@@ -1138,12 +1149,20 @@ namespace lorrevia.com.Bridge.Common
                     ErrorCSRF();                                                   //エラー処理
                 }
             }
+            else
+            {
+                _ = CSRFToken;                                                     //ID・トークンをラベルに設定
+            }
         }
 
         /// <summary>CSRFチェック</summary>
         /// <returns>OK:true NG:false</returns>
         protected bool CheckCSRF()
         {
+            if (string.IsNullOrEmpty(m_CSRF_LabelID.Text) || m_CSRF_LabelID.Text != GetCookie_Basic(c_CSRFCookieName))
+            {
+                return false;                                                      //エラー ポストされたIDがCookieと違う
+            }
             if (CSRFToken != GenerateCSRFToken())
             {
                 return false;                                                      //エラー
