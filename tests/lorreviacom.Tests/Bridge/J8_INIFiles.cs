@@ -130,6 +130,12 @@ namespace lorreviacom.Tests.Bridge
             // the first INIEnvironments of a new folder has the defaults later ones read back
             INIEnvironments env = new INIEnvironments(BridgeRoot.NewFolder("env"));
             Assert.Equal(new[] { 3, 500 }, new[] { env.GetNTServiceMaximumRetryCount, env.GetNTServiceRetryIntervalMilliseconds });
+            Assert.False(env.AcceptUnconfirmedRemoteCertificate);
+
+            // a file without the INIHttpFQDNs line keeps the default address
+            string folder = BridgeRoot.NewFolder("env");
+            File.WriteAllText(Path.Combine(folder, INIEnvironments.c_FileName), "[INIHttpPort]\n80\n");
+            Assert.Equal(new[] { "127.0.0.1" }, new INIEnvironments(folder).INIHttpFQDNs);
         }
     }
 }

@@ -615,7 +615,7 @@ namespace lorrevia.com.Bridge.Common
             DateTime n = DateTime.Now;
             TimeSpan s = n - n.ToUniversalTime();
             m_UTCDateTimeTimeZoneMinutes = (int)s.TotalMinutes;
-            m_AcceptUnconfirmedRemoteCertificate = true;    //重大な診断が得られるまでtrueとする
+            m_AcceptUnconfirmedRemoteCertificate = false;
             m_INIHttpFQDNs = new string[] { "127.0.0.1" };  //重大な診断が得られるまでlocalhostをIPアドレスに変更する
             m_INIHttpPort = 80;
             m_INIHttpSiteName = "INIFile";
@@ -657,10 +657,13 @@ namespace lorrevia.com.Bridge.Common
             m_UTCDateTimeEffectTime = m_INIFile[c_UTCDateTimeEffectTime].GetStringSingleValue(m_UTCDateTimeEffectTime);
             m_UTCDateTimeTimeZoneMinutes = m_INIFile[c_UTCDateTimeTimeZoneMinutes].GetIntSingleValue(m_UTCDateTimeTimeZoneMinutes);
             m_AcceptUnconfirmedRemoteCertificate = m_INIFile[c_AcceptUnconfirmedRemoteCertificate].GetBoolSingleValue(m_AcceptUnconfirmedRemoteCertificate);
-            m_INIHttpFQDNs = new string[m_INIFile[c_INIHttpFQDNs].Params.Length];
-            for (int i = 0; i < m_INIFile[c_INIHttpFQDNs].Params.Length; i++)
-            {    
-                m_INIHttpFQDNs[i] = IPEnvironments.GetIPAddr4Access(m_INIFile[c_INIHttpFQDNs].Params[i]);
+            if (m_INIFile[c_INIHttpFQDNs].Params.Length > 0)
+            {
+                m_INIHttpFQDNs = new string[m_INIFile[c_INIHttpFQDNs].Params.Length];
+                for (int i = 0; i < m_INIFile[c_INIHttpFQDNs].Params.Length; i++)
+                {    
+                    m_INIHttpFQDNs[i] = IPEnvironments.GetIPAddr4Access(m_INIFile[c_INIHttpFQDNs].Params[i]);
+                }
             }
             m_INIHttpPort = m_INIFile[c_INIHttpPort].GetIntSingleValue(m_INIHttpPort);
             m_INIHttpSiteName = m_INIFile[c_INIHttpSiteName].GetStringSingleValue(m_INIHttpSiteName);
