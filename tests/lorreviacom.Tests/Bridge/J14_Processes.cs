@@ -46,6 +46,8 @@ namespace lorreviacom.Tests.Bridge
         {
             Process done = ProcessControl.CreateProcessWithWait("/bin/sh", "-c \"exit 4\"");
             Assert.Equal(4, done.ExitCode);
+            // a UI start as a named user runs without the shell
+            Assert.Equal(5, ProcessControl_UI.CreateProcessWithWait("/bin/sh", "-c \"exit 5\"", Environment.UserName, string.Empty).ExitCode);
 
             ProcessControl control = new ProcessControl("/bin/sleep", "30");
             control.Start();

@@ -129,6 +129,7 @@ namespace lorrevia.com.Bridge.Common
         /// <param name="inPassword">パスワード</param>
         public void SetUserInfo(string inUserName, string inDomain, string inPassword)
         {
+            m_StartInfo.UseShellExecute = false;    //ユーザー指定の起動はシェルから実行できない
             m_StartInfo.UserName = inUserName;
             if (string.IsNullOrEmpty(inDomain))
             {
