@@ -100,12 +100,15 @@ namespace lorrevia.com.BCL.DB
                 sqlConnection.Open();
 
                 SqlCommand sqlCommand = new SqlCommand(sql.ToString(), sqlConnection);
+                sqlCommand.CommandTimeout = INIBCLDB.DBCreateCommandTimeoutSeconds;
                 sqlCommand.ExecuteNonQuery();
 
                 SqlCommand sqlCommand2 = new SqlCommand(sql2.ToString(), sqlConnection);
+                sqlCommand2.CommandTimeout = INIBCLDB.DBCreateCommandTimeoutSeconds;
                 sqlCommand2.ExecuteNonQuery();
 
                 SqlCommand sqlCommand3 = new SqlCommand(sql3.ToString(), sqlConnection);
+                sqlCommand3.CommandTimeout = INIBCLDB.DBCreateCommandTimeoutSeconds;
                 sqlCommand3.ExecuteNonQuery();
             }
         }

@@ -53,10 +53,13 @@ namespace lorrevia.com.Bridge.Common
 				// Order matters: the database must exist before the user and the tables are
 				// created in it.
 				SqlCommand tempCommandCreateDB = new SqlCommand(tempCreateDBString.ToString(), tempConnection);
+				tempCommandCreateDB.CommandTimeout = INIStoreCentral.DBCreateCommandTimeoutSeconds;
 				tempCommandCreateDB.ExecuteNonQuery();
 				SqlCommand tempCommandCreateUser = new SqlCommand(tempCreateUserString.ToString(), tempConnection);
+				tempCommandCreateUser.CommandTimeout = INIStoreCentral.DBCreateCommandTimeoutSeconds;
 				tempCommandCreateUser.ExecuteNonQuery();
 				SqlCommand tempCommandCreateTBL = new SqlCommand(tempCreateTBLString.ToString(), tempConnection);
+				tempCommandCreateTBL.CommandTimeout = INIStoreCentral.DBCreateCommandTimeoutSeconds;
 				tempCommandCreateTBL.ExecuteNonQuery();
 			}
 
