@@ -74,10 +74,10 @@ namespace lorrevia.com.Bridge.DB
 			if( !CheckChangeDBConnectSource( inPortString ) ) return m_DBConnectSource;
 			using ( WaitMutex wMutex = new WaitMutex( "lorrevia.com.Bridge.DB.INIDBEnvironments_Server.DBConnectIP."+m_ServerKey ) ){
 				if( !CheckChangeDBConnectSource( inPortString ) ) return m_DBConnectSource;
-				// The port is stored before the source, so for a brief moment another thread can
-				// see the new port together with the previous source.
-				m_DBConnectSource_PortString = inPortString;
+				// The source is stored before the port, so a thread on the fast path that sees the
+				// new port also sees its source.
 				m_DBConnectSource = GetConnectionSource( m_PrincipalServer_IP, inPortString );
+				m_DBConnectSource_PortString = inPortString;
 				return m_DBConnectSource;
 			}
 		}
@@ -111,12 +111,12 @@ namespace lorrevia.com.Bridge.DB
 			if( !CheckChangeDBConnectSourceWithFailoverPartner( inPortString ) ) return m_DBConnectSourceWithFailoverPartner; 
 			using ( WaitMutex wMutex = new WaitMutex( "lorrevia.com.Bridge.DB.INIDBEnvironments_Server.DBConnectIPWithFailoverPartner."+m_ServerKey ) ){
 				if( !CheckChangeDBConnectSourceWithFailoverPartner( inPortString ) ) return m_DBConnectSourceWithFailoverPartner; 
-				m_DBConnectSourceWithFailoverPartner_PortString = inPortString;
 				string aPrincipalServer = GetConnectionSource( m_PrincipalServer_IP, inPortString );
 				string aMirrorServer = GetConnectionSource( m_MirrorServer_IP, inPortString );
 				// Gives "principal,port; failover partner=mirror,port", which is spliced into the
 				// Data Source value of a connection string.
 				m_DBConnectSourceWithFailoverPartner = string.Format( "{0}; failover partner={1}", aPrincipalServer, aMirrorServer );
+				m_DBConnectSourceWithFailoverPartner_PortString = inPortString;
 				return m_DBConnectSourceWithFailoverPartner;
 			}
 		}
