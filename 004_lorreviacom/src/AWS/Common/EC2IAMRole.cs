@@ -194,15 +194,15 @@ namespace lorrevia.com.AWS.Common
                 }
 
                 AWSResultInfo resultInfo = new AWSResultInfo(result);
-                // m_SecurityCredentials is replaced before the status check below, so after a
-                // failed Code the field holds the rejected object and the next read refreshes only
-                // by the expiration rule.
-                m_SecurityCredentials = JsonSecurityCredentials.GetObject(resultInfo.StringContent);
+                // m_SecurityCredentials is replaced only after the status check below, so a failed
+                // Code keeps the previous credentials and the next read asks again.
+                JsonSecurityCredentials securityCredentials = JsonSecurityCredentials.GetObject(resultInfo.StringContent);
 
-                if (m_SecurityCredentials.IsSuccess == false)
+                if (securityCredentials.IsSuccess == false)
                 {
-                    throw new EC2IAMRoleException("Json Error : " + m_SecurityCredentials.Code + Environment.NewLine + Environment.NewLine + resultInfo.StringContent);
+                    throw new EC2IAMRoleException("Json Error : " + securityCredentials.Code + Environment.NewLine + Environment.NewLine + resultInfo.StringContent);
                 }
+                m_SecurityCredentials = securityCredentials;
 
                 // 更新成功
             }
