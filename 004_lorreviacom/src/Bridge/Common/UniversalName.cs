@@ -150,9 +150,7 @@ namespace lorrevia.com.Bridge.Common {
             } else if (err == ERROR_NOT_CONNECTED) {
                 return inName;
             } else {
-                // Any other error yields an empty string, not the input, so callers get "" rather
-                // than the original path.
-                return string.Empty;
+                return inName;
             }
         }
     }
