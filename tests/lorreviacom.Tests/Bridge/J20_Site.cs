@@ -53,7 +53,7 @@ namespace lorreviacom.Tests.Bridge
             }
         }
 
-        private HttpWebResponse doGet(string inPath, CookieContainer inCookies = null, string inForm = null)
+        private HttpWebResponse doRequest(string inPath, CookieContainer inCookies = null, string inForm = null)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(m_URL + inPath);
             request.Timeout = 60000;
@@ -76,7 +76,7 @@ namespace lorreviacom.Tests.Bridge
         {
             // J5: the page writes X-Powered-By, RemoveHeader (web.config) takes it out; nginx writes
             // Server, and X-AspNet-Version is off through <httpRuntime enableVersionHeader="false"/>
-            using (HttpWebResponse page = doGet("Default.aspx"))
+            using (HttpWebResponse page = doRequest("Default.aspx"))
             {
                 Assert.Equal(HttpStatusCode.OK, page.StatusCode);
                 Assert.Equal("Default", page.Headers["X-Example"]);
@@ -86,7 +86,7 @@ namespace lorreviacom.Tests.Bridge
             }
 
             // J20: WebFormBase page with its PageInfo footprint and headers
-            using (HttpWebResponse page = doGet("Example.aspx?name=Bridge"))
+            using (HttpWebResponse page = doRequest("Example.aspx?name=Bridge"))
             {
                 string html = new StreamReader(page.GetResponseStream()).ReadToEnd();
                 Assert.True(HttpStatusCode.OK == page.StatusCode, html);
@@ -96,7 +96,7 @@ namespace lorreviacom.Tests.Bridge
                 Assert.Contains("<title>例ページ（%name%）</title>", html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
             }
             // a query string carrying __VIEWSTATE is refused
-            using (HttpWebResponse page = doGet("Example.aspx?__VIEWSTATE=x"))
+            using (HttpWebResponse page = doRequest("Example.aspx?__VIEWSTATE=x"))
             {
                 Assert.NotEqual(HttpStatusCode.OK, page.StatusCode);
             }
@@ -104,7 +104,7 @@ namespace lorreviacom.Tests.Bridge
             // without them (a forged cross-site post carrying another browser's viewstate) are refused
             CookieContainer cookies = new CookieContainer();
             string form = "SendButton=Send";
-            using (HttpWebResponse page = doGet("Example.aspx?name=Bridge", cookies))
+            using (HttpWebResponse page = doRequest("Example.aspx?name=Bridge", cookies))
             {
                 foreach (Match hidden in Regex.Matches(new StreamReader(page.GetResponseStream()).ReadToEnd(), "name=\"(__VIEWSTATE|__VIEWSTATEGENERATOR|__EVENTVALIDATION)\"[^>]*value=\"([^\"]*)\""))
                 {
@@ -112,11 +112,11 @@ namespace lorreviacom.Tests.Bridge
                 }
             }
             Assert.Contains("__VIEWSTATE=", form);
-            using (HttpWebResponse page = doGet("Example.aspx?name=Bridge", cookies, form))
+            using (HttpWebResponse page = doRequest("Example.aspx?name=Bridge", cookies, form))
             {
                 Assert.Equal(HttpStatusCode.OK, page.StatusCode);
             }
-            using (HttpWebResponse page = doGet("Example.aspx?name=Bridge", null, form))
+            using (HttpWebResponse page = doRequest("Example.aspx?name=Bridge", null, form))
             {
                 Assert.NotEqual(HttpStatusCode.OK, page.StatusCode);
             }
